@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class AchievementManager : MonoBehaviour
+{
+
+    void Start()
+    {
+
+    }
+
+    void Update()
+    {
+
+    }
+}

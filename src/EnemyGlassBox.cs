@@ -1,0 +1,11 @@
+using UnityEngine;
+using AssemblyCSharp;
+
+public class EnemyGlassBox : MonoBehaviour
+{
+    /// <summary>
+    /// Holds only Breakable references assigned in the Inspector.
+    /// </summary>
+    public Breakable[] breakablePlane;
+
+}
