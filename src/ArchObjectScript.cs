@@ -279,7 +279,7 @@ public class ArchObjectScript : EnhancedScrollerCellView
 
 		// The lock is set even when nothing was paid.
 		isPressLock = true;
-		AssemblyCSharp.StaticHelper.DispatchAfter(this, delegate()
+		StaticHelper.DispatchAfter(this, delegate()
 		{
 			isPressLock = false;
 		} , 0.8f);

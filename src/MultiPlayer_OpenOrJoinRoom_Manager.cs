@@ -481,7 +481,8 @@ public class MultiPlayer_OpenOrJoinRoom_Manager : MonoBehaviour
 	[RPC]
 	public void MultiPlayer_Chat (string emptyStr)
 	{
-
+		string[] chat = emptyStr.Split (new char[] {'='}, 2);
+		FindObjectOfType<MultiPlayer_ChatBox> ().printMessage (chat [0], chat.Length > 1 ? chat [1] : string.Empty);
 	}
 
 

@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using EnhancedUI.EnhancedScroller;
 using DataObject;
+using AssemblyCSharp;
 
 public class SkillControllerScript : MonoBehaviour , IEnhancedScrollerDelegate, IReadyListener {
 	public EnhancedScroller myScroller;

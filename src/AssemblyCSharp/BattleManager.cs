@@ -12,6 +12,7 @@ namespace AssemblyCSharp
 {
 	public class BattleManager : MonoBehaviour, ILongPressListener, IReadyListener
 	{
+		public enum GameMode { Normal = 0, Map3D = 2, Crush = 3, Boss = 4, SuperBoss = 4, BonusGlass = 5 }
 		public GameObject fullScreenRed;
 		public ParticleSystem KOParticle;
 		public ParticleSystem centerGainParticle;
@@ -264,6 +265,10 @@ namespace AssemblyCSharp
 		}
 
 		public void LanuchAngelIfReady(bool isForceLanuch){
+			if (!isAnyAngelShowing && (isForceLanuch || timeInSecLeftToNextAngel <= 0) && FlyingAngelCarrier.GetInstance () != null) {
+				isAnyAngelShowing = true;
+				FlyingAngelCarrier.GetInstance ().StartFlying (this);
+			}
 		}
 
 		public void OnLongPressGuesture(Vector3 hit){
@@ -810,6 +815,8 @@ namespace AssemblyCSharp
 				if (timeForNextMovieTreasure > 0) {
 					timeForNextMovieTreasure -= Time.deltaTime;
 				}
+				timeInSecLeftToNextAngel -= Time.deltaTime;
+				LanuchAngelIfReady ();
 				if (countDownForMovieIcon > 0) {
 					countDownForMovieIcon -= Time.deltaTime;
 					// Early in the first round, before the shop tab's mission, the icon is held

@@ -79,7 +79,7 @@ namespace AssemblyCSharp
 		{
 		}
 
-		public void EmitNoRandom(ObscuredDouble val, Vector3 pos, ObscuredInt numberOfDiamond, bool isSpecial)
+		public void EmitNoRandom(ObscuredDouble val, Vector3 pos, ObscuredInt numberOfDiamond, bool isSpecial = false)
 		{
 			diamondObj.SetActive (true);
 			// Starts at 0.0001 rather than zero, so the popped and credited amount is the summed

@@ -189,7 +189,7 @@ namespace AssemblyCSharp
 			//switch it if condition met, move back home
 			SoundFXManager.GetInstance().PlayChangeEquip();
 			// Other rows are cleared before this frame is shown so only one stays selected.
-			AssemblyCSharp.EquipObjectScript.GetInstance ().UnSelectAllOthers();
+			EquipObjectScript.GetInstance ().UnSelectAllOthers();
 
 
 			this.equipFrame.gameObject.SetActive (true);

@@ -1330,7 +1330,7 @@ namespace AssemblyCSharp
 				}
 			}
 		}
-		public static void RefreshAllHeroCost (DataObject.GameProfile profile, bool needName)
+		public static void RefreshAllHeroCost (DataObject.GameProfile profile, bool needName = false)
 		{
 			foreach (DataObject.GameCharacter hero in profile.getUserHeroMap().Values) {
 				RefreshHeroCost (hero);

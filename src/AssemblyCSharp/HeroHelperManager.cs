@@ -397,8 +397,8 @@ namespace AssemblyCSharp
         /// </summary>
         private void DisableLater(ParticleSystem ps)
         {
-            this.DispatchAfter
-                (() =>
+            StaticHelper.DispatchAfter
+                (this, () =>
                 {
                     ps.gameObject.SetActive(false);
                 }, 3);

@@ -30,7 +30,7 @@ namespace AssemblyCSharp
 		/// ShowNotice positions the labels by anchored position; ShowNoticeW positions them in
 		/// world space and reads the anchored x back.
 		/// </summary>
-		public void ShowNotice (string value, int _f, int _c, string _prefix, float _defaultX, float startY, float _delayToFade, float startScale, bool isCenter)
+		public void ShowNotice (string value, int _f, int _c, string _prefix, float _defaultX, float startY, float _delayToFade = 0f, float startScale = 1f, bool isCenter = false)
 		{
 			prefix = _prefix;
 			label1.text = value;

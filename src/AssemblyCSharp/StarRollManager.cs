@@ -43,7 +43,7 @@ namespace AssemblyCSharp{
 				StarEmitterManager2D.instance = this;
 		}
 
-		public void EmitNoRandomRT (ObscuredDouble val, RectTransform pos, ObscuredInt numberOfDiamond, bool isSpecial){
+		public void EmitNoRandomRT (ObscuredDouble val, RectTransform pos, ObscuredInt numberOfDiamond, bool isSpecial = false){
 			for (int i = 0; i < (int)numberOfDiamond; i++) {
 				RollingStar2D diamond = null;
 				// Past 30 stars, existing ones are reused round-robin. A star that is still in

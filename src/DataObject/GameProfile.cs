@@ -673,54 +673,12 @@ namespace DataObject
                 keyValue.Value.serialize(writer);
             }
             
-            writer.Write(mainHeroMap.Count);
-            foreach (KeyValuePair<int, GameCharacter> keyValue in mainHeroMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(mainHeroMap.Count);
-            foreach (KeyValuePair<int, GameCharacter> keyValue in mainHeroMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userHeroMap.Count);
-            foreach (KeyValuePair<int, GameCharacter> keyValue in userHeroMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userHeroMap.Count);
-            foreach (KeyValuePair<int, GameCharacter> keyValue in userHeroMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
             writer.Write(userHeroMap.Count);
             foreach (KeyValuePair<int, GameCharacter> keyValue in userHeroMap)
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
             }          
-            
-            writer.Write(superToolMap.Count);
-            foreach (KeyValuePair<int, GameWeapon> keyValue in superToolMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(superToolMap.Count);
-            foreach (KeyValuePair<int, GameWeapon> keyValue in superToolMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
             
             writer.Write(superToolMap.Count);
             foreach (KeyValuePair<int, GameWeapon> keyValue in superToolMap)
@@ -735,20 +693,6 @@ namespace DataObject
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(superResourceMap.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in superResourceMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-  
-            writer.Write(superResourceMap.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in superResourceMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
             }          
             
             writer.Write(enemyLibrary.Count);
@@ -756,35 +700,7 @@ namespace DataObject
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(enemyLibrary.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in enemyLibrary)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(enemyLibrary.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in enemyLibrary)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
             }          
-            
-            writer.Write(missionStars.Count);
-            foreach (KeyValuePair<int, GameMission> keyValue in missionStars)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(missionStars.Count);
-            foreach (KeyValuePair<int, GameMission> keyValue in missionStars)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
             
             writer.Write(missionStars.Count);
             foreach (KeyValuePair<int, GameMission> keyValue in missionStars)
@@ -792,20 +708,6 @@ namespace DataObject
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
             }        
-            
-            writer.Write(userItemLibrary.Count);
-            foreach (KeyValuePair<int, GameWeapon> keyValue in userItemLibrary)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userItemLibrary.Count);
-            foreach (KeyValuePair<int, GameWeapon> keyValue in userItemLibrary)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
             
             writer.Write(userItemLibrary.Count);
             foreach (KeyValuePair<int, GameWeapon> keyValue in userItemLibrary)
@@ -831,18 +733,6 @@ namespace DataObject
 				profile.serialize(writer);
 			}
 			
-			writer.Write(userFriendList.Count);
-			foreach (MiniUserProfile profile in userFriendList)
-			{
-				profile.serialize(writer);
-			}
-			
-			writer.Write(userFriendList.Count);
-			foreach (MiniUserProfile profile in userFriendList)
-			{
-				profile.serialize(writer);
-			}
-			
 			
 			this.putString(this.userSlogan, writer);
 			
@@ -851,18 +741,6 @@ namespace DataObject
 			//mail
 			writer.Write(userMailReceived.Count);
 			// Mail entries are written without keys, in list order.
-			foreach (MailReceived mail in userMailReceived)
-			{
-				mail.serialize(writer);
-			}
-			
-			writer.Write(userMailReceived.Count);
-			foreach (MailReceived mail in userMailReceived)
-			{
-				mail.serialize(writer);
-			}
-			
-			writer.Write(userMailReceived.Count);
 			foreach (MailReceived mail in userMailReceived)
 			{
 				mail.serialize(writer);
@@ -887,37 +765,9 @@ namespace DataObject
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userEventMissionMap.Count);
-            foreach (KeyValuePair<int, GameEvent> keyValue in userEventMissionMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userEventMissionMap.Count);
-            foreach (KeyValuePair<int, GameEvent> keyValue in userEventMissionMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
             }          
             
             //combo
-            writer.Write(userComboMap.Count);
-            foreach (KeyValuePair<int, GameCombo> keyValue in userComboMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userComboMap.Count);
-            foreach (KeyValuePair<int, GameCombo> keyValue in userComboMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
             writer.Write(userComboMap.Count);
             foreach (KeyValuePair<int, GameCombo> keyValue in userComboMap)
             {
@@ -931,20 +781,6 @@ namespace DataObject
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userRankerDetailMap.Count);
-            foreach (KeyValuePair<int, RankerDetail> keyValue in userRankerDetailMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userRankerDetailMap.Count);
-            foreach (KeyValuePair<int, RankerDetail> keyValue in userRankerDetailMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
             }       
             
             //userSettingMap
@@ -953,37 +789,9 @@ namespace DataObject
             {
                 writer.Write((int)keyValue.Key);
                 keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userSettingMap.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in userSettingMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userSettingMap.Count);
-            foreach (KeyValuePair<int, UserSetting> keyValue in userSettingMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
             }            
 
             //userAchievementMap
-            writer.Write(userAchievementMap.Count);
-            foreach (KeyValuePair<int, GameAchievement> keyValue in userAchievementMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
-            writer.Write(userAchievementMap.Count);
-            foreach (KeyValuePair<int, GameAchievement> keyValue in userAchievementMap)
-            {
-                writer.Write((int)keyValue.Key);
-                keyValue.Value.serialize(writer);
-            }
-            
             writer.Write(userAchievementMap.Count);
             foreach (KeyValuePair<int, GameAchievement> keyValue in userAchievementMap)
             {
@@ -1150,8 +958,8 @@ namespace DataObject
 			userCommunityGrade = reader.ReadInt32();
 
 			var userFriendList_count = reader.ReadInt32();
-			// Friends are appended to the existing list without clearing it first, so entries
-			// already in the list stay ahead of the ones read here.
+			// Like the maps, the list is cleared first, so it holds only the friends read here.
+			this.userFriendList.Clear();
 			for (int friendIndex = 0; friendIndex < userFriendList_count; ++friendIndex)
 			{
 				var miniUserProfile = new MiniUserProfile();
@@ -1165,7 +973,8 @@ namespace DataObject
 			userExtraFriend = reader.ReadInt32();
 
 			var userMailReceived_count = reader.ReadInt32();
-			// Mail is likewise appended to the existing list.
+			// Mail is likewise cleared first.
+			this.userMailReceived.Clear();
 			for (int mailIndex = 0; mailIndex < userMailReceived_count; ++mailIndex)
 			{
 				var mailReceived = new MailReceived();
@@ -1420,51 +1229,12 @@ namespace DataObject
 					copyPair.copyFrom ((IContent)pair.Value);
 					this.mainHeroMap.Add (pair.Key, copyPair);
 				}
-				foreach (KeyValuePair<int, GameCharacter> pair in profile.getMainHeroMap ()) 
-				{
-					GameCharacter copyPair = new GameCharacter ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.mainHeroMap.Add (pair.Key, copyPair);
-				}
-				foreach (KeyValuePair<int, GameCharacter> pair in profile.getMainHeroMap ()) 
-				{
-					GameCharacter copyPair = new GameCharacter ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.mainHeroMap.Add (pair.Key, copyPair);
-				}
 				
 				foreach (KeyValuePair<int, GameCharacter> pair in profile.getUserHeroMap ()) 
 				{
 					GameCharacter copyPair = new GameCharacter ();
 					copyPair.copyFrom ((IContent)pair.Value);
 					this.userHeroMap.Add (pair.Key, copyPair);
-				}
-				foreach (KeyValuePair<int, GameCharacter> pair in profile.getUserHeroMap ()) 
-				{
-					GameCharacter copyPair = new GameCharacter ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userHeroMap.Add (pair.Key, copyPair);
-				}
-		
-				foreach (KeyValuePair<int, GameCharacter> pair in profile.getUserHeroMap ()) 
-				{
-					GameCharacter copyPair = new GameCharacter ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userHeroMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameWeapon> pair in profile.getSuperToolMap ()) 
-				{
-					GameWeapon copyPair = new GameWeapon ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.superToolMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameWeapon> pair in profile.getSuperToolMap ()) 
-				{
-					GameWeapon copyPair = new GameWeapon ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.superToolMap.Add (pair.Key, copyPair);
 				}
 				
 				foreach (KeyValuePair<int, GameWeapon> pair in profile.getSuperToolMap ()) 
@@ -1481,34 +1251,6 @@ namespace DataObject
 					this.superResourceMap.Add (pair.Key, copyPair);
 				}
 				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getSuperResourceMap ()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.superResourceMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getSuperResourceMap ()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.superResourceMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getEnemyLibrary ()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.enemyLibrary.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getEnemyLibrary ()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.enemyLibrary.Add (pair.Key, copyPair);
-				}
-				
 				foreach (KeyValuePair<int, UserSetting> pair in profile.getEnemyLibrary ()) 
 				{
 					var copyPair = new UserSetting ();
@@ -1521,34 +1263,6 @@ namespace DataObject
 					var copyPair = new GameMission ();
 					copyPair.copyFrom((IContent)pair.Value);
 					this.missionStars.Add(pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameMission> pair in profile.getMissionStars()) 
-				{
-					var copyPair = new GameMission ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.missionStars.Add(pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameMission> pair in profile.getMissionStars()) 
-				{
-					var copyPair = new GameMission ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.missionStars.Add(pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameWeapon> pair in profile.getUserItemLibrary ()) 
-				{
-					GameWeapon copyPair = new GameWeapon ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userItemLibrary.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameWeapon> pair in profile.getUserItemLibrary ()) 
-				{
-					GameWeapon copyPair = new GameWeapon ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userItemLibrary.Add (pair.Key, copyPair);
 				}
 				
 				foreach (KeyValuePair<int, GameWeapon> pair in profile.getUserItemLibrary ()) 
@@ -1571,37 +1285,9 @@ namespace DataObject
 					this.userFriendList.Add(copyPair);
 				}
 				
-				foreach (MiniUserProfile pair in profile.getUserFriendList())
-				{
-					var copyPair = new MiniUserProfile();
-					copyPair.copyFrom(pair);
-					this.userFriendList.Add(copyPair);
-				}
-				
-				foreach (MiniUserProfile pair in profile.getUserFriendList())
-				{
-					var copyPair = new MiniUserProfile();
-					copyPair.copyFrom(pair);
-					this.userFriendList.Add(copyPair);
-				}
-				
 				this.userSlogan = profile.getUserSlogan();
 				this.userExtraFriend = profile.getUserExtraFriend();
 				
-				foreach (MailReceived pair in profile.getUserMailReceived())
-				{
-					MailReceived copyPair = new MailReceived();
-					copyPair.copyFrom (pair);
-					this.userMailReceived.Add(copyPair);
-				}
-
-				foreach (MailReceived pair in profile.getUserMailReceived())
-				{
-					MailReceived copyPair = new MailReceived();
-					copyPair.copyFrom (pair);
-					this.userMailReceived.Add(copyPair);
-				}
-
 				foreach (MailReceived pair in profile.getUserMailReceived())
 				{
 					MailReceived copyPair = new MailReceived();
@@ -1624,34 +1310,6 @@ namespace DataObject
 					this.userEventMissionMap.Add (pair.Key, copyPair);
 				}
 				
-				foreach (KeyValuePair<int, GameEvent> pair in profile.getUserEventMissionMap ()) 
-				{
-					var copyPair = new GameEvent ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.userEventMissionMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameEvent> pair in profile.getUserEventMissionMap ()) 
-				{
-					var copyPair = new GameEvent ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.userEventMissionMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameCombo> pair in profile.getUserComboMap ()) 
-				{
-					var copyPair = new GameCombo ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.userComboMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameCombo> pair in profile.getUserComboMap ()) 
-				{
-					var copyPair = new GameCombo ();
-					copyPair.copyFrom((IContent)pair.Value);
-					this.userComboMap.Add (pair.Key, copyPair);
-				}
-				
 				foreach (KeyValuePair<int, GameCombo> pair in profile.getUserComboMap ()) 
 				{
 					var copyPair = new GameCombo ();
@@ -1666,53 +1324,11 @@ namespace DataObject
 					this.userRankerDetailMap.Add (pair.Key, copyPair);
 				}
 				
-				foreach (KeyValuePair<int, RankerDetail> pair in profile.getUserRankerDetailMap()) 
-				{
-					RankerDetail copyPair = new RankerDetail ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userRankerDetailMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, RankerDetail> pair in profile.getUserRankerDetailMap()) 
-				{
-					RankerDetail copyPair = new RankerDetail ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userRankerDetailMap.Add (pair.Key, copyPair);
-				}
-				
 				foreach (KeyValuePair<int, UserSetting> pair in profile.getUserSettingMap()) 
 				{
 					var copyPair = new UserSetting ();
 					copyPair.copyFrom ((IContent)pair.Value);
 					this.userSettingMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getUserSettingMap()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userSettingMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, UserSetting> pair in profile.getUserSettingMap()) 
-				{
-					var copyPair = new UserSetting ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userSettingMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameAchievement> pair in profile.getUserAchievementMap()) 
-				{
-					GameAchievement copyPair = new GameAchievement ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userAchievementMap.Add (pair.Key, copyPair);
-				}
-				
-				foreach (KeyValuePair<int, GameAchievement> pair in profile.getUserAchievementMap()) 
-				{
-					GameAchievement copyPair = new GameAchievement ();
-					copyPair.copyFrom ((IContent)pair.Value);
-					this.userAchievementMap.Add (pair.Key, copyPair);
 				}
 				
 				foreach (KeyValuePair<int, GameAchievement> pair in profile.getUserAchievementMap()) 

@@ -1,0 +1,65 @@
+using UnityEngine;
+using CodeStage.AntiCheat.ObscuredTypes;
+using AssemblyCSharp;
+using DataObject;
+
+/// <summary>
+/// Runs the on-screen tools of the tools bar (ToolsUserScript, item 0..5). One tool works at a
+/// time: the bar marks it unavailable when used, and it is available again once the tool's effect
+/// has been delivered. Power and time come from the tool's upgrade level (settings 700..705).
+/// </summary>
+public class OnScreenManager {
+
+	/// <summary>Tool id (setting key) of each tools-bar item, in the bar's order.</summary>
+	private static readonly int[] TOOL_IDS = { 700, 701, 705, 702, 703, 704 };
+
+	private static OnScreenManager instance = new OnScreenManager ();
+	private bool isAvailable = true;
+
+	public static OnScreenManager GetInstance() {
+		return instance;
+	}
+
+	public bool IsAvailableNow() {
+		return isAvailable;
+	}
+
+	public void SetAvailable(bool available) {
+		isAvailable = available;
+	}
+
+	/// <summary>
+	/// Fires tool itemId at pos: the bomb (700) and the gun (702) come onto the screen to be held
+	/// and released; the others act at once: 701 speeds the helpers up, 703 throws coins, 704 taps
+	/// by itself for its time and 705 shields the helpers.
+	/// </summary>
+	public void OnCountDownFinish(int itemId, Vector3 pos) {
+		int toolId = TOOL_IDS [itemId];
+		GameProfile profile = StaticDataManager.getInstance ().GetGameProfile ();
+		double level = profile.getUserSettingMap ().ContainsKey (toolId) ? (double)profile.getUserSettingMap () [toolId].getItemValue () : 0;
+		ObscuredDouble power = FormulaUtils.Tool_GetCurrentPower (toolId, level);
+		ObscuredDouble time = FormulaUtils.Tool_GetCurrentTime (toolId, level);
+		BattleManager battleManager = BattleManager.GetInstance ();
+		switch (toolId) {
+		case 700:
+			battleManager.onScreenBomb.Launch (toolId, power, time, pos);
+			return;
+		case 702:
+			battleManager.onScreenGun.Launch (toolId, power, time, pos);
+			return;
+		case 701:
+			HeroHelperManager.GetInstance ().SpeedUpAllHero (time, power);
+			break;
+		case 703:
+			battleManager.TriggerCoinsEmit (power);
+			break;
+		case 704:
+			battleManager.TriggerAutoTap (time / 60);
+			break;
+		case 705:
+			battleManager.TriggerUndeadShield ();
+			break;
+		}
+		SetAvailable (true);
+	}
+}

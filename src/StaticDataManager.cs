@@ -1,0 +1,590 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using UnityEngine;
+using DataObject;
+using AssemblyCSharp;
+
+/// <summary>
+/// Holds the player's GameProfile and is the hub for its changes: currencies, the user-setting map
+/// (GameKey.UserSettingMapItem ids), kills and skill cool-downs, and the listeners that labels
+/// subscribe to (coins, idle coins, diamonds, cubes, mission id, hero change). It also builds a new
+/// profile, resets it for a time travel, and turns it into bytes and back for the save files.
+/// </summary>
+public class StaticDataManager {
+
+	public delegate void AutoUpdateCallback();
+
+	/// <summary>
+	/// Same key as SaveDataManager, so both read and write the same files.
+	/// </summary>
+	const string saveGameKey = "SAVE_GAME_PASSWORD_PLACEHOLDER";
+	const string saveFileName = "savedGames";
+	const string backupFileName = "savedGamesBackup";
+
+	/// <summary>
+	/// The helper heroes are ids 1..15 (FormulaUtils.HeroId_Archer .. HeroId_DarkKnight).
+	/// </summary>
+	public const int HERO_COUNT = 15;
+	/// <summary>
+	/// The main hero's own active skills are keys 1 and 2; key k from 3 on belongs to helper hero
+	/// k-2; key 100 is the accompany skill.
+	/// </summary>
+	public const int MAIN_SKILL_COUNT = 2;
+	public const int ACCOMPANY_SKILL_KEY = 100;
+
+	private static StaticDataManager instance;
+	private static readonly object instanceLock = new object();
+	private static readonly object bytesLock = new object();
+	private static byte[] lastProfileBytes;
+
+	private GameProfile gameProfile;
+	private SmallUIScript suis;
+
+	private List<AutoUpdateCallback> coinsCallbacks = new List<AutoUpdateCallback>();
+	private List<AutoUpdateCallback> autoGenCoinsCallbacks = new List<AutoUpdateCallback>();
+	private List<AutoUpdateCallback> diamondCallbacks = new List<AutoUpdateCallback>();
+	private List<AutoUpdateCallback> cubeCallbacks = new List<AutoUpdateCallback>();
+	private List<AutoUpdateCallback> missionIdCallbacks = new List<AutoUpdateCallback>();
+	private List<AutoUpdateCallback> heroChangeCallbacks = new List<AutoUpdateCallback>();
+
+	public static StaticDataManager getInstance() {
+		lock (instanceLock) {
+			if (instance == null) {
+				instance = new StaticDataManager();
+			}
+			return instance;
+		}
+	}
+
+	/// <summary>
+	/// The current profile; an empty one until a save is loaded or a new profile is built.
+	/// </summary>
+	public GameProfile GetGameProfile() {
+		if (gameProfile == null) {
+			gameProfile = new GameProfile();
+		}
+		return gameProfile;
+	}
+
+	/// <summary>
+	/// Takes the given profile as the current one (callers pass back the edited current profile,
+	/// or a profile restored from the cloud) and tells every listener.
+	/// </summary>
+	public void UpdateGameProfile(GameProfile profile) {
+		if (profile == null) {
+			return;
+		}
+		gameProfile = profile;
+		Notify(coinsCallbacks);
+		Notify(diamondCallbacks);
+		Notify(cubeCallbacks);
+		Notify(heroChangeCallbacks);
+	}
+
+	public void SetSUIS(SmallUIScript smallUIScript) {
+		suis = smallUIScript;
+	}
+
+	// ---------------------------------------------------------------- listeners
+
+	public void SubscribeUpdateCoins(AutoUpdateCallback callback) {
+		Subscribe(coinsCallbacks, callback);
+	}
+
+	public void SubscribeAutoGenCoins(AutoUpdateCallback callback) {
+		Subscribe(autoGenCoinsCallbacks, callback);
+	}
+
+	public void SubscribeUpdateDiamond(AutoUpdateCallback callback) {
+		Subscribe(diamondCallbacks, callback);
+	}
+
+	public void SubscribeUpdateCube(AutoUpdateCallback callback) {
+		Subscribe(cubeCallbacks, callback);
+	}
+
+	public void SubscribeMissionId(AutoUpdateCallback callback) {
+		Subscribe(missionIdCallbacks, callback);
+	}
+
+	public void SubscribeHeroChange(AutoUpdateCallback callback) {
+		Subscribe(heroChangeCallbacks, callback);
+	}
+
+	/// <summary>
+	/// The same method on the same object is kept once, so screens that subscribe each time they
+	/// open are not called twice.
+	/// </summary>
+	private static void Subscribe(List<AutoUpdateCallback> list, AutoUpdateCallback callback) {
+		if (callback == null || list.Contains(callback)) {
+			return;
+		}
+		list.Add(callback);
+	}
+
+	/// <summary>
+	/// Calls every listener. A listener whose object was destroyed is dropped; one that throws is
+	/// logged and the others still run.
+	/// </summary>
+	private static void Notify(List<AutoUpdateCallback> list) {
+		AutoUpdateCallback[] callbacks = list.ToArray();
+		foreach (AutoUpdateCallback callback in callbacks) {
+			UnityEngine.Object owner = callback.Target as UnityEngine.Object;
+			if (callback.Target is UnityEngine.Object && owner == null) {
+				list.Remove(callback);
+				continue;
+			}
+			try {
+				callback();
+			} catch (Exception e) {
+				Debug.LogError("StaticDataManager listener failed: " + e);
+			}
+		}
+	}
+
+	public void RefreshAllCoinsValue() {
+		Notify(coinsCallbacks);
+		Notify(autoGenCoinsCallbacks);
+	}
+
+	public void RefreshAllDiamondsValue() {
+		Notify(diamondCallbacks);
+	}
+
+	public void RefreshAllMissionValue() {
+		Notify(missionIdCallbacks);
+	}
+
+	public void RefreshAllMissionWaveValue() {
+		Notify(missionIdCallbacks);
+	}
+
+	// ---------------------------------------------------------------- currencies
+
+	/// <summary>
+	/// Sets the coins to the given balance.
+	/// </summary>
+	public void UpdateCoinsValue(double value) {
+		GetGameProfile().setUserCoins(Math.Max(0d, value));
+		Notify(coinsCallbacks);
+	}
+
+	/// <summary>
+	/// Adds picked-up or rewarded coins (negative to pay); gains also count towards the total gold
+	/// earned (setting 108).
+	/// </summary>
+	public void AddCoinsValue(double value) {
+		AddCoins(value);
+		Notify(coinsCallbacks);
+	}
+
+	/// <summary>
+	/// Adds the idle coins made each second; only the idle-coin listeners are told, so the
+	/// pick-up effects do not play.
+	/// </summary>
+	public void AddCoinValueWithoutEffect(double value) {
+		AddCoins(value);
+		Notify(autoGenCoinsCallbacks);
+	}
+
+	private void AddCoins(double value) {
+		GameProfile profile = GetGameProfile();
+		profile.setUserCoins(Math.Max(0d, (double)profile.getUserCoins() + value));
+		if (value > 0) {
+			addUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_TotalGold, value);
+		}
+	}
+
+	public void UpdateDiamondValue(double value) {
+		UpdateDiamondValue(value, true);
+	}
+
+	/// <summary>
+	/// Sets the diamonds to the given balance; the listeners are told when notify is true.
+	/// </summary>
+	public void UpdateDiamondValue(double value, bool notify) {
+		GetGameProfile().setUserDiamond(Math.Max(0d, value));
+		if (notify) {
+			Notify(diamondCallbacks);
+		}
+	}
+
+	public void AddDiamondValue(double value) {
+		GameProfile profile = GetGameProfile();
+		profile.setUserDiamond(Math.Max(0d, (double)profile.getUserDiamond() + value));
+		Notify(diamondCallbacks);
+	}
+
+	/// <summary>
+	/// Sets the space cubes (the profile's coinExpo).
+	/// </summary>
+	public void UpdateSpaceCube(double value) {
+		GetGameProfile().setUserCoinExpo(Math.Max(0d, value));
+		Notify(cubeCallbacks);
+	}
+
+	/// <summary>
+	/// Adds space cubes; gains count towards the cubes collected (setting 138).
+	/// </summary>
+	public void AddSpaceCube(double value) {
+		GameProfile profile = GetGameProfile();
+		profile.setUserCoinExpo(Math.Max(0d, (double)profile.getUserCoinExpo() + value));
+		if (value > 0) {
+			addUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_CubeCollected, value);
+		}
+		Notify(cubeCallbacks);
+	}
+
+	// ---------------------------------------------------------------- progress
+
+	/// <summary>
+	/// Counts a kill of the enemy in the monster collection (enemyLibrary: id → kills) and keeps
+	/// the discovered-enemy count (setting 120) equal to the number of kinds met.
+	/// </summary>
+	public void AddKilledEneny(int enemyId) {
+		Dictionary<int, UserSetting> library = GetGameProfile().getEnemyLibrary();
+		UserSetting kills;
+		if (!library.TryGetValue(enemyId, out kills)) {
+			kills = new UserSetting();
+			kills.setItemId(enemyId);
+			library.Add(enemyId, kills);
+		}
+		kills.setItemValue((double)kills.getItemValue() + 1);
+		setUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_DiscoveredEnemy, library.Count);
+	}
+
+	/// <summary>
+	/// Stores the seconds of cool-down left on the main hero's skill, so that it survives a save.
+	/// </summary>
+	public void AddCoolDownTimeToSkill(int skillId, double secondsLeft) {
+		Dictionary<int, GameCharacter> mainHeroMap = GetGameProfile().getMainHeroMap();
+		if (!mainHeroMap.ContainsKey(1)) {
+			return;
+		}
+		GameCombo combo;
+		if (mainHeroMap[1].getSkillMap().TryGetValue(skillId, out combo)) {
+			combo.setGameComboCoolDownSecond(Math.Max(0d, secondsLeft));
+		}
+	}
+
+	/// <summary>
+	/// Records the element-event mission being played: its id is the mission listeners' value.
+	/// </summary>
+	public void UpdateElementEvent(int eventId) {
+		Notify(missionIdCallbacks);
+	}
+
+	// ---------------------------------------------------------------- user-setting map
+
+	/// <summary>
+	/// The setting with the given id (GameKey.UserSettingMapItem); created with value 0 when the
+	/// profile has none yet.
+	/// </summary>
+	public static UserSetting getUserSettingMapItem(int id) {
+		Dictionary<int, UserSetting> map = getInstance().GetGameProfile().getUserSettingMap();
+		UserSetting setting;
+		if (!map.TryGetValue(id, out setting)) {
+			setting = new UserSetting();
+			setting.setItemId(id);
+			setting.setItemValue(0d);
+			map.Add(id, setting);
+		}
+		return setting;
+	}
+
+	public static void setUserSettingMapValue(int id, double value) {
+		getUserSettingMapItem(id).setItemValue(value);
+		getInstance().OnSettingChanged(id);
+	}
+
+	public static void addUserSettingMapValue(int id, double value) {
+		UserSetting setting = getUserSettingMapItem(id);
+		setting.setItemValue((double)setting.getItemValue() + value);
+		getInstance().OnSettingChanged(id);
+	}
+
+	/// <summary>
+	/// Adds to a daily-mission counter (DAILY_MISSION ids), kept in the user-setting map.
+	/// </summary>
+	public static void AddDailyMissionValue(int missionKey, int value) {
+		UserSetting setting = getUserSettingMapItem(missionKey);
+		setting.setItemValue((double)setting.getItemValue() + value);
+		SmallUIScript smallUI = getInstance().suis;
+		if (smallUI != null) {
+			smallUI.AskCheckDaily(missionKey);
+		}
+	}
+
+	/// <summary>
+	/// Achievements are goals on the settings: the HUD re-checks its red dot on a change.
+	/// </summary>
+	private void OnSettingChanged(int id) {
+		if (suis != null) {
+			try {
+				suis.AskCheckAch(id);
+			} catch (Exception e) {
+				Debug.LogError("StaticDataManager achievement check failed: " + e);
+			}
+		}
+	}
+
+	/// <summary>
+	/// No time travel done yet (setting 149 is 0).
+	/// </summary>
+	public static bool IsFirstRoundGame() {
+		return (double)getUserSettingMapItem(GameKey.UserSettingMapItem.Game_TimeTravelRound).getItemValue() <= 0;
+	}
+
+	/// <summary>
+	/// Level of the treasure room's money bag (setting 122).
+	/// </summary>
+	public static int GetMoneyLevel() {
+		return (int)(double)getUserSettingMapItem(GameKey.UserSettingMapItem.GameAchiOrStatis_MoneyLevel).getItemValue();
+	}
+
+	// ---------------------------------------------------------------- new profile, time travel
+
+	/// <summary>
+	/// Makes a fresh profile and makes it current: the main hero (key 1, level 1, its element type
+	/// is the gender: 0 the swordsman, 1 the girl) with its five equipment slots and the main
+	/// weapons, the 15 helper heroes at level 0, mission 1 wave 1, no currency.
+	/// </summary>
+	public static void BuildNewProfile(string name, int gender) {
+		GameProfile profile = new GameProfile();
+		if (string.IsNullOrEmpty(name)) {
+			name = GameText.getInstance().DefaultPlayerName;
+			if (string.IsNullOrEmpty(name)) {
+				name = "Player";
+			}
+		}
+		profile.setUserDisplayName(name);
+		profile.setUserGameID(DateTime.UtcNow.Ticks);
+		profile.setUserCreateAccountTime(DateTimeOffset.UtcNow.ToUnixTimeMilliseconds());
+		profile.setUserLv(0);
+		profile.setUserCoins(0d);
+		profile.setUserCoinExpo(0d);
+		profile.setUserDiamond(0d);
+		profile.setUserCurrentMissionId(1d);
+		profile.setUserCurrentMissionWave(1d);
+		profile.setUserLastEnterTime(DateTime.Now.ToOADate());
+		profile.setUserSpecial(0);
+
+		GameCharacter mainHero = NewCharacter((int)Type_MainCharacter.MAIN_HERO_MELRANOR, name, 1);
+		mainHero.setElementType(gender);
+		// Equipped slots 1 weapon, 2 hair, 3 hat, 4 power, 5 trail: the id's last three digits
+		// are the look (WarriorManager.TrySwitchWeapon); look 0 is the default (no hat).
+		for (int slot = 1; slot <= 5; slot++) {
+			mainHero.getWeaponMap().Add(slot, NewWeapon(slot * 1000, slot, 1));
+		}
+		AddMainWeapons(mainHero);
+		for (int key = 1; key <= MAIN_SKILL_COUNT + HERO_COUNT; key++) {
+			mainHero.getSkillMap().Add(key, NewCombo(key, 0));
+		}
+		mainHero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewCombo(ACCOMPANY_SKILL_KEY, 0));
+		profile.getMainHeroMap().Add(mainHero.getCharacterId(), mainHero);
+
+		for (int heroId = 1; heroId <= HERO_COUNT; heroId++) {
+			GameCharacter hero = NewCharacter(heroId, string.Empty, 0);
+			// Skill 1 is the hero's active skill (its combo id is the hero id), 2-4 the skills of
+			// its status page, 100 its own ability.
+			hero.getSkillMap().Add(1, NewCombo(heroId, 0));
+			for (int skill = 2; skill <= 4; skill++) {
+				hero.getSkillMap().Add(skill, NewCombo(skill, 0));
+			}
+			hero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewCombo(heroId, 0));
+			// Gear slots 1-3 of the status page.
+			for (int slot = 1; slot <= 3; slot++) {
+				hero.getWeaponMap().Add(slot, NewWeapon(slot, slot, 0));
+			}
+			profile.getUserHeroMap().Add(heroId, hero);
+		}
+
+		getInstance().gameProfile = profile;
+		setUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, 1);
+		setUserSettingMapValue(GameKey.UserSettingMapItem.CurrentHasMovieClip, -1);
+		getInstance().UpdateGameProfile(profile);
+		getInstance().RefreshAllMissionValue();
+	}
+
+	/// <summary>
+	/// One entry, not owned (level 0), for every main weapon the hero database lists, so the
+	/// weapon board can unlock it in place.
+	/// </summary>
+	private static void AddMainWeapons(GameCharacter mainHero) {
+		try {
+			foreach (KeyValuePair<int, GameWeapon> pair in HeroCharacterDatabase.getInstatnce().GetMainWeapon()) {
+				if (mainHero.getWeaponMap().ContainsKey(pair.Key)) {
+					continue;
+				}
+				GameWeapon weapon = new GameWeapon();
+				weapon.copyFrom(pair.Value);
+				weapon.setGameWeaponLevel(0d);
+				mainHero.getWeaponMap().Add(pair.Key, weapon);
+			}
+		} catch (Exception e) {
+			Debug.LogError("BuildNewProfile: main weapons not available: " + e.Message);
+		}
+	}
+
+	private static GameCharacter NewCharacter(int id, string name, double level) {
+		GameCharacter character = new GameCharacter();
+		character.setCharacterId(id);
+		character.setCharacterDisplayName(name);
+		character.setLevel(level);
+		character.setHp(0d);
+		return character;
+	}
+
+	private static GameWeapon NewWeapon(long id, int applyTo, double level) {
+		GameWeapon weapon = new GameWeapon();
+		weapon.setGameWeaponId(id);
+		weapon.setGameWeaponApplyTo(applyTo);
+		weapon.setGameWeaponLevel(level);
+		return weapon;
+	}
+
+	private static GameCombo NewCombo(int id, double level) {
+		GameCombo combo = new GameCombo();
+		combo.setGameComboId(id);
+		combo.setGameComboLevel(level);
+		return combo;
+	}
+
+	/// <summary>
+	/// The time travel: progress bought with coins goes back to the start (mission 1 wave 1, the
+	/// main hero to level 1, helper heroes, their skills and gear to level 0, cool-downs and
+	/// revive timers cleared, the kills of this round); what was bought with diamonds or cubes
+	/// stays (diamonds, cubes, main weapons, treasures, super tools), and so do the counters and
+	/// achievements. The caller sets the coins to 0 and counts the round (setting 149).
+	/// </summary>
+	public static void ResetDataForReBoot() {
+		GameProfile profile = getInstance().GetGameProfile();
+		profile.setUserCurrentMissionId(1d);
+		profile.setUserCurrentMissionWave(1d);
+		foreach (GameCharacter mainHero in profile.getMainHeroMap().Values) {
+			mainHero.setLevel(1d);
+			mainHero.setHp(0d);
+			foreach (GameCombo combo in mainHero.getSkillMap().Values) {
+				combo.setGameComboLevel(0d);
+				combo.setGameComboCoolDownSecond(0d);
+			}
+		}
+		foreach (GameCharacter hero in profile.getUserHeroMap().Values) {
+			hero.setLevel(0d);
+			hero.setHp(0d);
+			foreach (GameCombo combo in hero.getSkillMap().Values) {
+				combo.setGameComboLevel(0d);
+				combo.setGameComboCoolDownSecond(0d);
+			}
+			foreach (GameWeapon gear in hero.getWeaponMap().Values) {
+				gear.setGameWeaponLevel(0d);
+			}
+		}
+		setUserSettingMapValue((int)USER_RECORD_IN_SETTING.Final_enemy_defeated, 0);
+		setUserSettingMapValue((int)USER_RECORD_IN_SETTING.Final_boss_defeated, 0);
+		getInstance().RefreshAllMissionValue();
+		Notify(getInstance().heroChangeCallbacks);
+	}
+
+	// ---------------------------------------------------------------- bytes and files
+
+	/// <summary>
+	/// The current profile as bytes (GameProfile.serialize). The save thread calls this while the
+	/// game runs on: if a map changes under it, it tries again, and in the end gives the last
+	/// good bytes.
+	/// </summary>
+	public static byte[] GameProfileToByteArray() {
+		GameProfile profile = getInstance().GetGameProfile();
+		Exception lastError = null;
+		for (int attempt = 0; attempt < 5; attempt++) {
+			try {
+				using (MemoryStream stream = new MemoryStream()) {
+					using (BinaryWriter writer = new BinaryWriter(stream)) {
+						profile.serialize(writer);
+						writer.Flush();
+						byte[] bytes = stream.ToArray();
+						lock (bytesLock) {
+							lastProfileBytes = bytes;
+						}
+						return bytes;
+					}
+				}
+			} catch (InvalidOperationException e) {
+				lastError = e;
+			}
+		}
+		lock (bytesLock) {
+			if (lastProfileBytes != null) {
+				return lastProfileBytes;
+			}
+		}
+		throw lastError;
+	}
+
+	/// <summary>
+	/// A profile read from bytes (GameProfile.deserialize); null when the bytes are not a profile.
+	/// </summary>
+	public static GameProfile ByteArrayToGameProfile(byte[] data) {
+		if (data == null || data.Length == 0) {
+			return null;
+		}
+		try {
+			using (MemoryStream stream = new MemoryStream(data)) {
+				using (BinaryReader reader = new BinaryReader(stream)) {
+					GameProfile profile = new GameProfile();
+					profile.deserialize(reader);
+					return profile;
+				}
+			}
+		} catch (Exception e) {
+			Debug.LogError("ByteArrayToGameProfile: unreadable profile: " + e.Message);
+			return null;
+		}
+	}
+
+	/// <summary>
+	/// The folder of the save files, ending in "/".
+	/// </summary>
+	public static string SaveFilePath() {
+		return Application.persistentDataPath + "/";
+	}
+
+	private static string SaveFileIdentifier(string fileName) {
+		return SaveFilePath() + fileName + "?encrypt=true&password=" + saveGameKey;
+	}
+
+	/// <summary>
+	/// Loads the saved profile ("savedGames", else the backup "savedGamesBackup") and makes it
+	/// current. False when there is no readable save.
+	/// </summary>
+	public static bool LoadGameProfile_Locally() {
+		foreach (string fileName in new string[] { saveFileName, backupFileName }) {
+			string identifier = SaveFileIdentifier(fileName);
+			try {
+				if (!ES2.Exists(identifier)) {
+					continue;
+				}
+				GameProfile profile = ByteArrayToGameProfile(ES2.Load<byte[]>(identifier));
+				if (profile != null) {
+					getInstance().gameProfile = profile;
+					return true;
+				}
+			} catch (Exception e) {
+				Debug.LogError("LoadGameProfile_Locally: " + fileName + ": " + e.Message);
+			}
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Writes the current profile to "savedGames" now, on the calling thread.
+	/// </summary>
+	public static void SaveGameProfile_Locally() {
+		try {
+			ES2.Save(GameProfileToByteArray(), SaveFileIdentifier(saveFileName));
+		} catch (Exception e) {
+			Debug.LogError("SaveGameProfile_Locally: " + e);
+		}
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using AssemblyCSharp;
+using DataObject;
+
+/// <summary>
+/// The super boss panel (Resources "MelsatixPrefab/SuperBossInfo"): the boss of the god challenge
+/// for the current mission, its name and region.
+/// </summary>
+public class SuperBossInfoScript : MonoBehaviour {
+
+	public TextInputter TI;
+
+	/// <summary>
+	/// Fills the panel from the current mission's super boss and pops it in.
+	/// </summary>
+	public void Opening() {
+		gameObject.SetActive (true);
+		FillBossText ();
+		LeanTween.scale (gameObject, new Vector3 (1.05f, 1.05f, 1.05f), 0.4f).setEase (LeanTweenType.punch);
+	}
+
+	private void FillBossText() {
+		int missionId = (int)(double)StaticDataManager.getInstance ().GetGameProfile ().getUserCurrentMissionId ();
+		GameEnemy boss = BossInfoController.GetSuperBossList () [missionId];
+		TI.PutText (0, "" + missionId);
+		TI.PutText (1, "" + boss.getCharacterId ());
+	}
+}

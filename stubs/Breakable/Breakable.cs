@@ -1,0 +1,39 @@
+// Stand-in for the Breakable asset (global namespace): a breakable object (a glass pane) with hit
+// points and a coin value. A hit breaks it: it hides and its hit points drop to zero.
+using UnityEngine;
+
+public class Breakable : MonoBehaviour
+{
+	private double hp;
+	private double coins;
+	private bool broken;
+
+	public void initItem(double hpPerItem, double coinsPerItem)
+	{
+		hp = hpPerItem;
+		coins = coinsPerItem;
+		broken = false;
+	}
+
+	public double getCurrentHP()
+	{
+		return broken ? 0 : hp;
+	}
+
+	/// <summary>Takes a hit; returns how many objects broke (1, or 0 when it was broken already).</summary>
+	public int getDamage(bool isCritical)
+	{
+		if (broken)
+			return 0;
+		KillSelf(true);
+		return 1;
+	}
+
+	/// <summary>Breaks the object at once; withEffect tells whether the shatter would be shown.</summary>
+	public void KillSelf(bool withEffect)
+	{
+		broken = true;
+		hp = 0;
+		gameObject.SetActive(false);
+	}
+}

@@ -1,0 +1,20 @@
+// Stand-in for Unity's Image (UnityEngine.UI): the sprite, fill and colour of a UI image, kept as
+// state.
+namespace UnityEngine.UI
+{
+	public class Image : MaskableGraphic
+	{
+		public enum Type { Simple, Sliced, Tiled, Filled }
+
+		private float m_FillAmount = 1f;
+
+		public Sprite sprite { get; set; }
+		public Sprite overrideSprite { get { return m_OverrideSprite ?? sprite; } set { m_OverrideSprite = value; } }
+		private Sprite m_OverrideSprite;
+		public Type type { get; set; } = Type.Simple;
+		public bool preserveAspect { get; set; }
+
+		// Kept between 0 and 1 as Unity does.
+		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+	}
+}
