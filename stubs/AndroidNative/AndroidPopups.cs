@@ -1,7 +1,7 @@
 // Stand-in for Stan's Android Native pop-ups (global namespace): AndroidMessage (an OK box),
 // AndroidDialog (a yes/no box) and AN_PoupsProxy. Nothing is shown: each box is recorded in
 // AndroidMessage.Shown / AndroidDialog.Shown, and on the next frame answers: a message with OK, a
-// dialog with AndroidDialog.DefaultAnswer (YES unless a test sets it).
+// dialog with AndroidDialog.DefaultAnswer (YES unless a test sets it). Engine.Reset clears both.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -13,6 +13,11 @@ public enum AndroidMessageResult { OK, CLOSED }
 public class AndroidMessage
 {
 	public static readonly List<AndroidMessage> Shown = new List<AndroidMessage>();
+
+	static AndroidMessage()
+	{
+		Engine.OnReset += () => Shown.Clear();
+	}
 
 	public string title;
 	public string message;
@@ -34,6 +39,11 @@ public class AndroidDialog
 
 	/// <summary>The answer every dialog gives.</summary>
 	public static AndroidDialogResult DefaultAnswer = AndroidDialogResult.YES;
+
+	static AndroidDialog()
+	{
+		Engine.OnReset += () => { Shown.Clear(); DefaultAnswer = AndroidDialogResult.YES; };
+	}
 
 	public string title;
 	public string message;

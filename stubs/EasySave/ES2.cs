@@ -7,8 +7,7 @@ using System.IO;
 using System.Text;
 using UnityEngine;
 
-namespace ES2Types {
-}
+namespace ES2Types { internal static class NamespaceMarker { } }
 
 public class ES2 {
 	static readonly object fileLock = new object();

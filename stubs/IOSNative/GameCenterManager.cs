@@ -19,6 +19,11 @@ public static class GameCenterManager
 	/// <summary>The leaderboards asked to be shown, in order ("" for all of them).</summary>
 	public static readonly List<string> ShownLeaderboards = new List<string>();
 
+	static GameCenterManager()
+	{
+		Engine.OnReset += () => { ShownLeaderboards.Clear(); IsPlayerAuthenticated = false; };
+	}
+
 	public static string LeaderboardFile
 	{
 		get { return Path.Combine(Application.persistentDataPath, "GameCenter", "leaderboards.txt"); }

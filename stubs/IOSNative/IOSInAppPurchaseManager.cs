@@ -46,6 +46,12 @@ public class IOSInAppPurchaseManager : ISN_Singleton<IOSInAppPurchaseManager>
 
 	private static bool answerPaid;
 
+	static IOSInAppPurchaseManager()
+	{
+		// every engine reset goes back to unpaid
+		Engine.OnReset += () => answerPaid = false;
+	}
+
 	/// <summary>For tests only: makes purchases answer paid (true) or unpaid (false, the default).</summary>
 	public static void AnswerPaidForTests(bool paid)
 	{

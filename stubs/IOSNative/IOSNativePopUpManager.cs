@@ -7,6 +7,11 @@ public static class IOSNativePopUpManager
 {
 	public static readonly List<string[]> Shown = new List<string[]>();
 
+	static IOSNativePopUpManager()
+	{
+		Engine.OnReset += () => Shown.Clear();
+	}
+
 	public static void showMessage(string title, string message)
 	{
 		Shown.Add(new[] { title, message });

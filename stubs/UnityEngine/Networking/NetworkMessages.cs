@@ -1,4 +1,4 @@
-// Part of the stand-in for Unity's legacy networking (UnityEngine): delivers the network messages
+// Stand-in for the message delivery of Unity's legacy networking (UnityEngine): delivers the network messages
 // (OnServerInitialized, OnPlayerConnected, ...) and RPCs to the scripts of this process, on the next
 // frame, by name through reflection as Unity does (public or private).
 using System;

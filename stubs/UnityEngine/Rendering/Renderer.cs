@@ -5,6 +5,9 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		private Material[] m_Materials;
+		// The slots when they hold this renderer's own copies (made by the first read of material(s)); a
+		// copy of the renderer made by Instantiate has new slots, so it makes its own copies in turn.
+		private Material[] instanced;
 
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
@@ -13,33 +16,70 @@ namespace UnityEngine
 		// Headless objects have no mesh: a unit box at the object's position.
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
 
-		public Material[] sharedMaterials
+		private Material[] Slots
 		{
 			get
 			{
 				if (m_Materials == null)
-					m_Materials = new Material[] { new Material((Shader)null) };
-				return (Material[])m_Materials.Clone();
+				{
+					Material m = new Material((Shader)null);
+					m.name = "Default-Material";
+					m_Materials = new Material[] { m };
+				}
+				return m_Materials;
 			}
-			set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
+		}
+
+		public Material[] sharedMaterials
+		{
+			get { return (Material[])Slots.Clone(); }
+			set
+			{
+				m_Materials = value == null ? new Material[0] : (Material[])value.Clone();
+				instanced = null;
+			}
 		}
 
 		public Material sharedMaterial
 		{
-			get { Material[] m = sharedMaterials; return m.Length > 0 ? m[0] : null; }
+			get { return Slots.Length > 0 ? Slots[0] : null; }
 			set
 			{
-				Material[] m = sharedMaterials;
-				if (m.Length == 0)
-					m = new Material[1];
-				m[0] = value;
-				m_Materials = m;
+				if (Slots.Length == 0)
+					m_Materials = new Material[1];
+				m_Materials[0] = value;
+				instanced = null;
 			}
 		}
 
-		// Headless: the renderer's own materials are the shared ones (no per-renderer copies).
-		public Material[] materials { get { return sharedMaterials; } set { sharedMaterials = value; } }
-		public Material material { get { return sharedMaterial; } set { sharedMaterial = value; } }
+		// As in Unity, reading material(s) gives this renderer its own copies, so that changing them
+		// leaves the other renderers sharing the material alone.
+		public Material[] materials
+		{
+			get { MakeInstances(); return (Material[])m_Materials.Clone(); }
+			set { sharedMaterials = value; }
+		}
+
+		public Material material
+		{
+			get { MakeInstances(); return m_Materials.Length > 0 ? m_Materials[0] : null; }
+			set { sharedMaterial = value; }
+		}
+
+		private void MakeInstances()
+		{
+			Material[] slots = Slots;
+			if (instanced == slots)
+				return;
+			for (int i = 0; i < slots.Length; i++)
+				if (slots[i] != null)
+				{
+					Material copy = new Material(slots[i]);
+					copy.name = slots[i].name + " (Instance)";
+					slots[i] = copy;
+				}
+			instanced = slots;
+		}
 	}
 
 	public class SpriteRenderer : Renderer

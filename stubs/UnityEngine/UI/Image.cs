@@ -7,10 +7,11 @@ namespace UnityEngine.UI
 		public enum Type { Simple, Sliced, Tiled, Filled }
 
 		private float m_FillAmount = 1f;
+		private Sprite m_OverrideSprite;
 
 		public Sprite sprite { get; set; }
-		public Sprite overrideSprite { get { return m_OverrideSprite ?? sprite; } set { m_OverrideSprite = value; } }
-		private Sprite m_OverrideSprite;
+		// The sprite shown: the override when one is set, else sprite.
+		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; } }
 		public Type type { get; set; } = Type.Simple;
 		public bool preserveAspect { get; set; }
 

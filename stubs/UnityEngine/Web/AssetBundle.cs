@@ -12,6 +12,7 @@ namespace UnityEngine
 		internal AssetBundleRequest(Object asset)
 		{
 			this.asset = asset;
+			m_done = true;
 		}
 
 		public Object asset { get; private set; }
