@@ -8,8 +8,8 @@
 public struct MissionBoardType {
 	public const int NORMAL = 0;
 	public const int BOSS = 5;
-	public const int TUTORIAL_GUILD_ANGEL = 17;
-	public const int SANDBOX_BOSS = 50;
+	public const int TUTORIAL_GUILD_ANGEL = 66;
+	public const int SANDBOX_BOSS = 67;
 	public const int AI_CLONE_ENEMY = 60;
 
 	private int value;
