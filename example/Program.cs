@@ -21,7 +21,11 @@ namespace Example
 				if (error != null) Console.WriteLine(error);
 			}
 			Engine.Step(endSeconds);
+			// The app quits: Unity sends OnApplicationQuit and writes PlayerPrefs.
+			Engine.SendToAll("OnApplicationQuit");
+			PlayerPrefs.Save();
 			foreach (string entry in Engine.Log) Console.WriteLine(entry);
+			if (Application.QuitCalled) Console.WriteLine("Application.Quit was called");
 			Console.WriteLine(Scene.Summary());
 			return 0;
 		}

@@ -49,6 +49,12 @@ public class AchievementDatabase
 		return achieveTableByType[type];
 	}
 
+	public ICollection<int> getAchieveTypes()
+	{
+		checkLoaded();
+		return achieveTableByType.Keys;
+	}
+
 	public Dictionary<long, GameWeapon> getMainBuildingTable()
 	{
 		checkLoaded();

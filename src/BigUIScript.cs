@@ -999,7 +999,13 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     private void DestroySuperBossInfo()
     {
-
+        if (SuperBossInfo != null)
+        {
+            Destroy(SuperBossInfo);
+            SuperBossInfo = null;
+            // The action paused when the panel was built goes on again.
+            BattleManager.GetInstance().ResumeAllAction();
+        }
     }
 
 

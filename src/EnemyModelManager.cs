@@ -4,8 +4,9 @@ using AssemblyCSharp;
 
 /// <summary>
 /// Builds the enemy models that MissionManager puts on the battlefield. The view of enemy N is
-/// Resources "Enemy/N"; models are kept per enemy id and an inactive one is handed out again
-/// before a new copy is made, so the current and the pre-built next enemy never share a model.
+/// Resources "Enemy/N", else the shared generic model "Enemy/Generic"; models are kept per enemy
+/// id and an inactive one is handed out again before a new copy is made, so the current and the
+/// pre-built next enemy never share a model.
 /// </summary>
 public class EnemyModelManager {
 
@@ -28,8 +29,12 @@ public class EnemyModelManager {
 		models.RemoveAll (m => m == null);
 		EnemyModel model = models.Find (m => !m.gameObject.activeSelf && m != BattleManager.GetInstance ().GetMainBoss ());
 		if (model == null) {
-			Object view = Resources.Load ("Enemy/" + enemyId);
-			GameObject go = view != null ? (GameObject)Object.Instantiate (view) : new GameObject ("Enemy_" + enemyId);
+			GameObject view = Resources.Load ("Enemy/" + enemyId) as GameObject;
+			if (view == null || view.GetComponent<EnemyModel> () == null) {
+				view = Resources.Load ("Enemy/Generic") as GameObject;
+			}
+			GameObject go = (GameObject)Object.Instantiate (view);
+			go.name = "Enemy_" + enemyId;
 			model = go.GetComponent<EnemyModel> ();
 			if (model == null) {
 				model = go.AddComponent<EnemyModel> ();

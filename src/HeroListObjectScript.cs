@@ -623,8 +623,6 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 					isLevelChanged = true;
 					CasheHeroData.setLevel(CasheHeroData.getLevel() + 1);
 					
-					StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterTimesUpgrade , 1);
-					StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterUgrade , 1);
 					StaticDataManager.AddDailyMissionValue(MissionKey.UPGRADE_CHARACTER , 1);
 
 					realCost ++;

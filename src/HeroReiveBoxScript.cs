@@ -1,3 +1,4 @@
+using AssemblyCSharp;
 using DataObject;
 
 using UnityEngine;
@@ -45,8 +46,14 @@ public class HeroReiveBoxScript : MonoBehaviour {
 	{
         PopUpBoardScript.KillHeroReiveBox();
     }
+    /// <summary>
+    /// The confirm button: the shown hero comes back on the field, the revive is saved, and the box
+    /// closes.
+    /// </summary>
     public void ReviveNow()
 	{
-
+		HeroHelperManager.GetInstance().ReviveHero(CasheHero.getCharacterId());
+		SaveDataManager.SaveGame_Now();
+		Exit();
     }
 }

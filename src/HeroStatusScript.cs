@@ -629,6 +629,7 @@ public class HeroStatusScript : MonoBehaviour {
 				ObscuredInt _nextLv = (int)(double)_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].getGameWeaponLevel();
 				_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].setGameWeaponLevel((ObscuredDouble)(int)(_nextLv+1));
 				StaticDataManager.getInstance().UpdateGameProfile(_gp);
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - itemcost);
 				
 				// Setup redraws from the updated hero and also registers the three refresh
 				// callbacks again.
@@ -651,6 +652,7 @@ public class HeroStatusScript : MonoBehaviour {
 				ObscuredInt _nextLv = (int)(double)_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].getGameWeaponLevel();
 				_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].setGameWeaponLevel((ObscuredDouble)(int)(_nextLv+1));
 				StaticDataManager.getInstance().UpdateGameProfile(_gp);
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - itemcost);
 				
 				this.Setup(_gp.getUserHeroMap()[_gc.getCharacterId()],lvRecall);
 			}
@@ -670,6 +672,7 @@ public class HeroStatusScript : MonoBehaviour {
 				ObscuredInt _nextLv = (int)(double)_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].getGameWeaponLevel();
 				_gp.getUserHeroMap()[_gc.getCharacterId()].getWeaponMap()[weaponNo].setGameWeaponLevel((ObscuredDouble)(int)(_nextLv+1));
 				StaticDataManager.getInstance().UpdateGameProfile(_gp);
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - itemcost);
 		
 				this.Setup(_gp.getUserHeroMap()[_gc.getCharacterId()],lvRecall);
 			}
@@ -894,6 +897,7 @@ public class HeroStatusScript : MonoBehaviour {
 				ObscuredInt _nextLv = (int)(double)_gp.getUserHeroMap()[_gc.getCharacterId()].getSkillMap()[skillNo+1].getGameComboLevel();
 				_gp.getUserHeroMap()[_gc.getCharacterId()].getSkillMap()[skillNo+1].setGameComboLevel((ObscuredDouble)(int)(_nextLv+1));
 				StaticDataManager.getInstance().UpdateGameProfile(_gp);
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - itemcost);
 				
 				this.Setup(_gp.getUserHeroMap()[_gc.getCharacterId()] ,lvRecall);
 			}

@@ -247,7 +247,7 @@ public class HttpSocketHelper
             string GuidString = PlayerPrefs.GetString("USER_UNIQUE_ID");
             System.Guid sessionGUID = new System.Guid(GuidString);
             msg = Combine(sessionGUID.ToByteArray(), msg);
-            UCSS.HTTP.PostBytes("http://" + hostName + ":" + portNumber + "/", msg, null, OnBytesDownloaded, OnHTTPError, OnHTTPTimeOut, timeoutSecond);
+            UCSS.HTTP.PostBytes("http://" + (Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? hostName) + ":" + (Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? portNumber.ToString()) + "/", msg, null, OnBytesDownloaded, OnHTTPError, OnHTTPTimeOut, timeoutSecond);
         }
         catch(Exception exc)
         {

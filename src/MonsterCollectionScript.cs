@@ -98,11 +98,6 @@ public class MonsterCollectionScript : MonoBehaviour {
 					gp.getUserAchievementMap().Add(120, pair.Value);
 					StaticDataManager.getInstance().UpdateGameProfile(gp);
 					break;
-				}else{
-					SoundFXManager.GetInstance().PlayCollectCashBonus();
-					IntroManager.GetInstance().OnCollectMonsterReward();
-					MissionBoard.GetInstance().OnCollectMonsterRewardOrAchievement();
-					SaveDataManager.SaveGame_Now();
 				}
 			}
 			// With no follow-up tier, the achievement is dropped, so checkAchievement switches to
@@ -111,6 +106,10 @@ public class MonsterCollectionScript : MonoBehaviour {
 				gp.getUserAchievementMap().Remove(120);
 				StaticDataManager.getInstance().UpdateGameProfile(gp);
 			}
+			SoundFXManager.GetInstance().PlayCollectCashBonus();
+			IntroManager.GetInstance().OnCollectMonsterReward();
+			MissionBoard.GetInstance().OnCollectMonsterRewardOrAchievement();
+			SaveDataManager.SaveGame_Now();
 			checkAchievement();
 			// Keeps the other UI's collection indicator in step with the new state.
 			sus.CheckMCAchievement();

@@ -81,7 +81,7 @@ public class MultiPlayer_OpenOrJoinRoom_Manager : MonoBehaviour
 		mlm.setUpList (toSelect);
 	}
 
-	void OnDestory ()
+	void OnDestroy ()
 	{
 		Network.Disconnect ();
 	}

@@ -215,7 +215,8 @@ public class SkillObjectScript : EnhancedScrollerCellView {
 		GameProfile mainGp = StaticDataManager.getInstance ().GetGameProfile ();
 
 		//check level
-		if (mainGp.getUserCoins () < FormulaUtils.Hero_SkillNextLevelUpCost (casheGameCombo, isPassive)) {
+		ObscuredDouble skillCost = FormulaUtils.Hero_SkillNextLevelUpCost (casheGameCombo, isPassive);
+		if (mainGp.getUserCoins () < skillCost) {
 			return;
 		}
 
@@ -242,9 +243,8 @@ public class SkillObjectScript : EnhancedScrollerCellView {
 		casheGameCombo = gc;
 
 
-		// The coins taken off come from mainHero's next-level cost, not from the skill cost that
-		// was checked above.
-		StaticDataManager.getInstance ().UpdateCoinsValue ((double)mainGp.getUserCoins () - mainHero.getCostOfNextLevel ());
+		// The coins taken off are the skill cost that was checked above.
+		StaticDataManager.getInstance ().UpdateCoinsValue ((double)mainGp.getUserCoins () - skillCost);
 
 		FormulaUtils.RefreshMainHero (mainGp);//refresh coin map
 

@@ -399,8 +399,23 @@ public class StaticDataManager {
 			}
 			profile.getUserHeroMap().Add(heroId, hero);
 		}
+		// Every achievement starts at its first tier (open condition 0), keyed by its type.
+		foreach (int type in AchievementDatabase.getInstatnce().getAchieveTypes()) {
+			foreach (GameAchievement tier in AchievementDatabase.getInstatnce().getAchieveTableByType(type).Values) {
+				if (tier.getGameAchievementOpenCondition() == "0") {
+					profile.getUserAchievementMap().Add(type, tier);
+				}
+			}
+		}
 
 		getInstance().gameProfile = profile;
+		// The super tools' charges (750-755) and the levels of the three tools not given at the
+		// start (703-705; SmallUIScript.RecoverData gives 700-702 level 1) start at 0:
+		// ToolsUserScript reads them from the map directly, as TreasureRoomScript.AddStarExp does
+		// the treasure level (143).
+		foreach (int id in new int[] { 143, 703, 704, 705, 750, 751, 752, 753, 754, 755 }) {
+			getUserSettingMapItem(id);
+		}
 		setUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, 1);
 		setUserSettingMapValue(GameKey.UserSettingMapItem.CurrentHasMovieClip, -1);
 		getInstance().UpdateGameProfile(profile);

@@ -139,6 +139,7 @@ namespace AssemblyCSharp
 			specialEffectTag = SpecialEffectTag.GetInstance ();
 			timeInSecLeftToNextAngel = DEFAULT_NEXT_ANGEL_TIME_IN_SEC;
 			RadialBlur_ForSkill = Camera.main.GetComponent<Colorful.RadialBlur>() ;
+			longPressRingPower = GameObject.FindObjectOfType<LongPressMovingBar> ();
 
 		}
 
@@ -344,9 +345,14 @@ namespace AssemblyCSharp
 			}
 
 
-			// Prize 3 resets the cooldown on every skill.
+			// Prize 3 resets the cooldown on every skill; prizes 1 and 2 are the ad's coins and
+			// diamonds, the amounts the theater's ad gives.
 			if (prizeID == 3) {
 				CdAllSkill ();
+			} else if (prizeID == 1) {
+				StaticDataManager.getInstance ().AddCoinsValue (20 * FormulaUtils.GetCoinsValueForAdsBonusBox (StaticDataManager.getInstance ().GetGameProfile ().getUserCurrentMissionId ()));
+			} else if (prizeID == 2) {
+				StaticDataManager.getInstance ().AddDiamondValue (5);
 			}
 
 
@@ -959,6 +965,7 @@ namespace AssemblyCSharp
 			MissionBoard.GetInstance().OnTapActiveSkill();
 			SoundFXManager.GetInstance().PlayMenuClick();
 			StaticDataManager.AddDailyMissionValue(1002, 1);
+			skillButton.GetComponent<CoolDownButton> ().AddCoolDownButton (FormulaUtils.GetSkillRechargeTime (skillId));
 
 
 			switch (skillId) {

@@ -44,7 +44,7 @@ namespace AssemblyCSharp {
 			double scaled = abs / Math.Pow(1000, group);
 			// Rounding can give 1000.00: move up a group then.
 			double factor = Math.Pow(10, decimals);
-			scaled = Math.Floor(scaled * factor) / factor;
+			scaled = Math.Floor(scaled * factor * (1 + 1e-12)) / factor;
 			if (scaled >= 1000) {
 				group++;
 				scaled = scaled / 1000;
@@ -140,7 +140,7 @@ namespace AssemblyCSharp {
 			if (seconds < 0) {
 				seconds = 0;
 			}
-			double hundredths = Math.Floor(seconds * 100) / 100;
+			double hundredths = Math.Floor(seconds * 100 * (1 + 1e-12)) / 100;
 			return hundredths.ToString("00.00", culture);
 		}
 

@@ -473,6 +473,7 @@ namespace AssemblyCSharp
 
 		public void OnClickEnter(int room)
 		{
+			SwitchToNextRoom(room);
 		}
 
 		/// <summary>

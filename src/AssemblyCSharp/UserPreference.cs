@@ -10,8 +10,8 @@ namespace AssemblyCSharp
 	{
 		//Generic
 		public const string DISPLAY_LEVEL = "DISPLAY_LEVEL";
-		public const string SOUND_SWITCH = "SOUND_SWITCH";
-		public const string MUSIC_SWITCH = "MUSIC_SWITCH";
+		public const string SOUND_SWITCH = SoundFXManager.SOUND_SWITCH_KEY;
+		public const string MUSIC_SWITCH = SoundFXManager.MUSIC_SWITCH_KEY;
 		public const string LANGUAGE_SWITCH = "LANGUAGE_SWITCH";
 
 		public static int SOUND_SWITCH_VALUE;

@@ -1,6 +1,7 @@
-// Stand-in for Unity's Instantiate (UnityEngine): copies an object with all its children and components, copying every
-// component's fields (public and private, inherited ones too, memberwise; arrays and lists are copied) and re-pointing
-// references into the original hierarchy at the copies. The copy's Awake/OnEnable run once it is complete and active.
+// Stand-in for Unity's Instantiate (UnityEngine): copies an object with all its children and components and re-points
+// references into the original hierarchy at the copies. Engine components copy all their state; a game script copies
+// what Unity serializes (public or [SerializeField] fields of serializable types; arrays and lists are copied), the rest
+// keeps the values its constructor gives. The copy's Awake/OnEnable run once it is complete and active.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -66,9 +67,25 @@ namespace UnityEngine
 		{
 			if (from is Behaviour b) ((Behaviour)to).m_enabled = b.m_enabled;
 			to.hideFlags = from.hideFlags;
+			bool script = from.GetType().Assembly != typeof(Cloner).Assembly;
 			for (Type t = from.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					f.SetValue(to, Map(f.GetValue(from), map));
+					if (!script || Serialized(f)) f.SetValue(to, Map(f.GetValue(from), map));
+		}
+
+		static bool Serialized(FieldInfo f)
+		{
+			if (f.IsNotSerialized || f.IsInitOnly) return false;
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && SerializableType(f.FieldType);
+		}
+
+		static bool SerializableType(Type t)
+		{
+			if (t.IsArray) return t.GetArrayRank() == 1 && SerializableType(t.GetElementType());
+			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && SerializableType(t.GetGenericArguments()[0]);
+			return t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)
+				|| (t.IsValueType && t.Assembly == typeof(Cloner).Assembly)
+				|| (t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t));
 		}
 
 		static object Map(object v, Dictionary<Object, Object> map)

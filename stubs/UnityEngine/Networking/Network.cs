@@ -81,8 +81,9 @@ namespace UnityEngine
 				clientPlayer = new NetworkPlayer(nextPlayer++, serverPort);
 				clients.Add(clientPlayer);
 				MasterServer.SetConnectedPlayers(1 + clients.Count);
-				NetworkMessages.SendToAll("OnConnectedToServer");
+				// The server learns of the connection before the client does.
 				NetworkMessages.SendToAll("OnPlayerConnected", clientPlayer);
+				NetworkMessages.SendToAll("OnConnectedToServer");
 			}
 			return NetworkConnectionError.NoError;
 		}

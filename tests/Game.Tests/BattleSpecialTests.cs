@@ -1,0 +1,324 @@
+using System;
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using DataObject;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The battle's special parts (jobs.md J12-J18): the flying angel chest, reviving helpers, the
+	/// devil challenge, the super-boss and star panels, element and daily missions. A saved game is
+	/// resumed by the scene set up as example/ does, the taps are delivered as input lines or the
+	/// handler a click calls, the engine is stepped, and the profile, the views and labels are read.
+	/// </summary>
+	[Collection("Engine")]
+	public class BattleSpecialTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "battle-special-tests-" + Guid.NewGuid().ToString("N"));
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
+		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
+
+		static void NoErrors()
+		{
+			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+
+		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+
+		// A saved game (the girl) at the given mission, resumed by the start; change edits the new
+		// profile before it is saved.
+		void Start(int mission, Action<GameProfile> change = null)
+		{
+			Directory.CreateDirectory(folder);
+			Engine.Reset();
+			Engine.SetDataFolder(folder);
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			Profile().setUserCurrentMissionId(mission);
+			change?.Invoke(Profile());
+			StaticDataManager.SaveGameProfile_Locally();
+			Scene.SetUp(folder);
+			Engine.Step(3f);
+		}
+
+		static FlyingTreasureAngel Angel() => FlyingAngelCarrier.GetInstance().angel;
+
+		[Fact]
+		public void J12_AngelChest_FliesInAndATapBurstsCoins()
+		{
+			Start(6);
+			var battle = BattleManager.GetInstance();
+			Assert.False(Angel().gameObject.activeSelf);
+			// The first angel comes 500 s into the battle.
+			Engine.Step(501f);
+			Assert.True(battle.isAnyAngelShowing);
+			Assert.True(Angel().gameObject.activeInHierarchy);
+
+			double coins = Profile().getUserCoins();
+			Deliver("AngelHitBox OnTouch");
+			Deliver("wait 3");
+			Assert.Equal(1d, Setting(113));
+			Assert.True(Profile().getUserCoins() > coins);
+			Assert.False(Angel().gameObject.activeSelf);
+			Assert.False(battle.isAnyAngelShowing);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J12_LevelTwoChest_AsksForAnAdAndGivesItsPrize()
+		{
+			// Mission 21 (past the shop tab): a level 2 chest offers coins or diamonds for an ad.
+			Start(21);
+			BattleManager.GetInstance().LanuchAngelIfReady(true);
+			Engine.Step(1f);
+			Angel().InitOutlook(2);
+			double coins = Profile().getUserCoins(), diamonds = Profile().getUserDiamond();
+			Deliver("AngelHitBox OnTouch");
+			Deliver("wait 1");
+			Assert.NotNull(GameObject.Find("NoticeBox(Clone)"));
+			Deliver("NoticeBoxScript#1 Confirm");
+			Assert.True(Profile().getUserCoins() > coins || Profile().getUserDiamond() == diamonds + 5);
+			Assert.Equal(1d, Setting(113));
+			Assert.False(BattleManager.GetInstance().isAnyAngelShowing);
+			Assert.False(Angel().gameObject.activeSelf);
+
+			// Declined, the next chest gives nothing.
+			BattleManager.GetInstance().LanuchAngelIfReady(true);
+			Engine.Step(1f);
+			Angel().isCollected = false;
+			Angel().InitOutlook(2);
+			coins = Profile().getUserCoins();
+			diamonds = Profile().getUserDiamond();
+			Deliver("AngelHitBox OnTouch");
+			Deliver("wait 1");
+			Deliver("NoticeBoxScript#1 Cancel");
+			Assert.Equal(coins, (double)Profile().getUserCoins());
+			Assert.Equal(diamonds, (double)Profile().getUserDiamond());
+			Assert.False(BattleManager.GetInstance().isAnyAngelShowing);
+			NoErrors();
+		}
+
+		// Helper 1 at level 1, fallen with the given seconds left before it gets up by itself.
+		static Action<GameProfile> FallenHelper(double secondsLeft, double diamonds) => p => {
+			p.getUserHeroMap()[1].setLevel(1);
+			p.getUserHeroMap()[1].setHp(UnbiasedTime.Instance.Now().AddSeconds(secondsLeft).ToOADate());
+			p.setUserDiamond(diamonds);
+		};
+
+		static HeroHelper Helper1() => HeroHelperManager.GetInstance().helperModels[0];
+
+		[Fact]
+		public void J13_ReviveDeadHelper_WithDiamonds()
+		{
+			Start(6, FallenHelper(600, 100));
+			Assert.True(Helper1().CheckIfDead());
+			Assert.False(HeroHelperManager.GetInstance().heroGameObjects[0].activeSelf);
+			GraveStoneScript grave = UnityEngine.Object.FindObjectsOfType<GraveStoneScript>().Single();
+
+			Deliver("CharacterHelpers CallKillBox");
+			Assert.NotNull(GameObject.Find("HeroKillBox(Clone)"));
+			// 600 s left: 20 diamonds, 30 % off.
+			string cost = GameObject.Find("HeroKillBox(Clone)/Labels/Cost").GetComponent<Text>().text;
+			Assert.True(cost == "13" || cost == "14", cost);
+			Deliver("HeroKillBoxScript#1 ReviveNow");
+			Assert.False(Helper1().CheckIfDead());
+			Assert.True(HeroHelperManager.GetInstance().heroGameObjects[0].activeSelf);
+			Assert.False(grave.gameObject.activeSelf);
+			double diamonds = Profile().getUserDiamond();
+			Assert.True(diamonds == 86 || diamonds == 87, "diamonds " + diamonds);
+			Assert.Null(GameObject.Find("HeroKillBox(Clone)"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J13_NotEnoughDiamonds_OpensTheDiamondBoxAndKeepsTheHeroDown()
+		{
+			Start(6, FallenHelper(600, 3));
+			Deliver("CharacterHelpers CallKillBox");
+			Deliver("HeroKillBoxScript#1 ReviveNow");
+			Assert.True(Helper1().CheckIfDead());
+			Assert.Equal(3d, (double)Profile().getUserDiamond());
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<PopDiamondController>());
+			NoErrors();
+		}
+
+		[Fact]
+		public void J13_AdRevivesOneHelper_AndTheTimerRevivesByItself()
+		{
+			Start(6, FallenHelper(600, 0));
+			Deliver("CharacterHelpers CallKillBox");
+			Deliver("HeroKillBoxScript#1 SeeAds");
+			Engine.Step(1f);
+			Assert.False(Helper1().CheckIfDead());
+			Assert.Equal(0d, (double)Profile().getUserDiamond());
+
+			// The gravestone's timer: 5 s left, and the helper is up again after them.
+			Start(6, FallenHelper(5, 0));
+			Assert.True(Helper1().CheckIfDead());
+			Engine.Step(6f);
+			Assert.Equal(0d, (double)Profile().getUserHeroMap()[1].getHp());
+			Assert.True(HeroHelperManager.GetInstance().heroGameObjects[0].activeSelf);
+
+			// The revived hero's box: its confirm puts the hero on and closes.
+			HeroHelperManager.GetInstance().CallReiveBox(Profile().getUserHeroMap()[1]);
+			Engine.Step(1f);
+			Assert.Equal("Lv.", GameObject.Find("HeroReiveBox(Clone)/Labels/Level").GetComponent<Text>().text.Substring(0, 3));
+			Deliver("HeroReiveBoxScript#1 ReviveNow");
+			Assert.Null(GameObject.Find("HeroReiveBox(Clone)"));
+			Assert.False(Helper1().CheckIfDead());
+			NoErrors();
+		}
+
+		[Fact]
+		public void J14_Devil_CountdownFightAndReschedule()
+		{
+			Start(21);
+			PlayerPrefs.SetInt("HAS_NEW_DEVIL", 0);
+			DevilReady devil = DevilReady.GetInstance();
+			// Scheduled 2 s ahead (in hours): the deadline goes into userRemark, the button waits.
+			devil.DevilReadyNow(2 / 3600d, 2);
+			Assert.NotEqual(string.Empty, (string)Profile().getUserRemark());
+			Assert.Equal(1, PlayerPrefs.GetInt("HAS_NEW_DEVIL"));
+			Engine.Step(0.5f);
+			Assert.False(devil.DevilButton.enabled);
+			Assert.True(devil.TimeBar.activeSelf);
+			Engine.Step(2f);
+			Assert.True(devil.DevilButton.enabled);
+			Assert.True(devil.warningIcon.gameObject.activeSelf);
+			Assert.Equal("Lv.2", devil.levelText.text);
+
+			// The fight: the devil boss of level 2.
+			Deliver("BigUI GoToDevil");
+			Assert.Equal(1, MissionBoard.GetInstance().IsChallengeDevil());
+			Assert.Equal((int)MissionBoard.ConditionType.ChallengeGod, MissionBoard.GetInstance().GetCurrentMissionType());
+			// The entrance (the banner and the camera's flight round the devil) holds the fight
+			// for some 13 s.
+			Deliver("wait 14");
+			// Won (a hit beyond its hp): the next devil can be scheduled, the win counts (setting
+			// 170), the regular mission comes back.
+			BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
+			Deliver("wait 3");
+			Assert.Equal(string.Empty, (string)Profile().getUserRemark());
+			Assert.Equal(1d, Setting((int)Type_OtherUserInfo.FightBossNowCount));
+			Assert.Equal(0, MissionBoard.GetInstance().IsChallengeDevil());
+			Assert.Equal(21d, (double)Profile().getUserCurrentMissionId());
+
+			// Lost: the warning goes.
+			devil.DevilReadyNow(1 / 3600d, 3);
+			Engine.Step(2f);
+			Deliver("BigUI GoToDevil");
+			Deliver("wait 14");
+			MissionBoard.GetInstance().OnFailedChallenge();
+			Assert.Equal(0, PlayerPrefs.GetInt("HAS_NEW_DEVIL"));
+			Assert.False(devil.warningIcon.gameObject.activeSelf);
+			Assert.Equal(0, MissionBoard.GetInstance().IsChallengeDevil());
+			// The knocked-out devil is put away by the mission's switch before its own fade starts
+			// (logged, as Unity does, for a coroutine on an inactive object).
+			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:") && !l.Contains("Coroutine couldn't be started")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+
+		[Fact]
+		public void J15_SuperBossInfo_OpensWithTheMissionsBossAndCloses()
+		{
+			Start(21);
+			BigUIScript.GetInstance().UiCenter("SuperBossInfo");
+			Engine.Step(1f);
+			Assert.Equal("SuperBossInfo", BigUIScript.GetInstance().GetCurrrentUI());
+			var labels = UnityEngine.Object.FindObjectOfType<SuperBossInfoScript>().TI;
+			Assert.Equal("21", labels.TextItems[0].GetComponent<Text>().text);
+			Assert.Equal("" + BossInfoController.GetSuperBossList()[21].getCharacterId(), labels.TextItems[1].GetComponent<Text>().text);
+
+			BigUIScript.GetInstance().UiCenter("None");
+			Engine.Step(1f);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<SuperBossInfoScript>());
+			Assert.True(HeroHelperManager.GetInstance().gameObject.activeSelf);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J16_ElementMission_AsFarAsTheCodeGoes()
+		{
+			Start(6, p => p.getUserEventMissionMap()[3] = new GameEvent());
+			// The element page: the first commit builds no view (BuildElementStage is empty); the
+			// page is marked open.
+			BigUIScript.GetInstance().UiCenter("ElementStage");
+			Engine.Step(1f);
+			Assert.Equal("ElementStage", BigUIScript.GetInstance().GetCurrrentUI());
+			BigUIScript.GetInstance().UiCenter("None");
+			Engine.Step(1f);
+
+			// The element mission of event 3: ten enemies, then back to the regular mission and
+			// its progress.
+			Profile().setUserCurrentMissionWave(4);
+			MissionManager.GetInstance().RunNextMission_ElementMission(3, 1, new MissionSet());
+			Engine.Step(3f);
+			Assert.Equal((int)MissionBoard.ConditionType.ElementMission, MissionBoard.GetInstance().GetCurrentMissionType());
+			Assert.Equal(0d, (double)Profile().getUserCurrentMissionWave());
+			for (int kill = 0; kill < 10 && MissionBoard.GetInstance().GetCurrentMissionType() != (int)MissionBoard.ConditionType.KillEnemy; kill++) {
+				BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
+				Engine.Step(3f);
+			}
+			Assert.Equal((int)MissionBoard.ConditionType.KillEnemy, MissionBoard.GetInstance().GetCurrentMissionType());
+			Assert.Equal(4d, (double)Profile().getUserCurrentMissionWave());
+			Assert.Equal(6d, (double)Profile().getUserCurrentMissionId());
+			NoErrors();
+		}
+
+		[Fact]
+		public void J17_StarProgressAndStarBox()
+		{
+			Start(13, p => {
+				p.getMissionStars()[1] = new GameMission();
+				p.getMissionStars()[2] = new GameMission();
+			});
+			BigUIScript.GetInstance().UiCenter("StarProgress");
+			Engine.Step(1f);
+			Assert.Equal("StarProgress", BigUIScript.GetInstance().GetCurrrentUI());
+			var panel = UnityEngine.Object.FindObjectOfType<QuestProgressScript>();
+			Assert.Equal("13", panel.TI.TextItems[1].GetComponent<Text>().text);
+			Assert.Equal(0.2f, panel.progressBar.fillAmount, 3);
+			Assert.Equal(2, panel.stars.Count(star => star.activeSelf));
+			BigUIScript.GetInstance().UiCenter("None");
+			Engine.Step(1f);
+			Assert.Null(UnityEngine.Object.FindObjectOfType<QuestProgressScript>());
+
+			// The reward box: two stars play, then the confirm closes it.
+			PopUpBoardScript.CallQuestStarBox(2);
+			Engine.Step(1.5f);
+			var box = UnityEngine.Object.FindObjectOfType<QuestCompleteBoxScript>();
+			Assert.True(box.Star[0].activeSelf && box.Star[1].activeSelf);
+			Assert.False(box.Star[2].activeSelf);
+			Assert.True(box.ConfirmBtn.interactable);
+			Deliver("QuestCompleteBoxScript#1 Exit");
+			Deliver("wait 2");
+			Assert.Null(UnityEngine.Object.FindObjectOfType<QuestCompleteBoxScript>());
+			NoErrors();
+		}
+
+		[Fact]
+		public void J18_DailyCounters_KillsAndAds()
+		{
+			Start(6);
+			BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
+			Engine.Step(3f);
+			Assert.Equal(1d, Setting((int)DAILY_MISSION.TOTAL_KILL));
+			AdsManager.GetInstance().ShowAds_Reward_Video(ok => { });
+			Engine.Step(1f);
+			Assert.Equal(1d, Setting((int)DAILY_MISSION.WATCH_ADS));
+			NoErrors();
+		}
+	}
+}

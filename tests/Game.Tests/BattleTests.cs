@@ -1,0 +1,209 @@
+using System;
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using DataObject;
+using Example;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The battle (jobs.md J5-J11): a saved game resumed by the scene set up as example/ does, the
+	/// battle's taps delivered as input lines or the handler a click calls, the engine stepped, and
+	/// the profile, the enemy's bar and the HUD read.
+	/// </summary>
+	[Collection("Engine")]
+	public class BattleTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "battle-tests-" + Guid.NewGuid().ToString("N"));
+		readonly ITestOutputHelper output;
+
+		public BattleTests(ITestOutputHelper output) { this.output = output; }
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
+
+		static void NoErrors()
+		{
+			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+
+		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+
+		// A saved game (the girl) at the given mission, resumed by the start.
+		void Start(int mission, double wave = 0)
+		{
+			Directory.CreateDirectory(folder);
+			Engine.Reset();
+			Engine.SetDataFolder(folder);
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			Profile().setUserCurrentMissionId(mission);
+			Profile().setUserCurrentMissionWave(wave);
+			StaticDataManager.SaveGameProfile_Locally();
+			Scene.SetUp(folder);
+			Engine.Step(3f);
+		}
+
+		static PlayerHpBar Bar() => PlayerHpBar.GetInstance();
+		static string HpText() => Bar().hpValueLabel.text;
+		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
+
+		// The HP the bar shows ("27 HP").
+		static double Hp() => double.Parse(HpText().Split(' ')[0]);
+		static double Kills() => Profile().getEnemyLibrary().Values.Sum(v => (double)v.getItemValue());
+		static string[] Words() => UnityEngine.Object.FindObjectsOfType<ReuseDamageWord>()
+			.Select(w => w.GetComponent<TextMeshPro>().text).ToArray();
+
+		[Fact]
+		public void J5_TapAttack_DamagesKillsAndBringsTheNextEnemy()
+		{
+			// Mission 6: defeat 10 enemies.
+			Start(6);
+			double hp = Hp();
+			Deliver("BigUI OnTapAttack");
+			Assert.True(Hp() < hp);
+			Assert.NotEmpty(Words());
+			Assert.Equal(1d, Setting(109));
+
+			// Tapping on until the enemy falls: the kill counts, the wave advances and a new enemy
+			// with a full bar comes on.
+			int taps = 1;
+			while (Kills() == 0 && taps < 200) {
+				BigUIScript.GetInstance().OnTapAttack();
+				Engine.Step(0.2f);
+				taps++;
+			}
+			Engine.Step(2f);
+			Assert.Equal(1d, Kills());
+			Assert.Equal((double)taps, Setting(109));
+			Assert.Equal(1d, (double)Profile().getUserCurrentMissionWave());
+			Assert.Equal(FormatUtils.FormatHP((double)Bar().GetTotalHp()) + " HP", HpText());
+			Assert.True(Hp() > 0);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J6_LongPress_ChargesAndReleasesTheChargeAttack()
+		{
+			Start(6);
+			double hp = Hp();
+			// The press held two seconds fills the ring (1.5 s); the release strikes half a second
+			// later.
+			Deliver("TapAttackLongPress OnLongPress");
+			Deliver("wait 1");
+			Assert.True(UnityEngine.Object.FindObjectOfType<LongPressMovingBar>().isComplete);
+			Deliver("TapAttackLongPress OnTouchExit");
+			Assert.Contains(FormatUtils.FormatHP(100000), Words());
+			Assert.True(Hp() < hp || Kills() == 1);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J7_ActiveSkill_StrikesCountsAndCoolsDown()
+		{
+			Start(6);
+			double hp = Hp();
+			Deliver("BigUI OnSkillClick 1");
+			// The super combo strikes, the skill counts, and its button cools down for the skill's
+			// recharge time, kept in the profile.
+			Assert.True(Hp() < hp || Kills() == 1);
+			Assert.Equal(1d, Setting(124));
+			Assert.Equal(1d, Setting(1002));
+			CoolDownButton button = BigUIScript.GetInstance().skillButtons[0].GetComponent<CoolDownButton>();
+			double recharge = FormulaUtils.GetSkillRechargeTime(1);
+			Assert.Equal(recharge, (double)button.GetTotalCoolDownSec());
+			Assert.False(button.targetButton.interactable);
+			Deliver("wait 3");
+			double left = Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboCoolDownSecond();
+			Assert.InRange(left, recharge - 5, recharge - 1);
+			// Taps work again after the combo.
+			double taps = Setting(109);
+			Deliver("BigUI OnTapAttack");
+			Assert.Equal(taps + 1, Setting(109));
+
+			BigUIScript.GetInstance().CdAllSkill();
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboCoolDownSecond());
+			Assert.True(button.targetButton.interactable);
+			NoErrors();
+		}
+
+		static string Stage() => GameObject.Find("StageLabel").GetComponent<Text>().text;
+		static bool CompleteShown() => MissionBoard.GetInstance().missionCompleteButton.gameObject.activeSelf;
+		static string[] Backgrounds() => GameObject.Find("Background3D").transform.Cast<Transform>()
+			.Select(t => t.name).Where(n => n.StartsWith("Region")).ToArray();
+		static bool BossTimerShown() => Bar().countDownPart.activeSelf;
+		static void TapUntilKilled()
+		{
+			double kills = Kills();
+			for (int i = 0; i < 300 && Kills() == kills; i++) {
+				BigUIScript.GetInstance().OnTapAttack();
+				Engine.Step(0.1f);
+			}
+			Engine.Step(2f);
+		}
+
+		[Fact]
+		public void J8_KillsAdvanceTheMission_TheBossTimerFailsTheChallenge()
+		{
+			// Mission 9 (defeat 10 enemies) with 9 done: one more kill reaches it.
+			Start(9, 9);
+			Assert.False(CompleteShown());
+			TapUntilKilled();
+			Assert.Equal(10d, (double)Profile().getUserCurrentMissionWave());
+			Assert.True(CompleteShown());
+
+			// Collecting moves on to mission 10, a boss with a countdown.
+			Deliver("MissionBoard OnCollectMission");
+			Assert.Equal(10d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal(0d, (double)Profile().getUserCurrentMissionWave());
+			Assert.Equal("1", Stage());
+			Assert.True(BossTimerShown());
+			Assert.Equal(new[] { "Region1(Clone)" }, Backgrounds());
+
+			// The countdown runs out: the challenge fails, plain enemies come back and the button
+			// offers the boss again.
+			Deliver("wait 50");
+			Assert.False(BossTimerShown());
+			Assert.True(CompleteShown());
+			Assert.Equal(10d, (double)Profile().getUserCurrentMissionId());
+			Deliver("MissionBoard OnCollectMission");
+			Assert.True(BossTimerShown());
+
+			// The boss falls: mission 11 opens in the next region, with its own background.
+			// (a boss's fall plays for seven seconds.)
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 10");
+			Assert.Equal(11d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal("2", Stage());
+			Assert.Equal(new[] { "Region2(Clone)" }, Backgrounds());
+			// The retreat fades out the boss that the failure already hid: Unity only notes that
+			// the fade's coroutine can't start on an inactive object.
+			Engine.Log.RemoveAll(l => l.Contains("Coroutine couldn't be started because the the game object 'Enemy_"));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J9_KillDropsCoinsThatReachTheProfileAndTheHud()
+		{
+			Start(6);
+			Assert.Equal(0d, (double)Profile().getUserCoins());
+			TapUntilKilled();
+			Deliver("wait 5");
+			double coins = Profile().getUserCoins();
+			Assert.True(coins > 0);
+			Assert.Equal(FormatUtils.FormatDPS(coins), GameObject.Find("BigUI/BigUI_Canvas/Coins/CoinLabel").GetComponent<TextMeshProUGUI>().text);
+			NoErrors();
+		}
+	}
+}

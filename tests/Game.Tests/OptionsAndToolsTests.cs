@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using AssemblyCSharp;
+using Example;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The quit window (J3), the options (J50), the balance simulator (J52) and the debug overlays (J53).
+	/// </summary>
+	[Collection("Engine")]
+	public class OptionsAndToolsTests : IDisposable
+	{
+		readonly string folder;
+
+		public OptionsAndToolsTests()
+		{
+			Engine.Reset();
+			folder = Path.Combine(Path.GetTempPath(), "options-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			Engine.SetDataFolder(folder);
+		}
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+
+		// The host presses Android's Back key (Escape) for one frame.
+		static void PressEscape()
+		{
+			Input.SetKeyDown(KeyCode.Escape);
+			Engine.Step(Engine.FrameSeconds);
+			Input.SetKeyUp(KeyCode.Escape);
+			Engine.Step(Engine.FrameSeconds);
+		}
+
+		[Fact]
+		public void J3_BackKeyOpensTheQuitWindowCancelClosesItConfirmQuits()
+		{
+			Scene.SetUp(folder);
+
+			PressEscape();
+			GameObject box = GameObject.Find("QuitWindow(Clone)");
+			Assert.NotNull(box);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<QuitWindows>());
+			Assert.Equal(GameText.getInstance().Quit_Title, box.GetComponent<QuitWindows>().title.text);
+
+			Deliver("QuitWindow(Clone) OnClick 0");
+			Assert.True(box == null);
+			Assert.False(Application.QuitCalled);
+
+			PressEscape();
+			Deliver("QuitWindow(Clone) OnClick 1");
+			Assert.True(Application.QuitCalled);
+			Assert.False(TouchScreenHandler.isShowingQuit);
+			Assert.True(!Engine.Log.Exists(l => l.StartsWith("Error: ")), string.Join("\n", Engine.Log.FindAll(l => l.StartsWith("Error: "))));
+		}
+
+		[Fact]
+		public void J50_OptionSwitchesAreKeptInPlayerPrefsAndReadBackOnTheNextStart()
+		{
+			Scene.SetUp(folder);
+			Deliver("wait 2");
+			Deliver("GameStartUpManager#1 OnSelectGender 1");
+			Deliver("GameStartUpManager#1 inputNameEnd");
+			Assert.Equal(5, QualitySettings.GetQualityLevel());
+
+			Deliver("BigUI UiCenter OptionMenu");
+			Assert.Equal("ver 1.0.9", GameObject.Find("BigUI/OptionMenu(Clone)/VersionLabel").GetComponent<UnityEngine.UI.Text>().text);
+			Deliver("SoundFXManager SwitchOnOffSound");
+			Deliver("SoundFXManager SwitchOnOffVoice");
+			Deliver("SoundFXManager SwitchOnOffHighQuality");
+			Assert.Equal(0, QualitySettings.GetQualityLevel());
+			// The music switch has no click of its own: the menu's script would call these two.
+			UserPreference.UpdateMusicOnOff(1);
+			Deliver("SoundFXManager SwitchOnOffMusic False");
+			Deliver("BigUI UiCenter OptionMenu");
+			Assert.Null(GameObject.Find("BigUI/OptionMenu(Clone)"));
+			Assert.True(!Engine.Log.Exists(l => l.StartsWith("Error: ")), string.Join("\n", Engine.Log.FindAll(l => l.StartsWith("Error: "))));
+			PlayerPrefs.Save();
+
+			// The next start reads the switches back.
+			Scene.SetUp(folder);
+			var sound = SoundFXManager.GetInstance();
+			Assert.False(sound.haveSound);
+			Assert.False(sound.haveVoice);
+			Assert.Equal(1, sound.isHighQuality);
+			Assert.Equal(0, QualitySettings.GetQualityLevel());
+			sound.bgm_src.clip = new AudioClip();
+			sound.bgm_src.loop = true;
+			sound.PlayMusicIfNeed();
+			Assert.False(sound.bgm_src.isPlaying);
+			UserPreference.UpdateMusicOnOff(0);
+			sound.PlayMusicIfNeed();
+			Assert.True(sound.bgm_src.isPlaying);
+		}
+
+		[Fact]
+		public void J52_SimulatorPlaysTheMissionsOnANewProfileAndSavesItAtTheReferenceMission()
+		{
+			// The screen sits in the game's scene: the formulas read the mission board.
+			new GameObject("MissionBoard").AddComponent<MissionBoard>();
+			new GameObject("ShortNoticeWordManager").AddComponent<ShortNoticeWordManager>().MISSION_REF = 12;
+			new GameObject("DifficultyManager").AddComponent<DifficultyManager>();
+			Engine.Step(Engine.FrameSeconds);
+
+			Assert.True(!Engine.Log.Exists(l => l.StartsWith("Error: ")), string.Join("\n", Engine.Log));
+			Assert.Contains(Engine.Log, l => l.Contains("Mission 11 = MainLv:"));
+			var profile = StaticDataManager.getInstance().GetGameProfile();
+			Assert.True(profile.getMainHeroMap()[1].getLevel() > 1);
+			// The profile is saved at the reference mission.
+			StaticDataManager.BuildNewProfile("", 0);
+			Assert.True(StaticDataManager.LoadGameProfile_Locally());
+			Assert.Equal(12d, (double)StaticDataManager.getInstance().GetGameProfile().getUserCurrentMissionId());
+		}
+
+		[Fact]
+		public void J52_DiffMeterRowCallsItsActions()
+		{
+			var manager = new GameObject("DifficultyManager").AddComponent<DifficultyManager>();
+			int plus = 0, neg = 0;
+			manager.SetupMeter(m => { plus++; m.difficulty.text = "+" + plus; }, m => { neg++; }, 100);
+			DifficultMeter meter = manager.GetComponentInChildren<DifficultMeter>();
+			Assert.Equal("+1", meter.difficulty.text);
+			meter.OnPlus();
+			meter.OnNeg();
+			Assert.Equal("+2", meter.difficulty.text);
+			Assert.Equal(2, neg);
+		}
+
+		[Fact]
+		public void J53_ReporterGUIDrawsTheReporterOfItsObject()
+		{
+			var go = new GameObject("Reporter");
+			var reporter = go.AddComponent<Reporter>();
+			go.AddComponent<ReporterGUI>();
+			reporter.show = true;
+			Debug.Log("one line");
+			go.SendMessage("OnGUI");
+			Assert.Equal(Engine.Log.Count, reporter.drawnLines);
+		}
+
+		[Fact]
+		public void J53_SpecialEffectTestStartsABoostEveryTenSeconds()
+		{
+			// The effect bar as the battle HUD has it: a TabBG holder and the box template.
+			var bar = new GameObject("SpecialEffectTag");
+			bar.AddComponent<SpriteChooser>();
+			new GameObject("TabBG").transform.SetParent(bar.transform);
+			var box = new GameObject("EffectBox");
+			box.SetActive(false);
+			box.AddComponent<SpecialEffectTag_object>().specialEffectTag = bar;
+			var tag = bar.AddComponent<SpecialEffectTag>();
+			tag.effectObject = box;
+
+			tag.test();
+			Assert.Contains("Log: test here ", Engine.Log);
+			Assert.Single(tag.GetEffectMap());
+			int type = tag.GetEffectMap()[0].getEffectType();
+			Assert.InRange(type, 1, 4);
+			Assert.True(tag.CheckIfHasEffect(type));
+
+			Engine.Step(10.5f);
+			Assert.Equal(2, Engine.Log.FindAll(l => l == "Log: test here ").Count);
+		}
+
+		[Fact]
+		public void J53_DevilTestBattleUnlocksTheDevilInASecond()
+		{
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			var devil = new GameObject("DevilReady").AddComponent<DevilReady>();
+			Engine.Step(Engine.FrameSeconds);
+			devil.DevilReadyNow(5, 2);
+			Engine.Step(1f);
+			Assert.False(devil.DevilButton.enabled);
+
+			devil.TestBattleNow();
+			Engine.Step(1.5f);
+			Assert.True(devil.DevilButton.enabled);
+			Assert.True(devil.levelPart.activeSelf);
+			Assert.Equal("Lv.2", devil.levelText.text);
+		}
+
+		[Fact]
+		public void J53_TestModeCutsBossCoinsFromMission55()
+		{
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			double normal = FormulaUtils.GetCoinsValueForBoss(55);
+			FormulaUtils.isTestMode = true;
+			try {
+				Assert.Equal(normal / 10, FormulaUtils.GetCoinsValueForBoss(55), 6);
+				Assert.Equal((double)FormulaUtils.GetCoinsValueForEnemy(54) * 4 * 2, FormulaUtils.GetCoinsValueForBoss(54), 6);
+			} finally {
+				FormulaUtils.isTestMode = false;
+			}
+		}
+	}
+}

@@ -1,0 +1,351 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using AssemblyCSharp;
+using CodeStage.AntiCheat.ObscuredTypes;
+using DataObject;
+using Example;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The treasure room, the resets and rewards and the achievements (jobs.md J33-J40), from the
+	/// start's scene: a saved profile resumed, the taps delivered as input lines, the engine stepped,
+	/// and the profile, the saved file and the labels read.
+	/// </summary>
+	[Collection("Engine")]
+	public class TreasureAndRewardTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "treasure-tests-" + Guid.NewGuid().ToString("N"));
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
+
+		static double Setting(int id) => StaticDataManager.getUserSettingMapItem(id).getItemValue();
+
+		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+
+		static void NoErrors()
+		{
+			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+
+		/// <summary>
+		/// A new profile at the given mission with the given cubes and diamonds, its exit time now (no
+		/// offline reward), saved; then the start resumes it.
+		/// </summary>
+		void Start(double mission, double cubes = 0, double diamonds = 0, Action<GameProfile> more = null)
+		{
+			Directory.CreateDirectory(folder);
+			Engine.Reset();
+			Engine.SetDataFolder(folder);
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			GameProfile profile = Profile();
+			profile.setUserCurrentMissionId(mission);
+			profile.setUserCoinExpo(cubes);
+			profile.setUserDiamond(diamonds);
+			profile.setUserLastExitTime(DateTime.Now.ToOADate());
+			StaticDataManager.setUserSettingMapValue(114, mission);
+			more?.Invoke(profile);
+			StaticDataManager.SaveGameProfile_Locally();
+			Scene.SetUp(folder);
+			Engine.Step(2f);
+		}
+
+		string SaveFile => Path.Combine(folder, "savedGames");
+
+		// SaveDataManager writes on a thread of its own: wait until the file is there and whole.
+		void WaitForSave()
+		{
+			long last = -1;
+			for (int i = 0; i < 250; i++) {
+				if (File.Exists(SaveFile)) {
+					long length = new FileInfo(SaveFile).Length;
+					if (length > 0 && length == last) return;
+					last = length;
+				}
+				Thread.Sleep(20);
+			}
+			Assert.Fail("the game was not saved");
+		}
+
+		/// <summary>The profile read back from the save file (replacing the running one: call last).</summary>
+		GameProfile Saved()
+		{
+			WaitForSave();
+			Assert.True(StaticDataManager.LoadGameProfile_Locally());
+			return Profile();
+		}
+
+		[Fact]
+		public void J33_EnterSwitchAndLeaveTheTreasureRoom()
+		{
+			Start(650);
+			var bigUI = BigUIScript.GetInstance();
+			Deliver("BigUI OnClickBase");
+			var room = TreasureRoomScript.GetInstance();
+			Assert.True(bigUI.treasureRoom.activeSelf);
+			Assert.True(bigUI.treasureRoomUI.activeSelf);
+			Assert.Equal("Treasure Hall", room.roomNameLabel.text);
+			// Mission 650: rooms 2 and 3 open, 4 locked; room 2 is announced (setting 147), once.
+			Assert.True(room.room2Button.GetComponent<Button>().interactable);
+			Assert.True(room.room3Button.GetComponent<Button>().interactable);
+			Assert.False(room.room4Button.GetComponent<Button>().interactable);
+			Assert.Equal(1d, Setting(147));
+			Assert.Equal(0d, Setting(148));
+			Assert.True(room.gainInfo.gameObject.activeSelf);
+			Deliver("TreasureRoom/GainInfo OnClickConfirm");
+			Deliver("wait 2");
+			Assert.False(room.gainInfo.gameObject.activeSelf);
+			Assert.All(room.treasureParts, p => Assert.Equal(p.roomId == 1, p.gameObject.activeSelf));
+
+			Deliver("TreasureRoom SwitchToNextRoom 3");
+			Assert.Equal("Guild Trophy Room", room.roomNameLabel.text);
+			Assert.True(room.room3ButtonLight.activeSelf);
+			Assert.False(room.room1ButtonLight.activeSelf);
+			Assert.All(room.treasureParts, p => Assert.Equal(p.roomId == 3, p.gameObject.activeSelf));
+
+			Deliver("BigUI OnClickReturnToBattle");
+			Assert.False(bigUI.treasureRoom.activeSelf);
+			Assert.False(bigUI.treasureRoomUI.activeSelf);
+			// The next visit announces room 3 (setting 148); room 2 is not announced again.
+			Deliver("BigUI OnClickBase");
+			Assert.Equal(1d, Setting(148));
+			Assert.Equal(0d, Setting(151));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J34_UnlockAndUpgradeATreasureWithCubes()
+		{
+			Start(650, cubes: 100);
+			Deliver("BigUI OnClickBase");
+			File.Delete(SaveFile);
+			// Treasure 1 is locked: the first unlock costs 1 cube.
+			Deliver("TreasureRoom/Parts/Part1 OnUpgradeClick");
+			NoErrors();
+			GameWeapon item = Profile().getUserItemLibrary()[1];
+			Assert.Equal(1d, (double)item.getGameWeaponLevel());
+			Assert.Equal(99d, (double)Profile().getUserCoinExpo());
+			Assert.Equal(1d, Setting(144));
+			Assert.Equal(1d, Setting(146));
+			// The stars flown by the unlock land on the treasure level (setting 143).
+			Deliver("wait 3");
+			NoErrors();
+			Assert.True(Profile().getUserCurrentEnergy() > 0 || Profile().getUserLv() > 1);
+			Assert.Equal((double)(int)Profile().getUserLv(), Setting(143));
+			// Level 1 to 2 costs CostOfUpgrade(1, 1) = 2 cubes, through the info bar's button.
+			Deliver("TreasureRoom OnTouchItem 1");
+			Deliver("TreasureRoom ClickCurrentPageUpgrade");
+			Assert.Equal(2d, (double)item.getGameWeaponLevel());
+			Assert.Equal(97d, (double)Profile().getUserCoinExpo());
+			Assert.Equal(2d, Setting(146));
+			Assert.Equal("Lv. 2", TreasureRoomScript.GetInstance().treasureParts[0].levelLabel.text);
+			Assert.Equal(FormatUtils.FormatNoDecimal(97), TreasureRoomScript.GetInstance().cubeLabel.text);
+
+			// Without the cubes: the banner, nothing taken.
+			Profile().setUserCoinExpo(1d);
+			Deliver("TreasureRoom/Parts/Part1 OnUpgradeClick");
+			Assert.Equal(2d, (double)item.getGameWeaponLevel());
+			Assert.Equal(1d, (double)Profile().getUserCoinExpo());
+			Assert.True(TreasureRoomScript.GetInstance().notEnoughBanner.gameObject.activeSelf);
+			Deliver("TreasureRoom OnQuitNotEnoughBanner");
+			Assert.False(TreasureRoomScript.GetInstance().notEnoughBanner.gameObject.activeSelf);
+			NoErrors();
+
+			GameProfile saved = Saved();
+			Assert.Equal(2d, (double)saved.getUserItemLibrary()[1].getGameWeaponLevel());
+			Assert.Equal(2d, (double)saved.getUserSettingMap()[146].getItemValue());
+		}
+
+		// The reward of ReBornScript: the reborn cubes, raised by the conversion effect and 5% per
+		// time travel made.
+		static double RebornReward() =>
+			(double)FormulaUtils.GetRebornCube() * (double)FormulaUtils.GetCubeConversionAdditionalEffect()
+			+ (double)FormulaUtils.GetRebornCube() * (1 + Setting(149) * 5 / 100);
+
+		[Fact]
+		public void J36_TimeTravel_ResetsTheMissionAndAddsTheCubes()
+		{
+			Start(153, cubes: 3, more: p => p.setUserCoins(5000d));
+			Assert.True(BigUIScript.GetInstance().timeTravelButton.activeSelf);
+			double reward = RebornReward();
+			Assert.True(reward > 0);
+			Deliver("BigUI ActivateTimeTravel");
+			Assert.NotNull(GameObject.Find("RebornBox(Clone)"));
+			Deliver("RebornBox(Clone) DecideToGo");
+			NoErrors();
+			Assert.Null(GameObject.Find("RebornBox(Clone)"));
+			Assert.Equal(1d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal(0d, (double)Profile().getUserCoins());
+			Assert.Equal(1d, Setting(149));
+			// The cubes land after the effect and the notice's flight.
+			Deliver("wait 4");
+			Assert.Equal(3 + reward, (double)Profile().getUserCoinExpo(), 6);
+			NoErrors();
+
+			// With diamonds: the cubes without the reset, for 300 + 50 per 100 missions above 100.
+			Profile().setUserCurrentMissionId(300d);
+			Profile().setUserDiamond(1000d);
+			double cubes = Profile().getUserCoinExpo();
+			reward = RebornReward();
+			Deliver("BigUI ActivateTimeTravel");
+			Deliver("RebornBox(Clone) DecideToGoWithDiamond");
+			Deliver("wait 3");
+			Assert.Equal(300d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal(600d, (double)Profile().getUserDiamond());
+			Assert.Equal(2d, Setting(149));
+			Assert.Equal(cubes + reward, (double)Profile().getUserCoinExpo(), 6);
+			NoErrors();
+		}
+
+		/// <summary>The coins paid for the given time away (mission 50), read from a fresh start.</summary>
+		double OfflineCoins(TimeSpan away)
+		{
+			Start(50, more: p => {
+				p.setUserCoins(100d);
+				// A helper hero, whose damage kills the enemies while away.
+				p.getUserHeroMap()[1].setLevel(20d);
+				p.setUserLastExitTime(DateTime.Now.Subtract(away).ToOADate());
+			});
+			NoErrors();
+			Assert.NotNull(GameObject.Find("OfflineRewardBox(Clone)"));
+			File.Delete(SaveFile);
+			Deliver("OfflineReward GetCoin");
+			Deliver("OfflineRewardBox(Clone) Exit");
+			Assert.Null(GameObject.Find("OfflineRewardBox(Clone)"));
+			NoErrors();
+			return Profile().getUserCoins() - 100;
+		}
+
+		[Fact]
+		public void J37_OfflineReward_PaysTheTimeAwayAndStoresTheExitTime()
+		{
+			double coins = OfflineCoins(TimeSpan.FromHours(2));
+			Assert.True(coins > 2.04);
+			double exit = Profile().getUserLastExitTime();
+			Assert.True(DateTime.Now.Subtract(DateTime.FromOADate(exit)).TotalSeconds < 10);
+			GameProfile saved = Saved();
+			Assert.Equal(exit, (double)saved.getUserLastExitTime(), 6);
+			Assert.Equal(100 + coins, (double)saved.getUserCoins(), 3);
+		}
+
+		[Fact]
+		public void J38_BossKillReward_AddsCoinsDiamondsAndCubes()
+		{
+			Start(200, cubes: 10, diamonds: 20, more: p => p.setUserCoins(30d));
+			PopUpBoardScript.CallNewBossReward(200, new ObscuredDouble[] { 1000, 5, 7 });
+			Engine.Step(1f);
+			Deliver("NewBossReward(Clone) GetReward");
+			Deliver("wait 2");
+			Assert.Equal(1030d, (double)Profile().getUserCoins());
+			Assert.Equal(15d, (double)Profile().getUserCoinExpo());
+			Assert.Equal(27d, (double)Profile().getUserDiamond());
+			Assert.Null(GameObject.Find("NewBossReward(Clone)"));
+			NoErrors();
+		}
+
+		static ArchObjectScript Cell(int type) => UnityEngine.Object.FindObjectsOfType<ArchObjectScript>()
+			.First(c => c.gameObject.activeInHierarchy && c.casheGA != null && c.casheGA.getGameAchievementType() == type);
+
+		[Fact]
+		public void J39_Achievement_PaysTheDiamondsAndMovesToTheNextTier()
+		{
+			// Taps (setting 109): 600 of the first tier's 500; boss kills (111): none of 10.
+			Start(100, more: p => StaticDataManager.setUserSettingMapValue(109, 600));
+			Assert.Equal(1001, Profile().getUserAchievementMap()[109].getGameAchievementId());
+			Deliver("BigUI UiCenter Archievement");
+			Assert.Equal("Archievement", BigUIScript.GetInstance().GetCurrrentUI());
+			Assert.True(Cell(109).LvUpBtn.interactable);
+			Assert.False(Cell(111).LvUpBtn.interactable);
+			File.Delete(SaveFile);
+			Cell(109).GetGift();
+			Cell(111).GetGift();
+			Deliver("wait 2");
+			Assert.Equal(5d, (double)Profile().getUserDiamond(), 2);
+			Assert.Equal(1002, Profile().getUserAchievementMap()[109].getGameAchievementId());
+			Assert.Equal(2001, Profile().getUserAchievementMap()[111].getGameAchievementId());
+			Assert.False(Cell(109).LvUpBtn.interactable);
+			Deliver("ArchMenu/ObjectList/ObjectListController Exit");
+			Assert.Equal("None", BigUIScript.GetInstance().GetCurrrentUI());
+			NoErrors();
+			Assert.Equal(1002, Saved().getUserAchievementMap()[109].getGameAchievementId());
+		}
+
+		[Fact]
+		public void J40_MonsterCollection_ShowsTheCountAndPaysTheGoal()
+		{
+			// Ten kinds killed: the first goal of achievement 120.
+			Start(100, more: p => {
+				for (int kind = 1; kind <= 10; kind++) {
+					UserSetting kills = new UserSetting();
+					kills.setItemValue(3);
+					p.getEnemyLibrary().Add(kind, kills);
+				}
+			});
+			Deliver("BigUI UiCenter MonsterCollection");
+			var collection = MonsterCollectionScript.GetInstance();
+			Assert.NotNull(collection);
+			Assert.StartsWith("10/", collection.collectMonsterLabel.text);
+			Assert.EndsWith(": 10/10", collection.KilledText.text);
+			Assert.True(collection.GetAchBtn.GetComponent<Button>().interactable);
+			File.Delete(SaveFile);
+			Deliver("MonsterCollection(Clone) GetAchievementRewrad");
+			Deliver("wait 2");
+			Assert.Equal(5d, (double)Profile().getUserDiamond(), 2);
+			Assert.Equal(11002, Profile().getUserAchievementMap()[120].getGameAchievementId());
+			Assert.False(collection.GetAchBtn.GetComponent<Button>().interactable);
+			Assert.EndsWith(": 10/30", collection.KilledText.text);
+			Deliver("MonCollController#1 ExitPage");
+			Assert.Null(MonsterCollectionScript.GetInstance());
+			NoErrors();
+			Assert.Equal(11002, Saved().getUserAchievementMap()[120].getGameAchievementId());
+		}
+
+		[Fact]
+		public void Rules_RoomsOpenAtMissions200_600_1000()
+		{
+			foreach (var (mission, open) in new[] { (199, 1), (200, 2), (599, 2), (600, 3), (999, 3), (1000, 4) }) {
+				Start(mission);
+				Deliver("BigUI OnClickBase");
+				var room = TreasureRoomScript.GetInstance();
+				GameObject[] buttons = { room.room2Button, room.room3Button, room.room4Button };
+				for (int r = 2; r <= 4; r++)
+					Assert.Equal(r <= open, buttons[r - 2].GetComponent<Button>().interactable);
+				Assert.Equal(open >= 2 ? 1d : 0d, Setting(147));
+				NoErrors();
+			}
+			// A room tile: locked, the notice; open, it enters the room.
+			var tile = new GameObject("Tile").AddComponent<TreasureUnlockLevel>();
+			tile.buildId = 2;
+			tile.minimumStarLevelToUnlock = 99;
+			tile.ShowUp(TreasureRoomScript.GetInstance());
+			tile.OnTouchItselfForUnlock();
+			Assert.EndsWith(GameText.getInstance().Common_Locked, TreasureRoomScript.GetInstance().notEnoughCubeLabel.text);
+			tile.minimumStarLevelToUnlock = 0;
+			tile.RefreshData();
+			tile.OnTouchItselfForUnlock();
+			Assert.Equal("Glory House", TreasureRoomScript.GetInstance().roomNameLabel.text);
+		}
+
+		[Fact]
+		public void Rules_OfflineTimeIsCappedAtOneDay()
+		{
+			double twoDays = OfflineCoins(TimeSpan.FromDays(2));
+			double threeDays = OfflineCoins(TimeSpan.FromDays(3));
+			double oneHour = OfflineCoins(TimeSpan.FromHours(1));
+			Assert.Equal(twoDays, threeDays, 3);
+			Assert.True(oneHour < twoDays);
+		}
+	}
+}
