@@ -105,9 +105,17 @@ namespace Example
 			bigUIScript.treasureRoom.SetActive(false);
 			bigUIScript.treasureRoomUI.SetActive(false);
 			bigUIScript.treasureRoom.GetComponent<AssemblyCSharp.SpriteResourceChooser>().item = Enumerable.Range(1, 4).Select(i => "TreasureRoom" + i).ToArray();
-			// The flying diamond and star that the emitters copy are templates, kept inactive.
-			foreach (string template in new[] { "BigUI_Canvas/DiamondEmitter2D/FlyingDiamond", "BigUI_Canvas/StarEmitter2D/FlyingStar" })
+			// The flying diamond, star and cube that the emitters copy are templates, kept inactive.
+			foreach (string template in new[] { "BigUI_Canvas/DiamondEmitter2D/FlyingDiamond", "BigUI_Canvas/StarEmitter2D/FlyingStar", "BigUI_Canvas/CubeEmitter2D/FlyingCube" })
 				bigUI.transform.Find(template).gameObject.SetActive(false);
+			// The older loot room (src/Resources/Scene/LootRoom.prefab) under BigUI: it wakes with BigUI
+			// and its lists hear the game's start.
+			var lootRoomView = (GameObject)Resources.Load("Scene/LootRoom");
+			lootRoomView.SetActive(false);
+			GameObject lootRoom = (GameObject)UnityEngine.Object.Instantiate(lootRoomView);
+			lootRoom.name = "LootRoom";
+			lootRoom.transform.SetParent(bigUI.transform, false);
+			lootRoom.SetActive(true);
 
 			// The references that must be one particular object.
 			background.GetComponent<MissionManager>().bigUI = bigUI.GetComponent<BigUIScript>();
@@ -184,6 +192,7 @@ namespace Example
 			return hero;
 		}
 
+		// A hidden on-screen tool whose long press (and its Renderer, which the touch handler's hit needs) is on itself.
 		static OnScreenBomb OnScreenTool(string name, GameObject parent, bool isGun)
 		{
 			GameObject tool = New(name, parent, typeof(OnScreenBomb), typeof(AssemblyCSharp.LongPressGuesturer_OnScreen), typeof(SpriteRenderer));

@@ -56,6 +56,15 @@ public class TreasureRoomItemScript : EnhancedScrollerCellView
 		}
 	}
 
+	/// <summary>
+	/// The level-up button: unlocks or upgrades this building with cubes through the loot room, as
+	/// the detail panel's button (TreasureInfoScript.upLevel) does.
+	/// </summary>
+	public void upLevel()
+	{
+		LootCollectionScript.GetInstance().OnUnlockItem(CasheData);
+	}
+
 	public GameWeapon GetTool()
 	{
 		return CasheData;

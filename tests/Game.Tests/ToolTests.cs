@@ -1,0 +1,259 @@
+using System;
+using System.IO;
+using System.Linq;
+using AssemblyCSharp;
+using DataObject;
+using Example;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace Game.Tests
+{
+	/// <summary>
+	/// The tool-drop box (J10), the tools bar's on-screen tools (J11) and the drops besides the kill
+	/// coins (J9: cubes, diamonds, idle coins): a saved game resumed by the scene set up as example/
+	/// does, the taps delivered as input lines or the handler a click calls, the engine stepped, and
+	/// the profile, the tool labels and the HUD read.
+	/// </summary>
+	[Collection("Engine")]
+	public class ToolTests : IDisposable
+	{
+		readonly string folder = Path.Combine(Path.GetTempPath(), "tool-tests-" + Guid.NewGuid().ToString("N"));
+		readonly ITestOutputHelper output;
+
+		public ToolTests(ITestOutputHelper output) { this.output = output; }
+
+		public void Dispose()
+		{
+			Engine.Reset();
+			try { Directory.Delete(folder, true); } catch (IOException) { }
+		}
+
+		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
+		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
+		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+
+		static void NoErrors()
+		{
+			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
+			Assert.True(errors.Length == 0, string.Join("\n", errors));
+		}
+
+		// A saved game (the girl) at the given mission, resumed by the start; the given settings
+		// (tool levels 70x, charges 75x) are saved with it.
+		void Start(int mission, params (int key, double value)[] settings)
+		{
+			Directory.CreateDirectory(folder);
+			Engine.Reset();
+			Engine.SetDataFolder(folder);
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			Profile().setUserCurrentMissionId(mission);
+			foreach (var s in settings) StaticDataManager.setUserSettingMapValue(s.key, s.value);
+			StaticDataManager.SaveGameProfile_Locally();
+			Scene.SetUp(folder);
+			Engine.Step(3f);
+		}
+
+		const string ToolsBar = "BigUI/BigUI_Canvas/ToolsUser/Tool";
+		static ToolsUserScript Tool(int slot) => GameObject.Find("BigUI/BigUI_Canvas/ToolsUser").GetComponent<ChildRedirector>().GetObject(slot).GetComponent<ToolsUserScript>();
+		static ToolDropScript Drop() => UnityEngine.Object.FindObjectOfType<ToolDropScript>();
+		static double Hp() => double.Parse(PlayerHpBar.GetInstance().hpValueLabel.text.Split(' ')[0]);
+		static double Kills() => Profile().getEnemyLibrary().Values.Sum(v => (double)v.getItemValue());
+		static bool Effect(int type) => SpecialEffectTag.GetInstance().CheckIfHasEffect(type);
+		static string CoinLabel() => GameObject.Find("BigUI/BigUI_Canvas/Coins/CoinLabel").GetComponent<TextMeshProUGUI>().text;
+
+		[Fact]
+		public void J10_ToolDropBox_GivesAToolChargeAutoTapOrTheTheater()
+		{
+			Start(6);
+			Assert.Equal("x0", Tool(0).amount.text);
+
+			// A defeated enemy drops the bomb's box (EnemyModel.RunKO); the tap opens it, the bomb
+			// flies to its slot of the tools bar and the box goes.
+			PopUpBoardScript.CallToolsDrop(0);
+			Assert.True(Drop().TheBox.activeSelf);
+			Deliver("ToolDropScript#1 OnTouchDown");
+			Deliver("wait 2");
+			Assert.Null(Drop());
+			Assert.Equal(1d, Setting(750));
+			Assert.Equal("x1", Tool(0).amount.text);
+			Assert.Equal(1d, Setting(113));
+
+			// The auto-tap box: half a minute of taps by themselves, shown in the effects bar.
+			double taps = Setting(109);
+			PopUpBoardScript.CallToolsDrop(-2);
+			Deliver("ToolDropScript#1 OnTouchDown");
+			Deliver("wait 2");
+			Assert.Null(Drop());
+			Assert.True(Effect(9));
+			Assert.InRange(Setting(201), 25, 30);
+			Deliver("wait 2");
+			Assert.True(Setting(109) > taps);
+
+			// The offer box opens the theater.
+			PopUpBoardScript.CallToolsDrop(6);
+			Deliver("ToolDropScript#1 OnTouchDown");
+			Deliver("wait 2");
+			Assert.Null(Drop());
+			Assert.NotNull(UnityEngine.Object.FindObjectOfType<TheaterScript>());
+			Assert.Equal(3d, Setting(113));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J10_Rules_TheCoinBoxPaysItsAmount_AFullStackTakesNoMore()
+		{
+			Start(6, (750, 5));
+			// The coin box pays what it was set up with (in 12 parts) into the coins and the HUD.
+			PopUpBoardScript.CallToolsDrop(-1);
+			Drop().Setup(-1, 1200);
+			Deliver("ToolDropScript#1 OnTouchDown");
+			Assert.Equal(1200d, (double)Profile().getUserCoins(), 6);
+			Deliver("wait 1");
+			Assert.Equal(FormatUtils.FormatDPS(Profile().getUserCoins()), CoinLabel());
+
+			// A second box while one is up is not opened; the bomb's stack is full at level 1
+			// (5 charges), so its box gives nothing more.
+			PopUpBoardScript.CallToolsDrop(0);
+			PopUpBoardScript.CallToolsDrop(1);
+			Assert.Single(UnityEngine.Object.FindObjectsOfType<ToolDropScript>());
+			Deliver("ToolDropScript#1 OnTouchDown");
+			Deliver("wait 2");
+			Assert.Equal(5d, Setting(750));
+			Assert.Equal(0d, Setting(751));
+			Assert.Equal(Color.cyan, Tool(0).amount.color);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J11_OnScreenTools_UseAChargeAndStrikeThrowCoinsOrShield()
+		{
+			// Every tool at level 1 with three charges.
+			Start(6, (703, 1), (704, 1), (705, 1), (750, 3), (751, 3), (752, 3), (753, 3), (754, 3), (755, 3));
+			for (int slot = 0; slot < 6; slot++) {
+				Assert.True(Tool(slot).gameObject.activeInHierarchy);
+				Assert.Equal("x3", Tool(slot).amount.text);
+			}
+			OnScreenBomb bomb = BattleManager.GetInstance().onScreenBomb;
+			OnScreenBomb gun = BattleManager.GetInstance().onScreenGun;
+
+			// The bomb: a charge goes, the bomb comes on screen; held and let go, it strikes.
+			double hp = Hp();
+			Deliver(ToolsBar + "0 OnClickTools");
+			Assert.Equal(2d, Setting(750));
+			Assert.Equal("x2", Tool(0).amount.text);
+			Assert.True(bomb.gameObject.activeSelf);
+			// While it is up the other tools wait.
+			Deliver(ToolsBar + "4 OnClickTools");
+			Assert.Equal(3d, Setting(753));
+			Deliver("OnScreenBomb OnLongPress");
+			Deliver("wait 1");
+			Assert.False(bomb.gameObject.activeSelf);
+			Assert.True(Hp() < hp || Kills() > 0);
+			Assert.True(OnScreenManager.GetInstance().IsAvailableNow());
+
+			// The gun fires while it is held, for its time (5 s at level 1).
+			double kills = Kills();
+			double taps = Setting(109);
+			hp = Hp();
+			Deliver(ToolsBar + "3 OnClickTools");
+			Assert.Equal(2d, Setting(752));
+			Assert.True(gun.gameObject.activeSelf);
+			Deliver("OnScreenGun OnLongPress");
+			Assert.True(Setting(109) > taps);
+			Assert.True(Hp() < hp || Kills() > kills);
+			Deliver("wait 5");
+			Assert.False(gun.gameObject.activeSelf);
+
+			// The money bag throws coins into the profile and the HUD.
+			double coins = Profile().getUserCoins();
+			Deliver(ToolsBar + "4 OnClickTools");
+			Deliver("wait 1");
+			Assert.True(Profile().getUserCoins() > coins);
+			Assert.Equal(FormatUtils.FormatDPS(Profile().getUserCoins()), CoinLabel());
+
+			// The drink shields the helpers, the food taps by itself, the energy ball speeds the
+			// helpers up: each shows its timer in the effects bar.
+			Deliver(ToolsBar + "2 OnClickTools");
+			Assert.True(Effect(10));
+			Deliver(ToolsBar + "5 OnClickTools");
+			Assert.True(Effect(9));
+			Deliver(ToolsBar + "1 OnClickTools");
+			Assert.True(Effect(11));
+			for (int slot = 0; slot < 6; slot++) Assert.Equal("x2", Tool(slot).amount.text);
+			Assert.Equal(new[] { 2d, 2d, 2d, 2d, 2d, 2d }, Enumerable.Range(750, 6).Select(k => Setting(k)));
+			Assert.Equal(6d, Setting(118));
+
+			// The bar closed masks every tool, opened unmasks them.
+			SmallUIScript.GetInstance().CloseToolsUser();
+			Assert.True(Tool(0).mask.activeSelf);
+			SmallUIScript.GetInstance().OpenToolsUser();
+			Assert.False(Tool(0).mask.activeSelf);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J11_Rules_NoChargeNoUse_TheBombGoesOffByItself()
+		{
+			Start(6, (750, 1));
+			// Tools not bought (level 0) stay off the bar.
+			Assert.False(Tool(2).gameObject.activeInHierarchy);
+			Assert.True(Tool(0).gameObject.activeInHierarchy);
+			Assert.True(Tool(1).mask.activeSelf);
+			// The last charge masks the slot; with none left a tap does nothing.
+			Deliver(ToolsBar + "0 OnClickTools");
+			Assert.Equal(0d, Setting(750));
+			Assert.True(Tool(0).mask.activeSelf);
+			// Not held, the bomb goes off when its fuse (8 s) runs out.
+			double hp = Hp();
+			Deliver("wait 8");
+			Assert.False(BattleManager.GetInstance().onScreenBomb.gameObject.activeSelf);
+			Assert.True(Hp() < hp || Kills() > 0);
+			Deliver(ToolsBar + "0 OnClickTools");
+			Assert.False(BattleManager.GetInstance().onScreenBomb.gameObject.activeSelf);
+			Assert.Equal(1d, Setting(118));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J9_CubesDiamondsAndIdleCoins_ReachTheProfileAndTheHud()
+		{
+			Start(6);
+			// An enemy's cubes (EnemyModel.RunKO): the cube lands, flies to the cube icon, pops
+			// "+ 3" and counts.
+			CubeEmitterManager2D.GetInstance().Emit(1, 3);
+			Assert.Equal(0d, (double)Profile().getUserCoinExpo());
+			Deliver("wait 3");
+			Assert.Equal(3d, (double)Profile().getUserCoinExpo());
+			Assert.Equal(3d, Setting(138));
+			Assert.Equal("+ 3", GameObject.Find("BigUI/BigUI_Canvas/CubeEmitter2D/CubeAddLabel").GetComponent<TextMeshProUGUI>().text);
+
+			// Diamonds (a shattered bonus glass) are credited 1.5 s after they fly out.
+			DiamondEmitterManager2D.GetInstance().EmitNoRandom(1, Vector3.zero, 2);
+			Engine.Step(1f);
+			Assert.Equal(0d, Math.Floor(Profile().getUserDiamond()));
+			Deliver("wait 2");
+			Assert.Equal(2d, Math.Floor(Profile().getUserDiamond()));
+			Assert.Equal("2", GameObject.Find("BigUI/BigUI_Canvas/DiamondEmitter2D/Diamonds/DiamondLabel").GetComponent<TextMeshProUGUI>().text);
+
+			// Idle coins: once the wizard helps, MainCoinManager adds his share every second.
+			GameCharacter wizard = Profile().getUserHeroMap()[FormulaUtils.HeroId_Wizard];
+			wizard.setLevel(10);
+			FormulaUtils.RefreshHeroCost(wizard);
+			double rate = FormulaUtils.GetCoinPerSecondGenerate();
+			Assert.True(rate > 0);
+			double coins = Profile().getUserCoins();
+			MainCoinManager.GetInstance().ActivatePerSecondGenerateCoin();
+			Deliver("wait 3");
+			double earned = (double)Profile().getUserCoins() - coins;
+			Assert.InRange(earned, 2 * rate, 4 * rate);
+			// The counter counts up to it before the next second's coins.
+			Engine.Step(0.8f);
+			Assert.Equal(FormatUtils.FormatDPS(coins + earned), CoinLabel());
+			NoErrors();
+		}
+	}
+}
