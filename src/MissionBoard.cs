@@ -65,6 +65,8 @@ public class MissionBoard : MonoBehaviour {
 	private const int MODE_DEVIL = 1;
 	private const int MODE_ELEMENT = 2;
 	private const int MODE_MULTIPLAYER = 3;
+	/// <summary>Hours from one devil fight won to the next devil's arrival.</summary>
+	private const double DEVIL_COUNTDOWN_HOURS = 8;
 
 	public Button missionCompleteButton;
 	public Text progressText;
@@ -156,6 +158,13 @@ public class MissionBoard : MonoBehaviour {
 		RefreshCurrentProgressText ();
 		if (IntroManager.GetInstance () != null) {
 			IntroManager.GetInstance ().CheckIfThisMissionHasIntro ();
+		}
+		// The devil's countdown. DevilReadyNow keeps a deadline already set, so a new one starts
+		// only after the last devil was beaten (ResetAndScheduleNext clears it); its level is the
+		// number of devils beaten plus one.
+		if (DevilReady.GetInstance () != null) {
+			DevilReady.GetInstance ().DevilReadyNow (DEVIL_COUNTDOWN_HOURS,
+				(int)(double)StaticDataManager.getUserSettingMapItem ((int)Type_OtherUserInfo.FightBossNowCount).getItemValue () + 1);
 		}
 	}
 
@@ -258,6 +267,10 @@ public class MissionBoard : MonoBehaviour {
 			profile.setUserCurrentMissionWave (savedWave);
 			RunNextMission (false);
 			return;
+		}
+		// The helpers who fell in the lost fight are offered for revival.
+		if (killedHero > 0) {
+			HeroHelperManager.GetInstance ().CallKillBox ();
 		}
 		profile.setUserCurrentMissionWave (0);
 		isRetreated = true;

@@ -20,13 +20,19 @@ public class ES2 {
 			bytes = Scramble(bytes, password);
 		}
 		lock (fileLock) {
-			string dir = Path.GetDirectoryName(file);
-			if (!string.IsNullOrEmpty(dir)) {
-				Directory.CreateDirectory(dir);
+			// The game saves on a worker thread, where Unity logs an exception and plays on; .NET
+			// would end the process, so a failed write is logged here instead.
+			try {
+				string dir = Path.GetDirectoryName(file);
+				if (!string.IsNullOrEmpty(dir)) {
+					Directory.CreateDirectory(dir);
+				}
+				string temp = file + ".tmp";
+				File.WriteAllBytes(temp, bytes);
+				File.Move(temp, file, true);
+			} catch (IOException e) {
+				Debug.LogError("ES2: could not save " + file + ": " + e.Message);
 			}
-			string temp = file + ".tmp";
-			File.WriteAllBytes(temp, bytes);
-			File.Move(temp, file, true);
 		}
 	}
 

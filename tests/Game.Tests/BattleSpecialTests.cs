@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using DataObject;
@@ -17,41 +16,16 @@ namespace Game.Tests
 	/// handler a click calls, the engine is stepped, and the profile, the views and labels are read.
 	/// </summary>
 	[Collection("Engine")]
-	public class BattleSpecialTests : IDisposable
+	public class BattleSpecialTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "battle-special-tests-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+		public BattleSpecialTests() : base("battle-special-tests-") { }
 
 		// A saved game (the girl) at the given mission, resumed by the start; change edits the new
 		// profile before it is saved.
-		void Start(int mission, Action<GameProfile> change = null)
-		{
-			Directory.CreateDirectory(folder);
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 1);
-			Profile().setUserCurrentMissionId(mission);
-			change?.Invoke(Profile());
-			StaticDataManager.SaveGameProfile_Locally();
-			Scene.SetUp(folder);
-			Engine.Step(3f);
-		}
+		void Start(int mission, Action<GameProfile> change = null) => ResumeSaved(p => {
+			p.setUserCurrentMissionId(mission);
+			change?.Invoke(p);
+		}, 3f);
 
 		static FlyingTreasureAngel Angel() => FlyingAngelCarrier.GetInstance().angel;
 
@@ -185,38 +159,40 @@ namespace Game.Tests
 		public void J14_Devil_CountdownFightAndReschedule()
 		{
 			Start(21);
-			PlayerPrefs.SetInt("HAS_NEW_DEVIL", 0);
 			DevilReady devil = DevilReady.GetInstance();
-			// Scheduled 2 s ahead (in hours): the deadline goes into userRemark, the button waits.
-			devil.DevilReadyNow(2 / 3600d, 2);
-			Assert.NotEqual(string.Empty, (string)Profile().getUserRemark());
+			// The start schedules the first devil 8 h ahead: the deadline goes into userRemark,
+			// the button waits.
+			Assert.InRange((DateTime.Parse(Profile().getUserRemark()) - DateTime.Now).TotalHours, 7.9, 8.1);
 			Assert.Equal(1, PlayerPrefs.GetInt("HAS_NEW_DEVIL"));
+			Assert.Equal("Lv.1", devil.levelText.text);
 			Engine.Step(0.5f);
 			Assert.False(devil.DevilButton.enabled);
 			Assert.True(devil.TimeBar.activeSelf);
+			// The debug hook brings the deadline to a second from now.
+			devil.TestBattleNow();
 			Engine.Step(2f);
 			Assert.True(devil.DevilButton.enabled);
 			Assert.True(devil.warningIcon.gameObject.activeSelf);
-			Assert.Equal("Lv.2", devil.levelText.text);
 
-			// The fight: the devil boss of level 2.
+			// The fight: the devil boss of level 1.
 			Deliver("BigUI GoToDevil");
 			Assert.Equal(1, MissionBoard.GetInstance().IsChallengeDevil());
 			Assert.Equal((int)MissionBoard.ConditionType.ChallengeGod, MissionBoard.GetInstance().GetCurrentMissionType());
 			// The entrance (the banner and the camera's flight round the devil) holds the fight
 			// for some 13 s.
 			Deliver("wait 14");
-			// Won (a hit beyond its hp): the next devil can be scheduled, the win counts (setting
-			// 170), the regular mission comes back.
+			// Won (a hit beyond its hp): the win counts (setting 170), the regular mission comes
+			// back and schedules the next devil, one level up.
 			BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
 			Deliver("wait 3");
-			Assert.Equal(string.Empty, (string)Profile().getUserRemark());
 			Assert.Equal(1d, Setting((int)Type_OtherUserInfo.FightBossNowCount));
 			Assert.Equal(0, MissionBoard.GetInstance().IsChallengeDevil());
 			Assert.Equal(21d, (double)Profile().getUserCurrentMissionId());
+			Assert.InRange((DateTime.Parse(Profile().getUserRemark()) - DateTime.Now).TotalHours, 7.9, 8.1);
+			Assert.Equal("Lv.2", devil.levelText.text);
 
 			// Lost: the warning goes.
-			devil.DevilReadyNow(1 / 3600d, 3);
+			devil.TestBattleNow();
 			Engine.Step(2f);
 			Deliver("BigUI GoToDevil");
 			Deliver("wait 14");

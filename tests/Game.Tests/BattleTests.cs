@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using DataObject;
@@ -18,46 +16,20 @@ namespace Game.Tests
 	/// the profile, the enemy's bar and the HUD read.
 	/// </summary>
 	[Collection("Engine")]
-	public class BattleTests : IDisposable
+	public class BattleTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "battle-tests-" + Guid.NewGuid().ToString("N"));
 		readonly ITestOutputHelper output;
 
-		public BattleTests(ITestOutputHelper output) { this.output = output; }
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
+		public BattleTests(ITestOutputHelper output) : base("battle-tests-") { this.output = output; }
 
 		// A saved game (the girl) at the given mission, resumed by the start.
-		void Start(int mission, double wave = 0)
-		{
-			Directory.CreateDirectory(folder);
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 1);
-			Profile().setUserCurrentMissionId(mission);
-			Profile().setUserCurrentMissionWave(wave);
-			StaticDataManager.SaveGameProfile_Locally();
-			Scene.SetUp(folder);
-			Engine.Step(3f);
-		}
+		void Start(int mission, double wave = 0) => ResumeSaved(p => {
+			p.setUserCurrentMissionId(mission);
+			p.setUserCurrentMissionWave(wave);
+		}, 3f);
 
 		static PlayerHpBar Bar() => PlayerHpBar.GetInstance();
 		static string HpText() => Bar().hpValueLabel.text;
-		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
 
 		// The HP the bar shows ("27 HP").
 		static double Hp() => double.Parse(HpText().Split(' ')[0]);

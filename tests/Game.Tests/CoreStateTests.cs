@@ -1,4 +1,3 @@
-using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
@@ -14,7 +13,7 @@ namespace Game.Tests
 	/// time-travel reset.
 	/// </summary>
 	[Collection("Engine")]
-	public class CoreStateTests : IDisposable
+	public class CoreStateTests : GameTestBase
 	{
 		/// <summary>
 		/// A label-like listener: it counts the calls, and being a component it is dropped once
@@ -31,29 +30,14 @@ namespace Game.Tests
 			public void OnMission() { missions++; }
 		}
 
-		readonly string folder;
-
-		public CoreStateTests()
+		public CoreStateTests() : base("corestate-")
 		{
-			Engine.Reset();
-			folder = Path.Combine(Path.GetTempPath(), "corestate-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			Engine.SetDataFolder(folder);
+			UseDataFolder();
 			StaticDataManager.BuildNewProfile("Ann", 1);
 		}
 
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-
-		static double Setting(int id) => (double)StaticDataManager.getUserSettingMapItem(id).getItemValue();
-
 		// The save thread writes the file atomically (a temp file moved in place): wait until it is there.
-		static string WaitForFile(string name)
+		static string WaitForAtomicFile(string name)
 		{
 			string file = Path.Combine(Application.persistentDataPath, name);
 			var watch = Stopwatch.StartNew();
@@ -75,7 +59,7 @@ namespace Game.Tests
 			Profile().setUserCurrentMissionId(12);
 
 			SaveDataManager.SaveGame_Now();
-			string saved = WaitForFile("savedGames");
+			string saved = WaitForAtomicFile("savedGames");
 			Assert.False(File.Exists(Path.Combine(folder, "savedGamesBackup")));
 
 			StaticDataManager.BuildNewProfile("Other", 0);
@@ -93,7 +77,7 @@ namespace Game.Tests
 			// The backup save writes its own file, and a game whose main save is gone loads from it.
 			StaticDataManager.getInstance().UpdateCoinsValue(77);
 			SaveDataManager.SaveGame_Now(true);
-			WaitForFile("savedGamesBackup");
+			WaitForAtomicFile("savedGamesBackup");
 			File.Delete(saved);
 			StaticDataManager.BuildNewProfile("Other", 0);
 			Assert.True(StaticDataManager.LoadGameProfile_Locally());

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using AssemblyCSharp;
 using DataObject;
 using UnityEngine;
@@ -12,23 +11,12 @@ namespace Game.Tests
 	/// ability bonus), and FormatUtils' label texts.
 	/// </summary>
 	[Collection("Engine")]
-	public class FormulaTests : IDisposable
+	public class FormulaTests : GameTestBase
 	{
-		readonly string folder;
-
-		public FormulaTests()
+		public FormulaTests() : base("formula-")
 		{
-			Engine.Reset();
-			folder = Path.Combine(Path.GetTempPath(), "formula-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			Engine.SetDataFolder(folder);
+			UseDataFolder();
 			StaticDataManager.BuildNewProfile("Ann", 0);
-		}
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
 		}
 
 		static GameCharacter Hero(int id, double level)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AssemblyCSharp;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DataObject;
@@ -18,64 +17,23 @@ namespace Game.Tests
 	/// the scroller tapped by the handlers their buttons call.
 	/// </summary>
 	[Collection("Engine")]
-	public class HeroTests : IDisposable
+	public class HeroTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "hero-tests-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		string SaveFile(string name) => Path.Combine(folder, name);
-
-		void WaitForFile(string name)
-		{
-			string path = SaveFile(name);
-			long last = -1;
-			for (int i = 0; i < 250; i++) {
-				if (File.Exists(path)) {
-					long length = new FileInfo(path).Length;
-					if (length > 0 && length == last) return;
-					last = length;
-				}
-				Thread.Sleep(20);
-			}
-			Assert.Fail(name + " was not written");
-		}
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static GameProfile Profile => StaticDataManager.getInstance().GetGameProfile();
-
-		static double Setting(int id) => (double)StaticDataManager.getUserSettingMapItem(id).getItemValue();
+		public HeroTests() : base("hero-tests-") { }
 
 		// J2's input lines, then the given coins and diamonds.
 		void NewGame(double coins, double diamonds = 0)
 		{
-			Scene.SetUp(folder);
-			Deliver("wait 2");
-			Deliver("GameStartUpManager#1 OnSelectGender 1");
-			Deliver("GameStartUpManager#1 inputNameEnd");
-			WaitForFile("savedGames");
-			Profile.setUserCoins(coins);
-			Profile.setUserDiamond(diamonds);
+			base.NewGame();
+			Profile().setUserCoins(coins);
+			Profile().setUserDiamond(diamonds);
 		}
 
 		// The new game moved on to the given mission, saved and run again (past the tutorial's pages).
 		void Resume(double mission)
 		{
-			Profile.setUserCurrentMissionId(mission);
-			File.Delete(SaveFile("savedGames"));
-			SaveDataManager.SaveGame_Now();
-			WaitForFile("savedGames");
+			Profile().setUserCurrentMissionId(mission);
+			Resave();
 			Scene.SetUp(folder);
 			Engine.Step(2f);
 		}
@@ -141,39 +99,39 @@ namespace Game.Tests
 			NewGame(1e7);
 			Deliver("BigUI UiCenter Hero");
 			HeroListObjectScript row = HeroRow(0);
-			GameCharacter hero = Profile.getMainHeroMap()[1];
+			GameCharacter hero = Profile().getMainHeroMap()[1];
 			string attackBefore = BigUIScript.GetInstance().dmgLabel.GetComponent<Text>().text;
 
-			double level = (double)hero.getLevel(), coins = (double)Profile.getUserCoins();
+			double level = (double)hero.getLevel(), coins = (double)Profile().getUserCoins();
 			double cost = (double)hero.getCostOfNextLevel();
 			row.upLevel_pre();
 			Engine.Step(1f);
 			Assert.Equal(level + 1, (double)hero.getLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 			Assert.Equal("Lv." + (int)(level + 1), row.level_Label.text);
 			Assert.NotEqual(attackBefore, BigUIScript.GetInstance().dmgLabel.GetComponent<Text>().text);
 
 			HeroListControllerScript.GetInstance().ChangeAddValue();
-			level = (double)hero.getLevel(); coins = (double)Profile.getUserCoins();
+			level = (double)hero.getLevel(); coins = (double)Profile().getUserCoins();
 			cost = (double)hero.getCostOfNext10Level();
 			Assert.Equal(FormatUtils.FormatCostNoSign(cost), row.TI.TextItems[2].GetComponent<Text>().text);
 			row.upLevel_pre();
 			Assert.Equal(level + 10, (double)hero.getLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 
 			HeroListControllerScript.GetInstance().ChangeAddValue();
-			level = (double)hero.getLevel(); coins = (double)Profile.getUserCoins();
+			level = (double)hero.getLevel(); coins = (double)Profile().getUserCoins();
 			cost = (double)hero.getCostOfNext100Level();
 			row.upLevel_pre();
 			Assert.Equal(level + 50, (double)hero.getLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 
 			// Max: level after level while the coins last.
 			level = (double)hero.getLevel();
 			row.upLevel(-1);
 			Assert.True((double)hero.getLevel() > level);
-			Assert.True((double)Profile.getUserCoins() < (double)hero.getCostOfNextLevel());
-			Assert.True((double)Profile.getUserCoins() >= 0);
+			Assert.True((double)Profile().getUserCoins() < (double)hero.getCostOfNextLevel());
+			Assert.True((double)Profile().getUserCoins() >= 0);
 			NoErrors();
 		}
 
@@ -182,9 +140,9 @@ namespace Game.Tests
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter Hero");
-			GameCharacter hero = Profile.getMainHeroMap()[1];
-			Profile.setUserCoins((double)hero.getCostOfNextLevel() - 1);
-			double level = (double)hero.getLevel(), coins = (double)Profile.getUserCoins();
+			GameCharacter hero = Profile().getMainHeroMap()[1];
+			Profile().setUserCoins((double)hero.getCostOfNextLevel() - 1);
+			double level = (double)hero.getLevel(), coins = (double)Profile().getUserCoins();
 			double upgrades = Setting(MapBasicSetting.TotalCharacterUgrade);
 			HeroRow(0).upLevel_down();
 			HeroRow(0).upLevel_pre();
@@ -192,7 +150,7 @@ namespace Game.Tests
 			HeroRow(0).upLevel(50);
 			Engine.Step(1f);
 			Assert.Equal(level, (double)hero.getLevel());
-			Assert.Equal(coins, (double)Profile.getUserCoins());
+			Assert.Equal(coins, (double)Profile().getUserCoins());
 			Assert.Equal(upgrades, Setting(MapBasicSetting.TotalCharacterUgrade));
 			NoErrors();
 		}
@@ -202,12 +160,12 @@ namespace Game.Tests
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter Hero");
-			GameCharacter hero = Profile.getMainHeroMap()[1];
+			GameCharacter hero = Profile().getMainHeroMap()[1];
 			// Coins for exactly three levels.
 			double c1 = (double)hero.getCostOfNextLevel();
 			double upgrades = Setting(MapBasicSetting.TotalCharacterUgrade);
 			double level = (double)hero.getLevel();
-			Profile.setUserCoins(c1 * 1000);
+			Profile().setUserCoins(c1 * 1000);
 			HeroRow(0).upLevel(-1);
 			double gained = (double)hero.getLevel() - level;
 			Assert.True(gained > 1);
@@ -231,29 +189,29 @@ namespace Game.Tests
 			Engine.Step(1f);
 			var status = helperRow.HeroInfo.GetComponent<HeroStatusScript>();
 
-			double coins = (double)Profile.getUserCoins();
+			double coins = (double)Profile().getUserCoins();
 			double bowLevel = (double)helper.getWeaponMap()[1].getGameWeaponLevel();
 			GameWeapon next = HeroStableEqDataBase.getInstance().getStableEqMap()[helper.getCharacterId()][(int)bowLevel + 1];
 			double cost = (double)FormulaUtils.Hero_NextLevelUpCostByLevel(helper, (ObscuredDouble)(int)(double)next.getGameWeaponNextLevelAddValueE1()) * 5;
 			status.StableEqUpLv(1);
-			Assert.Equal(bowLevel + 1, (double)Profile.getUserHeroMap()[helper.getCharacterId()].getWeaponMap()[1].getGameWeaponLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(bowLevel + 1, (double)Profile().getUserHeroMap()[helper.getCharacterId()].getWeaponMap()[1].getGameWeaponLevel());
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 
-			coins = (double)Profile.getUserCoins();
+			coins = (double)Profile().getUserCoins();
 			double skillLevel = (double)helper.getSkillMap()[2].getGameComboLevel();
 			GameCombo step = HeroStableEqDataBase.getInstance().getStableSkillMap()[helper.getCharacterId()][1][(int)skillLevel + 1];
 			cost = (double)FormulaUtils.Hero_NextLevelUpCostByLevel(helper, (int)(double)step.getGameBaseComboEffectTime()) * (double)step.getGameComboEffectTime();
 			status.StableSkillUpLv(1);
-			Assert.Equal(skillLevel + 1, (double)Profile.getUserHeroMap()[helper.getCharacterId()].getSkillMap()[2].getGameComboLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(skillLevel + 1, (double)Profile().getUserHeroMap()[helper.getCharacterId()].getSkillMap()[2].getGameComboLevel());
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 
 			// Not enough coins: nothing changes.
-			Profile.setUserCoins(0);
+			Profile().setUserCoins(0);
 			status.StableEqUpLv(1);
 			status.StableSkillUpLv(1);
 			Assert.Equal(bowLevel + 1, (double)helper.getWeaponMap()[1].getGameWeaponLevel());
 			Assert.Equal(skillLevel + 1, (double)helper.getSkillMap()[2].getGameComboLevel());
-			Assert.Equal(0d, (double)Profile.getUserCoins());
+			Assert.Equal(0d, (double)Profile().getUserCoins());
 			NoErrors();
 		}
 
@@ -270,31 +228,31 @@ namespace Game.Tests
 			GameObject button = BigUIScript.GetInstance().countDownButtons[id - 1];
 			// Not learnt yet: its button is off, as the scene has it.
 			button.SetActive(false);
-			double coins = (double)Profile.getUserCoins();
+			double coins = (double)Profile().getUserCoins();
 			double cost = (double)FormulaUtils.Hero_SkillNextLevelUpCost(skill, false);
 			double learnt = Setting(127);
 			cell.upLevel(1);
 			Engine.Step(1f);
-			Assert.Equal(1d, (double)Profile.getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(1d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 			Assert.True(button.activeSelf);
 			// Setting 127 counts a skill's first step up from -1 (SkillObjectScript.upLevel's rule).
 			learnt = Setting(127);
 			cell.GetSkillData().setGameComboLevel(-1);
-			coins = (double)Profile.getUserCoins();
+			coins = (double)Profile().getUserCoins();
 			cost = (double)FormulaUtils.Hero_SkillNextLevelUpCost(cell.GetSkillData(), false);
 			cell.upLevel(1);
-			Assert.Equal(0d, (double)Profile.getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins(), 3);
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 			Assert.Equal(learnt + 1, Setting(127));
 
 			// Not enough coins: nothing changes.
 			double short1 = (double)FormulaUtils.Hero_SkillNextLevelUpCost(cell.GetSkillData(), false) - 1;
-			Profile.setUserCoins(short1);
+			Profile().setUserCoins(short1);
 			cell.upLevel_down();
 			cell.upLevel(1);
-			Assert.Equal(0d, (double)Profile.getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
-			Assert.Equal(short1, (double)Profile.getUserCoins());
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
+			Assert.Equal(short1, (double)Profile().getUserCoins());
 			NoErrors();
 		}
 
@@ -315,11 +273,11 @@ namespace Game.Tests
 			item.OnPressItem();
 			WaitForFile("savedGames");
 			long id = item.GetWeaponData().getGameWeaponId();
-			Assert.Equal(id, Profile.getMainHeroMap()[1].getWeaponMap()[3].getGameWeaponId());
+			Assert.Equal(id, Profile().getMainHeroMap()[1].getWeaponMap()[3].getGameWeaponId());
 
 			Scene.SetUp(folder);
 			Engine.Step(1f);
-			Assert.Equal(id, Profile.getMainHeroMap()[1].getWeaponMap()[3].getGameWeaponId());
+			Assert.Equal(id, Profile().getMainHeroMap()[1].getWeaponMap()[3].getGameWeaponId());
 			NoErrors();
 		}
 
@@ -333,18 +291,18 @@ namespace Game.Tests
 			Deliver("BigUI UiCenter WeaponBoard");
 			var board = WeaponBoardScript.GetWeaponBoard();
 			var (id, data) = MainWeapon(w => (double)w.getGameWeaponPurchaseDiamond() > 0);
-			GameWeapon owned = Profile.getMainHeroMap()[1].getWeaponMap()[(int)id];
+			GameWeapon owned = Profile().getMainHeroMap()[1].getWeaponMap()[(int)id];
 			var item = UnityEngine.Object.FindObjectsOfType<EquipListObjectItem>().First(i => i.GetWeaponData() != null);
 			board.UpdateUnlock(3, (int)(double)data.getGameWeaponPurchaseDiamond(), id, item);
 			board.UnlockClick();
 			Engine.Step(1f);
 			Assert.Equal(1d, (double)owned.getGameWeaponLevel());
-			Assert.Equal(5000 - (double)data.getGameWeaponPurchaseDiamond(), (double)Profile.getUserDiamond());
+			Assert.Equal(5000 - (double)data.getGameWeaponPurchaseDiamond(), (double)Profile().getUserDiamond());
 			Assert.Equal((double)FormulaUtils.GetTotalUnlockedMainWeapon(data.getGameWeaponApplyTo()), Setting(130 + data.getGameWeaponApplyTo()));
 			Assert.True(Setting(130 + data.getGameWeaponApplyTo()) >= 1);
 			// Owned already: no second charge.
 			board.UnlockClick();
-			Assert.Equal(5000 - (double)data.getGameWeaponPurchaseDiamond(), (double)Profile.getUserDiamond());
+			Assert.Equal(5000 - (double)data.getGameWeaponPurchaseDiamond(), (double)Profile().getUserDiamond());
 			NoErrors();
 		}
 
@@ -361,19 +319,19 @@ namespace Game.Tests
 			board.UpdateUnlock(3, 1, diamondId, item);
 			board.UnlockClick();
 			Assert.Contains(notices.GetComponentsInChildren<Text>(true), t => t.text == GameText.getInstance().Common_Diamond_Not_enough);
-			Assert.Equal(0d, (double)Profile.getMainHeroMap()[1].getWeaponMap()[(int)diamondId].getGameWeaponLevel());
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getWeaponMap()[(int)diamondId].getGameWeaponLevel());
 
-			var (levelId, _) = MainWeapon(w => (double)w.getGameWeaponPurchaseDiamond() <= 0 && (double)w.getGameWeaponUnlockLv() > (double)Profile.getMainHeroMap()[1].getLevel());
+			var (levelId, _) = MainWeapon(w => (double)w.getGameWeaponPurchaseDiamond() <= 0 && (double)w.getGameWeaponUnlockLv() > (double)Profile().getMainHeroMap()[1].getLevel());
 			board.UpdateUnlock(2, 1, levelId, item);
 			board.UnlockClick();
 			Assert.Contains(notices.GetComponentsInChildren<Text>(true), t => t.text == GameText.getInstance().Common_LV_Not_enough);
-			Assert.Equal(0d, (double)Profile.getMainHeroMap()[1].getWeaponMap()[(int)levelId].getGameWeaponLevel());
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getWeaponMap()[(int)levelId].getGameWeaponLevel());
 
 			var (stageId, _) = MainWeapon(w => (double)w.getGameWeaponPurchaseDiamond() <= 0 && (double)w.getGameWeaponUnlockLv() <= 0 && (double)w.getGameWeaponUnlockStage() > Setting(114));
 			board.UpdateUnlock(1, 1, stageId, item);
 			board.UnlockClick();
 			Assert.Contains(notices.GetComponentsInChildren<Text>(true), t => t.text == GameText.getInstance().Common_Stage_Not_enough);
-			Assert.Equal(0d, (double)Profile.getMainHeroMap()[1].getWeaponMap()[(int)stageId].getGameWeaponLevel());
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getWeaponMap()[(int)stageId].getGameWeaponLevel());
 			NoErrors();
 		}
 
@@ -386,18 +344,18 @@ namespace Game.Tests
 			Deliver("ObjectListController OpenNameInput");
 			equip.inputTM.text = "Rin";
 			Deliver("ObjectListController CancelChangeName");
-			Assert.NotEqual("Rin", Profile.getUserDisplayName());
+			Assert.NotEqual("Rin", Profile().getUserDisplayName());
 
 			File.Delete(SaveFile("savedGames"));
 			Deliver("ObjectListController OpenNameInput");
 			Deliver("ObjectListController ConfirmChangeName");
-			Assert.Equal("Rin", Profile.getUserDisplayName());
+			Assert.Equal("Rin", Profile().getUserDisplayName());
 			Assert.Equal("Rin", equip.Info.GetComponent<TextInputter>().TextItems[0].GetComponent<Text>().text);
 			WaitForFile("savedGames");
 
 			Scene.SetUp(folder);
 			Engine.Step(1f);
-			Assert.Equal("Rin", Profile.getUserDisplayName());
+			Assert.Equal("Rin", Profile().getUserDisplayName());
 			NoErrors();
 		}
 
@@ -410,27 +368,27 @@ namespace Game.Tests
 			// Row 0 (the bomb, 700) is pressed when the list opens; pick the gun (701).
 			var gunRow = (DropOffObjectScript)DropOffController.GetInstance().myScroller.GetActiveCellView()[1];
 			gunRow.PressDown();
-			double level = Setting(701), coins = (double)Profile.getUserCoins(), diamonds = (double)Profile.getUserDiamond();
+			double level = Setting(701), coins = (double)Profile().getUserCoins(), diamonds = (double)Profile().getUserDiamond();
 			int cost = (int)FormulaUtils.Tool_GetUpgradeCost(701, (int)level);
 			int diamondCost = (int)FormulaUtils.Tool_GetUpgradeDiamond(701, (int)level);
 			info.upLevel();
 			Engine.Step(1f);
 			Assert.Equal(level + 1, Setting(701));
-			Assert.Equal(coins - cost, (double)Profile.getUserCoins());
-			Assert.Equal(diamonds - diamondCost, (double)Profile.getUserDiamond());
+			Assert.Equal(coins - cost, (double)Profile().getUserCoins());
+			Assert.Equal(diamonds - diamondCost, (double)Profile().getUserDiamond());
 			double sum = Enumerable.Range(700, 6).Select(Setting).Where(v => v > 0).Sum();
 			Assert.Equal(sum, Setting(117));
 			string capacity = info.info_TI.TextItems[8].GetComponent<Text>().text;
 			Assert.EndsWith("/" + (int)FormulaUtils.Tool_GetMaxCapacity(701, Setting(701)), capacity);
 
 			// Not enough coins: nothing changes.
-			Profile.setUserCoins(0);
+			Profile().setUserCoins(0);
 			level = Setting(701);
 			info.RefreshCoin();
 			info.upLevel_down();
 			info.upLevel();
 			Assert.Equal(level, Setting(701));
-			Assert.Equal(0d, (double)Profile.getUserCoins());
+			Assert.Equal(0d, (double)Profile().getUserCoins());
 			NoErrors();
 		}
 	}

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AssemblyCSharp;
 using DataObject;
 using Example;
@@ -17,66 +16,21 @@ namespace Game.Tests
 	/// the labels read.
 	/// </summary>
 	[Collection("Engine")]
-	public class LootTests : IDisposable
+	public class LootTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "loot-tests-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
+		public LootTests() : base("loot-tests-") { }
 
 		static string Label(string path) => GameObject.Find(path).GetComponent<Text>().text;
 
 		static string Item(int id) => GameText.getInstance().TreasureRoom_Items[id - 1];
 
 		/// <summary>A new profile at mission 100 with the given cubes, saved; then the start resumes it.</summary>
-		void Start(double cubes, Action<GameProfile> more = null)
-		{
-			Directory.CreateDirectory(folder);
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 1);
-			Profile().setUserCurrentMissionId(100d);
-			Profile().setUserCoinExpo(cubes);
-			Profile().setUserLastExitTime(DateTime.Now.ToOADate());
-			more?.Invoke(Profile());
-			StaticDataManager.SaveGameProfile_Locally();
-			Scene.SetUp(folder);
-			Engine.Step(2f);
-		}
-
-		string SaveFile => Path.Combine(folder, "savedGames");
-
-		// SaveDataManager writes on a thread of its own: wait until the file is there and whole.
-		GameProfile Saved()
-		{
-			long last = -1;
-			for (int i = 0; i < 250; i++) {
-				if (File.Exists(SaveFile)) {
-					long length = new FileInfo(SaveFile).Length;
-					if (length > 0 && length == last) {
-						Assert.True(StaticDataManager.LoadGameProfile_Locally());
-						return Profile();
-					}
-					last = length;
-				}
-				Thread.Sleep(20);
-			}
-			Assert.Fail("the game was not saved");
-			return null;
-		}
+		void Start(double cubes, Action<GameProfile> more = null) => ResumeSaved(p => {
+			p.setUserCurrentMissionId(100d);
+			p.setUserCoinExpo(cubes);
+			p.setUserLastExitTime(DateTime.Now.ToOADate());
+			more?.Invoke(p);
+		}, 2f);
 
 		[Fact]
 		public void J35_LootRoomList_UnlocksAndUpgradesWithCubes()
@@ -100,7 +54,7 @@ namespace Game.Tests
 			Assert.Equal(FormatUtils.FormatCostNoSign(2), Label("LootRoom/LootInfo/Labels/L2"));
 
 			// Unlock: 2 cubes, level 1, saved at once; the item lights up in the room.
-			File.Delete(SaveFile);
+			File.Delete(SaveFile());
 			Deliver("LootRoom/LootInfo upLevel");
 			NoErrors();
 			Assert.Equal(1d, (double)Profile().getUserItemLibrary()[3].getGameWeaponLevel());

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using DataObject;
 using UnityEngine;
 using Xunit;
@@ -12,32 +10,16 @@ namespace Game.Tests
 	/// boss is collected as soon as it falls, and a failed challenge falls back.
 	/// </summary>
 	[Collection("Engine")]
-	public class MissionBoardTests : IDisposable
+	public class MissionBoardTests : GameTestBase
 	{
-		readonly string folder;
 		readonly MissionBoard board;
 
-		public MissionBoardTests()
+		public MissionBoardTests() : base("missionboard-")
 		{
-			folder = Path.Combine(Path.GetTempPath(), "missionboard-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
 			// A saved game, so that the start resumes it rather than asking for a name.
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 0);
-			StaticDataManager.SaveGameProfile_Locally();
-			Example.Scene.SetUp(folder);
-			Engine.Step(3f);
+			ResumeSaved(null, 3f, gender: 0);
 			board = MissionBoard.GetInstance();
 		}
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
 		static double MissionId() => Profile().getUserCurrentMissionId();
 		static double Wave() => Profile().getUserCurrentMissionWave();
 

@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Linq;
 using AssemblyCSharp;
@@ -15,39 +14,19 @@ namespace Game.Tests
 	/// the joining player by calling the joiner's methods on the same screen.
 	/// </summary>
 	[Collection("Engine")]
-	public class MultiplayerTests : IDisposable
+	public class MultiplayerTests : GameTestBase
 	{
-		readonly string folder;
-
 		// The start's new game (example/new-game.txt), stepped until the game's screen is up.
-		public MultiplayerTests()
+		public MultiplayerTests() : base("multiplayer-")
 		{
-			folder = Path.Combine(Path.GetTempPath(), "multiplayer-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(folder);
-			Scene.SetUp(folder);
-			Deliver("wait 2");
-			Deliver("GameStartUpManager#1 OnSelectGender 1");
-			Deliver("GameStartUpManager#1 inputNameEnd");
+			DeliverNewGame();
 			for (int i = 0; i < 20 && !(BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy); i++)
 				Engine.Step(0.5f);
 			Assert.True(BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy, "the game did not start");
 		}
 
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
 		static string Name() => StaticDataManager.getInstance().GetGameProfile().getUserDisplayName();
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
 
 		static double HP(string label) => double.Parse(label.Replace(" HP", string.Empty), System.Globalization.CultureInfo.InvariantCulture);
 

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using AssemblyCSharp;
 using Example;
 using UnityEngine;
@@ -11,25 +9,12 @@ namespace Game.Tests
 	/// The quit window (J3), the options (J50), the balance simulator (J52) and the debug overlays (J53).
 	/// </summary>
 	[Collection("Engine")]
-	public class OptionsAndToolsTests : IDisposable
+	public class OptionsAndToolsTests : GameTestBase
 	{
-		readonly string folder;
-
-		public OptionsAndToolsTests()
+		public OptionsAndToolsTests() : base("options-")
 		{
-			Engine.Reset();
-			folder = Path.Combine(Path.GetTempPath(), "options-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			Engine.SetDataFolder(folder);
+			UseDataFolder();
 		}
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
 
 		// The host presses Android's Back key (Escape) for one frame.
 		static void PressEscape()
@@ -65,10 +50,7 @@ namespace Game.Tests
 		[Fact]
 		public void J50_OptionSwitchesAreKeptInPlayerPrefsAndReadBackOnTheNextStart()
 		{
-			Scene.SetUp(folder);
-			Deliver("wait 2");
-			Deliver("GameStartUpManager#1 OnSelectGender 1");
-			Deliver("GameStartUpManager#1 inputNameEnd");
+			DeliverNewGame();
 			Assert.Equal(5, QualitySettings.GetQualityLevel());
 
 			Deliver("BigUI UiCenter OptionMenu");

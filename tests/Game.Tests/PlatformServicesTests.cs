@@ -20,16 +20,11 @@ namespace Game.Tests
 	/// scene does not carry them yet); the clicks go through the start's Scene.Deliver.
 	/// </summary>
 	[Collection("Engine")]
-	public class PlatformServicesTests : IDisposable
+	public class PlatformServicesTests : GameTestBase
 	{
-		readonly string folder;
-
-		public PlatformServicesTests()
+		public PlatformServicesTests() : base("platform-")
 		{
-			Engine.Reset();
-			folder = Path.Combine(Path.GetTempPath(), "platform-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			Engine.SetDataFolder(folder);
+			UseDataFolder();
 			MissionManager.startGameListener.Clear();
 			StaticDataManager.BuildNewProfile("Tester", 0);
 			GameText.getInstance().initDatabase(null, null);
@@ -38,22 +33,10 @@ namespace Game.Tests
 			new GameObject("PopUpBoard").AddComponent<PopUpBoardScript>();
 		}
 
-		public void Dispose()
+		public override void Dispose()
 		{
 			Application.platform = RuntimePlatform.Android;
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static void Deliver(string line)
-		{
-			Assert.Null(Scene.Deliver(line));
-		}
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error: ")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
+			base.Dispose();
 		}
 
 		// The leaderboard button's object and the two platform objects (apart: a message sent to an

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using AssemblyCSharp;
 using UnityEngine;
 using UnityEngine.UI;
@@ -12,25 +10,15 @@ namespace Game.Tests
 	/// texts and runs the callbacks, and the Kill* call removes it at the end of the frame.
 	/// </summary>
 	[Collection("Engine")]
-	public class PopUpBoardTests : IDisposable
+	public class PopUpBoardTests : GameTestBase
 	{
-		readonly string folder;
 		readonly GameObject bigUI;
 
-		public PopUpBoardTests()
+		public PopUpBoardTests() : base("popup-")
 		{
-			Engine.Reset();
-			folder = Path.Combine(Path.GetTempPath(), "popup-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(folder);
-			Engine.SetDataFolder(folder);
+			UseDataFolder();
 			bigUI = new GameObject("BigUI");
 			new GameObject("SoundFX").AddComponent<SoundFXManager>();   // the buttons play a sound
-		}
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
 		}
 
 		static NoticeBoxScript OpenBox()

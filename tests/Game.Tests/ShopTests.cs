@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AssemblyCSharp;
 using DataObject;
 using EnhancedUI.EnhancedScroller;
@@ -23,73 +22,31 @@ namespace Game.Tests
 	/// theater's rewarded ad.
 	/// </summary>
 	[Collection("Engine")]
-	public class ShopTests : IDisposable
+	public class ShopTests : GameTestBase
 	{
-		static string NewFolder() => Path.Combine(Path.GetTempPath(), "shop-tests-" + Guid.NewGuid().ToString("N"));
-		string folder = NewFolder();
-		readonly List<string> folders = new List<string>();
+		const string Prefix = "shop-tests-";
 
-		public void Dispose()
+		public ShopTests() : base(Prefix) { }
+
+		// The store answers unpaid again.
+		public override void Dispose()
 		{
 			UnityPurchasing.AnswerPaid = false;
-			Engine.Reset();
-			folders.Add(folder);
-			foreach (string f in folders)
-				try { Directory.Delete(f, true); } catch (IOException) { }
+			base.Dispose();
 		}
 
-		string SaveFile(string name) => Path.Combine(folder, name);
-
-		// SaveDataManager writes on a thread of its own: wait until the file is there and whole.
-		void WaitForFile(string name)
-		{
-			string path = SaveFile(name);
-			long last = -1;
-			for (int i = 0; i < 250; i++) {
-				if (File.Exists(path)) {
-					long length = new FileInfo(path).Length;
-					if (length > 0 && length == last) return;
-					last = length;
-				}
-				Thread.Sleep(20);
-			}
-			Assert.Fail(name + " was not written");
-		}
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static GameProfile Profile => StaticDataManager.getInstance().GetGameProfile();
-		static double Diamonds => Profile.getUserDiamond();
-		static double Setting(int id) => StaticDataManager.getUserSettingMapItem(id).getItemValue();
+		static double Diamonds => Profile().getUserDiamond();
 
 		// A started game (J2's lines) moved to the mission with the diamonds, saved, and started
 		// again from the save.
 		void Start(double mission, double diamonds)
 		{
-			Scene.SetUp(folder);
-			Deliver("wait 2");
-			Deliver("GameStartUpManager#1 OnSelectGender 1");
-			Deliver("GameStartUpManager#1 inputNameEnd");
-			WaitForFile("savedGames");
-			Profile.setUserCurrentMissionId(mission);
-			Profile.setUserDiamond(diamonds);
+			NewGame();
+			Profile().setUserCurrentMissionId(mission);
+			Profile().setUserDiamond(diamonds);
 			Resave();
 			Scene.SetUp(folder);
 			Engine.Step(2f);
-		}
-
-		// Saves through the game and waits for the file.
-		void Resave()
-		{
-			File.Delete(SaveFile("savedGames"));
-			SaveDataManager.SaveGame_Now();
-			WaitForFile("savedGames");
 		}
 
 		// The file the game saved last, read back by a fresh start.
@@ -98,7 +55,7 @@ namespace Game.Tests
 			WaitForFile("savedGames");
 			Scene.SetUp(folder);
 			Engine.Step(1f);
-			return Profile;
+			return Profile();
 		}
 
 		// The n-th active carrier of the component, as an input line `Type#n` finds it.
@@ -134,11 +91,11 @@ namespace Game.Tests
 			Assert.True(BattleManager.GetInstance().ChestBoxAllPart.activeSelf);
 			// A tap on the chest opens it: its coins burst out, then the game is saved and the
 			// chest hides.
-			double coins = Profile.getUserCoins();
+			double coins = Profile().getUserCoins();
 			File.Delete(SaveFile("savedGames"));
 			BattleManager.GetInstance().treasureBox.OnClick2DBox(Vector3.zero);
 			Engine.Step(7f);
-			Assert.True(Profile.getUserCoins() > coins);
+			Assert.True(Profile().getUserCoins() > coins);
 			Assert.False(BattleManager.GetInstance().ChestBoxAllPart.activeSelf);
 			WaitForFile("savedGames");
 
@@ -150,7 +107,7 @@ namespace Game.Tests
 
 			// Short of diamonds: nothing is taken, the diamond box opens with the pack that covers
 			// the 45 missing (80) and the largest.
-			Profile.setUserDiamond(5);
+			Profile().setUserDiamond(5);
 			Deliver("BigUI UiCenter Shop");
 			Deliver("ShopObjectScript#3 upLevel");
 			Assert.Equal(5d, Diamonds);
@@ -203,14 +160,14 @@ namespace Game.Tests
 		public void J28_GenderSwitch_TakesDiamondsAndChangesTheModelAfterARestart()
 		{
 			Start(30, 200);
-			Assert.Equal(1, Profile.getMainHeroMap()[1].getElementType());
+			Assert.Equal(1, Profile().getMainHeroMap()[1].getElementType());
 			Deliver("BigUI UiCenter Shop");
 			Deliver("ShopObjectScript#14 upLevel");
 			Assert.Equal(GameText.getInstance().langMap[4050037], NoticeText());
 			Assert.Equal(200d, Diamonds);
 			File.Delete(SaveFile("savedGames"));
 			Deliver("NoticeBoxScript#1 Confirm");
-			Assert.Equal(0, Profile.getMainHeroMap()[1].getElementType());
+			Assert.Equal(0, Profile().getMainHeroMap()[1].getElementType());
 			Assert.Equal(50d, Diamonds);
 			// Then the offer to quit.
 			Assert.Equal(GameText.getInstance().langMap[4050034], NoticeText());
@@ -255,7 +212,7 @@ namespace Game.Tests
 
 			// From the "not enough diamonds" box: with 60 of tool 1's 100, its first row is the
 			// 80 pack, which covers the 40 missing.
-			Profile.setUserDiamond(60);
+			Profile().setUserDiamond(60);
 			Deliver("BigUI UiCenter Shop");
 			Deliver("ShopObjectScript#2 upLevel");
 			UnityPurchasing.AnswerPaid = true;
@@ -317,15 +274,14 @@ namespace Game.Tests
 			}
 			Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
 			// A new install: another data folder.
-			folders.Add(folder);
-			folder = NewFolder();
+			folder = TempFolder(Prefix);
 			Start(30, 0);
 			Assert.Equal(0d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
 			Deliver("BigUI UiCenter Shop");
 			Deliver("ShopObjectScript#22 upLevel");
 			Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
 			Assert.True(Diamonds >= 500);
-			Assert.True(Profile.getMainHeroMap()[1].getWeaponMap()[(int)Type_MainWeapon.LIGHT_SWORD].getGameWeaponLevel() >= 1);
+			Assert.True(Profile().getMainHeroMap()[1].getWeaponMap()[(int)Type_MainWeapon.LIGHT_SWORD].getGameWeaponLevel() >= 1);
 			NoErrors();
 		}
 
@@ -377,7 +333,7 @@ namespace Game.Tests
 			}
 			Assert.Equal(500d, Diamonds);
 			Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
-			Assert.Equal(1d, (double)Profile.getMainHeroMap()[1].getWeaponMap()[(int)Type_MainWeapon.LIGHT_SWORD].getGameWeaponLevel());
+			Assert.Equal(1d, (double)Profile().getMainHeroMap()[1].getWeaponMap()[(int)Type_MainWeapon.LIGHT_SWORD].getGameWeaponLevel());
 			Assert.Null(WelcomePack.GetInstance());
 			Assert.Null(UnityEngine.Object.FindObjectOfType<WelcomePack>());
 
@@ -421,8 +377,8 @@ namespace Game.Tests
 			Start(30, 0);
 			PlayerPrefs.SetString("MOVIE_CLIP_TIME", Today);
 			PlayerPrefs.SetInt("NO_OF_MOVIE_TODAY", 3);
-			double coins = Profile.getUserCoins();
-			double reward = 20 * FormulaUtils.GetCoinsValueForAdsBonusBox(Profile.getUserCurrentMissionId());
+			double coins = Profile().getUserCoins();
+			double reward = 20 * FormulaUtils.GetCoinsValueForAdsBonusBox(Profile().getUserCurrentMissionId());
 
 			WatchAd();
 			TheaterScript theater = UnityEngine.Object.FindObjectOfType<TheaterScript>();
@@ -431,9 +387,9 @@ namespace Game.Tests
 			Deliver("TheaterScript#1 GetReward");
 			Deliver("wait 2");
 
-			bool gotCoins = Profile.getUserCoins() >= coins + reward - 0.5;
+			bool gotCoins = Profile().getUserCoins() >= coins + reward - 0.5;
 			bool gotDiamonds = Diamonds == 5d;
-			Assert.True(gotCoins ^ gotDiamonds, "coins " + (double)Profile.getUserCoins() + " diamonds " + Diamonds);
+			Assert.True(gotCoins ^ gotDiamonds, "coins " + (double)Profile().getUserCoins() + " diamonds " + Diamonds);
 			Assert.Equal(4, PlayerPrefs.GetInt("NO_OF_MOVIE_TODAY"));
 			Assert.Null(UnityEngine.Object.FindObjectOfType<TheaterScript>());
 			NoErrors();
@@ -445,7 +401,7 @@ namespace Game.Tests
 			Start(30, 0);
 			foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed }) {
 				Advertisement.NextResult = result;
-				double coins = Profile.getUserCoins();
+				double coins = Profile().getUserCoins();
 				WatchAd();
 				TheaterScript theater = UnityEngine.Object.FindObjectOfType<TheaterScript>();
 				Assert.False(theater.Confirm_btn.activeSelf);
@@ -453,7 +409,7 @@ namespace Game.Tests
 				Deliver("TheaterScript#1 exit");
 				Deliver("wait 1");
 				Assert.Null(UnityEngine.Object.FindObjectOfType<TheaterScript>());
-				Assert.Equal(coins, (double)Profile.getUserCoins());
+				Assert.Equal(coins, (double)Profile().getUserCoins());
 				Assert.Equal(0d, Diamonds);
 			}
 			NoErrors();
@@ -491,7 +447,7 @@ namespace Game.Tests
 			Deliver("ShopObjectScript#13 upLevel");
 			Assert.Equal(left - 40, Diamonds);
 
-			Profile.setUserDiamond(100);
+			Profile().setUserDiamond(100);
 			Deliver("ShopObjectScript#14 upLevel");
 			Assert.Null(UnityEngine.Object.FindObjectOfType<NoticeBoxScript>());
 			Assert.Null(UnityEngine.Object.FindObjectOfType<PopDiamondScript>());

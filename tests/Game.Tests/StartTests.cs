@@ -1,7 +1,4 @@
-using System;
 using System.IO;
-using System.Linq;
-using System.Threading;
 using AssemblyCSharp;
 using DataObject;
 using Example;
@@ -17,51 +14,9 @@ namespace Game.Tests
 	/// taps delivered as input lines, the engine stepped, and the save, the profile and the HUD read.
 	/// </summary>
 	[Collection("Engine")]
-	public class StartTests : IDisposable
+	public class StartTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "start-tests-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		string SaveFile(string name) => Path.Combine(folder, name);
-
-		// SaveDataManager writes on a thread of its own: wait until the file is there and whole.
-		void WaitForFile(string name)
-		{
-			string path = SaveFile(name);
-			long last = -1;
-			for (int i = 0; i < 250; i++) {
-				if (File.Exists(path)) {
-					long length = new FileInfo(path).Length;
-					if (length > 0 && length == last) return;
-					last = length;
-				}
-				Thread.Sleep(20);
-			}
-			Assert.Fail(name + " was not written");
-		}
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		// J2's input lines: pick the girl, keep the default name.
-		void NewGame()
-		{
-			Scene.SetUp(folder);
-			Deliver("wait 2");
-			Deliver("GameStartUpManager#1 OnSelectGender 1");
-			Deliver("GameStartUpManager#1 inputNameEnd");
-			WaitForFile("savedGames");
-		}
+		public StartTests() : base("start-tests-") { }
 
 		// The running game moved to the given mission with some coins and diamonds, saved by the game.
 		void Save(double mission, double coins, double diamonds)
@@ -70,9 +25,7 @@ namespace Game.Tests
 			profile.setUserCurrentMissionId(mission);
 			profile.setUserCoins(coins);
 			profile.setUserDiamond(diamonds);
-			File.Delete(SaveFile("savedGames"));
-			SaveDataManager.SaveGame_Now();
-			WaitForFile("savedGames");
+			Resave();
 		}
 
 		static string LabelText(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;

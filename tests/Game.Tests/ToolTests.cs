@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using AssemblyCSharp;
 using DataObject;
@@ -19,43 +18,18 @@ namespace Game.Tests
 	/// the profile, the tool labels and the HUD read.
 	/// </summary>
 	[Collection("Engine")]
-	public class ToolTests : IDisposable
+	public class ToolTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "tool-tests-" + Guid.NewGuid().ToString("N"));
 		readonly ITestOutputHelper output;
 
-		public ToolTests(ITestOutputHelper output) { this.output = output; }
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-		static double Setting(int key) => (double)StaticDataManager.getUserSettingMapItem(key).getItemValue();
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
+		public ToolTests(ITestOutputHelper output) : base("tool-tests-") { this.output = output; }
 
 		// A saved game (the girl) at the given mission, resumed by the start; the given settings
 		// (tool levels 70x, charges 75x) are saved with it.
-		void Start(int mission, params (int key, double value)[] settings)
-		{
-			Directory.CreateDirectory(folder);
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 1);
-			Profile().setUserCurrentMissionId(mission);
+		void Start(int mission, params (int key, double value)[] settings) => ResumeSaved(p => {
+			p.setUserCurrentMissionId(mission);
 			foreach (var s in settings) StaticDataManager.setUserSettingMapValue(s.key, s.value);
-			StaticDataManager.SaveGameProfile_Locally();
-			Scene.SetUp(folder);
-			Engine.Step(3f);
-		}
+		}, 3f);
 
 		const string ToolsBar = "BigUI/BigUI_Canvas/ToolsUser/Tool";
 		static ToolsUserScript Tool(int slot) => GameObject.Find("BigUI/BigUI_Canvas/ToolsUser").GetComponent<ChildRedirector>().GetObject(slot).GetComponent<ToolsUserScript>();

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using AssemblyCSharp;
 using CodeStage.AntiCheat.ObscuredTypes;
 using DataObject;
@@ -18,74 +17,22 @@ namespace Game.Tests
 	/// and the profile, the saved file and the labels read.
 	/// </summary>
 	[Collection("Engine")]
-	public class TreasureAndRewardTests : IDisposable
+	public class TreasureAndRewardTests : GameTestBase
 	{
-		readonly string folder = Path.Combine(Path.GetTempPath(), "treasure-tests-" + Guid.NewGuid().ToString("N"));
-
-		public void Dispose()
-		{
-			Engine.Reset();
-			try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
-		static GameProfile Profile() => StaticDataManager.getInstance().GetGameProfile();
-
-		static double Setting(int id) => StaticDataManager.getUserSettingMapItem(id).getItemValue();
-
-		static void Deliver(string line) => Assert.Null(Scene.Deliver(line));
-
-		static void NoErrors()
-		{
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
-		}
+		public TreasureAndRewardTests() : base("treasure-tests-") { }
 
 		/// <summary>
 		/// A new profile at the given mission with the given cubes and diamonds, its exit time now (no
 		/// offline reward), saved; then the start resumes it.
 		/// </summary>
-		void Start(double mission, double cubes = 0, double diamonds = 0, Action<GameProfile> more = null)
-		{
-			Directory.CreateDirectory(folder);
-			Engine.Reset();
-			Engine.SetDataFolder(folder);
-			StaticDataManager.BuildNewProfile("Ann", 1);
-			GameProfile profile = Profile();
+		void Start(double mission, double cubes = 0, double diamonds = 0, Action<GameProfile> more = null) => ResumeSaved(profile => {
 			profile.setUserCurrentMissionId(mission);
 			profile.setUserCoinExpo(cubes);
 			profile.setUserDiamond(diamonds);
 			profile.setUserLastExitTime(DateTime.Now.ToOADate());
 			StaticDataManager.setUserSettingMapValue(114, mission);
 			more?.Invoke(profile);
-			StaticDataManager.SaveGameProfile_Locally();
-			Scene.SetUp(folder);
-			Engine.Step(2f);
-		}
-
-		string SaveFile => Path.Combine(folder, "savedGames");
-
-		// SaveDataManager writes on a thread of its own: wait until the file is there and whole.
-		void WaitForSave()
-		{
-			long last = -1;
-			for (int i = 0; i < 250; i++) {
-				if (File.Exists(SaveFile)) {
-					long length = new FileInfo(SaveFile).Length;
-					if (length > 0 && length == last) return;
-					last = length;
-				}
-				Thread.Sleep(20);
-			}
-			Assert.Fail("the game was not saved");
-		}
-
-		/// <summary>The profile read back from the save file (replacing the running one: call last).</summary>
-		GameProfile Saved()
-		{
-			WaitForSave();
-			Assert.True(StaticDataManager.LoadGameProfile_Locally());
-			return Profile();
-		}
+		}, 2f);
 
 		[Fact]
 		public void J33_EnterSwitchAndLeaveTheTreasureRoom()
@@ -130,7 +77,7 @@ namespace Game.Tests
 		{
 			Start(650, cubes: 100);
 			Deliver("BigUI OnClickBase");
-			File.Delete(SaveFile);
+			File.Delete(SaveFile());
 			// Treasure 1 is locked: the first unlock costs 1 cube.
 			Deliver("TreasureRoom/Parts/Part1 OnUpgradeClick");
 			NoErrors();
@@ -220,7 +167,7 @@ namespace Game.Tests
 			});
 			NoErrors();
 			Assert.NotNull(GameObject.Find("OfflineRewardBox(Clone)"));
-			File.Delete(SaveFile);
+			File.Delete(SaveFile());
 			Deliver("OfflineReward GetCoin");
 			Deliver("OfflineRewardBox(Clone) Exit");
 			Assert.Null(GameObject.Find("OfflineRewardBox(Clone)"));
@@ -268,7 +215,7 @@ namespace Game.Tests
 			Assert.Equal("Archievement", BigUIScript.GetInstance().GetCurrrentUI());
 			Assert.True(Cell(109).LvUpBtn.interactable);
 			Assert.False(Cell(111).LvUpBtn.interactable);
-			File.Delete(SaveFile);
+			File.Delete(SaveFile());
 			Cell(109).GetGift();
 			Cell(111).GetGift();
 			Deliver("wait 2");
@@ -299,7 +246,7 @@ namespace Game.Tests
 			Assert.StartsWith("10/", collection.collectMonsterLabel.text);
 			Assert.EndsWith(": 10/10", collection.KilledText.text);
 			Assert.True(collection.GetAchBtn.GetComponent<Button>().interactable);
-			File.Delete(SaveFile);
+			File.Delete(SaveFile());
 			Deliver("MonsterCollection(Clone) GetAchievementRewrad");
 			Deliver("wait 2");
 			Assert.Equal(5d, (double)Profile().getUserDiamond(), 2);
