@@ -10,7 +10,7 @@ using DataObject;
 /// the current mission when it is of their type. A regular mission that reaches its value shows
 /// missionCompleteButton, and tapping it (OnCollectMission) moves to the next mission id. Boss,
 /// crush, bonus glass and time missions and the special missions (devil, element, multiplayer)
-/// are collected as soon as they are reached.
+/// are collected as soon as they are reached (a knocked-out boss's once its fall has played).
 /// </summary>
 public class MissionBoard : MonoBehaviour {
 
@@ -67,6 +67,8 @@ public class MissionBoard : MonoBehaviour {
 	private const int MODE_MULTIPLAYER = 3;
 	/// <summary>Hours from one devil fight won to the next devil's arrival.</summary>
 	private const double DEVIL_COUNTDOWN_HOURS = 8;
+	/// <summary>How long EnemyModel.RunKO lets a knocked-out boss fall before moving on.</summary>
+	private const float BOSS_KO_SECONDS = 7f;
 
 	public Button missionCompleteButton;
 	public Text progressText;
@@ -214,7 +216,12 @@ public class MissionBoard : MonoBehaviour {
 		if (!isReached && profile.getUserCurrentMissionWave () >= currentReqValue) {
 			isReached = true;
 			BattleManager.GetInstance ().PlayCompleteMissionEffect ();
-			if (specialMode != MODE_REGULAR || currentGameMode != MissionManager.GameMode_normal) {
+			EnemyModel knockedOut = BattleManager.GetInstance ().GetMainBoss ();
+			if (knockedOut != null && knockedOut.isBoss && !knockedOut.CheckIfNotKO ()) {
+				// A knocked-out boss plays its fall for BOSS_KO_SECONDS (EnemyModel.RunKO) before
+				// the next mission puts it away; this wait starts before the boss's own.
+				StaticHelper.DispatchAfter (this, OnCollectMission, BOSS_KO_SECONDS);
+			} else if (specialMode != MODE_REGULAR || currentGameMode != MissionManager.GameMode_normal) {
 				OnCollectMission ();
 			} else {
 				SetCompleteButton (true);
@@ -258,6 +265,8 @@ public class MissionBoard : MonoBehaviour {
 	/// one; a regular challenge falls back to plain enemies until it is started again.
 	/// </summary>
 	public void OnFailedChallenge() {
+		// The boss left behind fades out (SwapNextEnemy's knockout) before the switch hides it.
+		BattleManager.GetInstance ().GetMainBoss ().RunKO (false, () => {});
 		GameProfile profile = Profile ();
 		SetCompleteButton (false);
 		if (specialMode != MODE_REGULAR) {

@@ -1344,7 +1344,9 @@ namespace AssemblyCSharp
 
 		public void HideCurrentEnemy(){
 			currentEnemyModel.gameObject.SetActive (false);
-			nextEnemyModel.gameObject.SetActive (false);
+			if (nextEnemyModel != null) {
+				nextEnemyModel.gameObject.SetActive (false);
+			}
 		}
 
 		public PlayerHpBar GetMainEnemyHPBar(){

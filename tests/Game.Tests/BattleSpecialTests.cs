@@ -185,6 +185,9 @@ namespace Game.Tests
 			// back and schedules the next devil, one level up.
 			BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
 			Deliver("wait 3");
+			// The devil's fall plays for seven seconds before the regular mission comes back.
+			Assert.Equal(1, MissionBoard.GetInstance().IsChallengeDevil());
+			Deliver("wait 5");
 			Assert.Equal(1d, Setting((int)Type_OtherUserInfo.FightBossNowCount));
 			Assert.Equal(0, MissionBoard.GetInstance().IsChallengeDevil());
 			Assert.Equal(21d, (double)Profile().getUserCurrentMissionId());
@@ -200,10 +203,7 @@ namespace Game.Tests
 			Assert.Equal(0, PlayerPrefs.GetInt("HAS_NEW_DEVIL"));
 			Assert.False(devil.warningIcon.gameObject.activeSelf);
 			Assert.Equal(0, MissionBoard.GetInstance().IsChallengeDevil());
-			// The knocked-out devil is put away by the mission's switch before its own fade starts
-			// (logged, as Unity does, for a coroutine on an inactive object).
-			string[] errors = Engine.Log.Where(l => l.StartsWith("Error:") && !l.Contains("Coroutine couldn't be started")).ToArray();
-			Assert.True(errors.Length == 0, string.Join("\n", errors));
+			NoErrors();
 		}
 
 		[Fact]

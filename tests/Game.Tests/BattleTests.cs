@@ -159,9 +159,6 @@ namespace Game.Tests
 			Assert.Equal(11d, (double)Profile().getUserCurrentMissionId());
 			Assert.Equal("2", Stage());
 			Assert.Equal(new[] { "Region2(Clone)" }, Backgrounds());
-			// The retreat fades out the boss that the failure already hid: Unity only notes that
-			// the fade's coroutine can't start on an inactive object.
-			Engine.Log.RemoveAll(l => l.Contains("Coroutine couldn't be started because the the game object 'Enemy_"));
 			NoErrors();
 		}
 

@@ -124,7 +124,8 @@ namespace Game.Tests
 		[Fact]
 		public void J36_TimeTravel_ResetsTheMissionAndAddsTheCubes()
 		{
-			Start(153, cubes: 3, more: p => p.setUserCoins(5000d));
+			// Mission 150 is a boss fight, which the start brings on with no next enemy queued.
+			Start(150, cubes: 3, more: p => p.setUserCoins(5000d));
 			Assert.True(BigUIScript.GetInstance().timeTravelButton.activeSelf);
 			double reward = RebornReward();
 			Assert.True(reward > 0);
