@@ -3,8 +3,9 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using AssemblyCSharp;
 
 /// <summary>
-/// One breakable item of a crush target (CrushItemModel). Each hit takes the main hero's attack
-/// off its hit points, three times that on a critical hit; a broken item pays its coins and hides.
+/// One breakable item of a crush target (CrushItemModel). Its hit points count hits
+/// (FormulaUtils.CalculateCrushBoxHp): a hit takes one, a critical hit three; a broken item pays
+/// its coins and hides.
 /// </summary>
 public class colliderCheck : MonoBehaviour {
 
@@ -24,10 +25,7 @@ public class colliderCheck : MonoBehaviour {
 	/// Returns how many items CrushItemModel moves on: 1 when this hit breaks the item, else 0.
 	/// </summary>
 	public int getDamage(bool isCritical) {
-		double damage = StaticDataManager.getInstance ().GetGameProfile ().getMainHeroMap () [1].getFinalAttackValue ();
-		if (isCritical) {
-			damage *= 3;
-		}
+		double damage = isCritical ? 3 : 1;
 		currentHP = System.Math.Max (0, currentHP - damage);
 		if (LeanTween.isTweening (gameObject) == false) {
 			LeanTween.scale (gameObject, transform.localScale * 1.1f, 0.2f).setEase (LeanTweenType.punch);

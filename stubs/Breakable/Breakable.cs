@@ -1,5 +1,5 @@
 // Stand-in for the Breakable asset (global namespace): a breakable object (a glass pane) with hit
-// points and a coin value. A hit breaks it: it hides and its hit points drop to zero.
+// points and a coin value. A hit takes one hit point (a critical hit three); at zero it breaks and hides.
 using UnityEngine;
 
 public class Breakable : MonoBehaviour
@@ -20,10 +20,13 @@ public class Breakable : MonoBehaviour
 		return broken ? 0 : hp;
 	}
 
-	/// <summary>Takes a hit; returns how many objects broke (1, or 0 when it was broken already).</summary>
+	/// <summary>Takes a hit; returns how many objects broke (1 when this hit broke it, else 0).</summary>
 	public int getDamage(bool isCritical)
 	{
 		if (broken)
+			return 0;
+		hp -= isCritical ? 3 : 1;
+		if (hp > 0)
 			return 0;
 		KillSelf(true);
 		return 1;

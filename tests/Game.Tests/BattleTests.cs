@@ -163,6 +163,35 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J8_CrushAndBonusGlassMissions_StartWithTheirItem_TapsBreakItAndMoveOn()
+		{
+			// Mission 25 crushes the titanium boxes (enemy 54), 35 the mithril ones (55), 45 breaks a
+			// bonus glass box (56): each resumed game starts with its item, whose parts the taps break.
+			foreach ((int mission, int item) in new[] { (25, 54), (35, 55), (45, 56) }) {
+				folder = TempFolder("battle-tests-");
+				Start(mission);
+				EnemyModel target = BattleManager.GetInstance().GetMainBoss();
+				Assert.NotNull(target);
+				Assert.True(target.CheckIfCrushObject());
+				Assert.Equal(item, (int)target.GetEnemyId());
+				Assert.True(target.getCrueshItemsHP() > 0);
+				for (int i = 0; i < 100 && Profile().getUserCurrentMissionId() == mission; i++) {
+					BigUIScript.GetInstance().OnTapAttack();
+					Engine.Step(0.1f);
+				}
+				Engine.Step(2f);
+				// The broken item completes the mission, and the next one comes with a plain enemy.
+				Assert.Equal(0d, (double)target.getCrueshItemsHP());
+				Assert.Equal(mission + 1d, (double)Profile().getUserCurrentMissionId());
+				Assert.Equal(0d, (double)Profile().getUserCurrentMissionWave());
+				EnemyModel next = BattleManager.GetInstance().GetMainBoss();
+				Assert.False(next.CheckIfCrushObject());
+				Assert.True(next.gameObject.activeSelf && next.CheckIfNotKO());
+				NoErrors();
+			}
+		}
+
+		[Fact]
 		public void J9_KillDropsCoinsThatReachTheProfileAndTheHud()
 		{
 			Start(6);
