@@ -16,22 +16,12 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The platform services from the start's input lines: J42 leaderboards, J43 cloud save, J47
-	/// tournament. The scene objects these jobs use are set up here as a host would (the start's
-	/// scene does not carry them yet); the clicks go through the start's Scene.Deliver.
+	/// tournament, each on a saved game the start resumes; the clicks go through Scene.Deliver.
 	/// </summary>
 	[Collection("Engine")]
 	public class PlatformServicesTests : GameTestBase
 	{
-		public PlatformServicesTests() : base("platform-")
-		{
-			UseDataFolder();
-			MissionManager.startGameListener.Clear();
-			StaticDataManager.BuildNewProfile("Tester", 0);
-			GameText.getInstance().initDatabase(null, null);
-			new GameObject("SoundFXManager").AddComponent<SoundFXManager>();
-			new GameObject("SaveDataManager").AddComponent<SaveDataManager>();
-			new GameObject("PopUpBoard").AddComponent<PopUpBoardScript>();
-		}
+		public PlatformServicesTests() : base("platform-") { }
 
 		public override void Dispose()
 		{
@@ -39,31 +29,33 @@ namespace Game.Tests
 			base.Dispose();
 		}
 
-		// The leaderboard button's object and the two platform objects (apart: a message sent to an
-		// object reaches each of its components, and all three have showLeaderBoard); the start's
-		// ready listeners run as StartMission2 runs them.
-		static void AddLeaderBoards()
+		// The start on an iPhone: the host's platform is set before the scene wakes (LeaderBoard_An's
+		// Awake, LeaderBoard_IOS's and CloudSaveManager's Start read it), i.e. right after each engine
+		// reset, which puts it back to Android.
+		void ResumeSavedOnIPhone(Action<GameProfile> change)
 		{
-			new GameObject("LeaderBoardManager", typeof(LeaderBoardManager));
-			new GameObject("LeaderBoard_An", typeof(LeaderBoard_An));
-			new GameObject("LeaderBoard_IOS", typeof(LeaderBoard_IOS));
-			Engine.Step(Engine.FrameSeconds);
-			foreach (IReadyListener listener in MissionManager.startGameListener.ToArray())
-				listener.OnReady();
-			MissionManager.startGameListener.Clear();
+			Action onIPhone = () => Application.platform = RuntimePlatform.IPhonePlayer;
+			Engine.OnReset += onIPhone;
+			try {
+				ResumeSaved(change, 3f);
+			} finally {
+				Engine.OnReset -= onIPhone;
+			}
+			Assert.Equal(RuntimePlatform.IPhonePlayer, Application.platform);
 		}
 
 		[Fact]
 		public void J42_Android_SubmitsTheThreeSettingsAndShowsTheBoards()
 		{
-			StaticDataManager.getUserSettingMapItem(145).setItemValue(1234.9);
-			StaticDataManager.getUserSettingMapItem(114).setItemValue(37);
-			StaticDataManager.getUserSettingMapItem(111).setItemValue(12);
+			ResumeSaved(p => {
+				StaticDataManager.getUserSettingMapItem(145).setItemValue(1234.9);
+				StaticDataManager.getUserSettingMapItem(114).setItemValue(37);
+				StaticDataManager.getUserSettingMapItem(111).setItemValue(12);
+			}, 3f);
 			var submitted = new System.Collections.Generic.List<GP_LeaderboardResult>();
 			Action<GP_LeaderboardResult> record = r => submitted.Add(r);
 			GooglePlayManager.ActionScoreSubmited += record;
 			try {
-				AddLeaderBoards();
 				Deliver("LeaderBoardManager showLeaderBoard");
 			} finally {
 				GooglePlayManager.ActionScoreSubmited -= record;
@@ -83,24 +75,13 @@ namespace Game.Tests
 		[Fact]
 		public void J42_iPhone_ShowsGameCenterWithoutSubmitting()
 		{
-			Application.platform = RuntimePlatform.IPhonePlayer;
-			StaticDataManager.getUserSettingMapItem(114).setItemValue(37);
-			AddLeaderBoards();
+			ResumeSavedOnIPhone(p => StaticDataManager.getUserSettingMapItem(114).setItemValue(37));
 			Deliver("LeaderBoardManager showLeaderBoard");
 
 			Assert.True(GameCenterManager.IsPlayerAuthenticated);
 			Assert.Equal(new[] { "" }, GameCenterManager.ShownLeaderboards);
 			Assert.Equal(-1, GameCenterManager.GetReportedScore(LeaderBoardManager.LeaderBoard_HighestMissionID));
 			NoErrors();
-		}
-
-		// The cloud save board; its inspector references (save_AN, save_IOS, the boxes and labels) get
-		// the placeholders a scene without them gives.
-		static CloudSaveManager AddCloudSave()
-		{
-			var manager = new GameObject("CloudSaveManager").AddComponent<CloudSaveManager>();
-			Engine.Step(Engine.FrameSeconds);
-			return manager;
 		}
 
 		static void WaitForSave(DateTime before)
@@ -114,7 +95,8 @@ namespace Game.Tests
 		[Fact]
 		public void J43_Android_UploadedSnapshotLoadsBackAndTheGameQuits()
 		{
-			CloudSaveManager board = AddCloudSave();
+			ResumeSaved(null, 3f);
+			CloudSaveManager board = CloudSaveManager.GetInstance();
 			StaticDataManager.getInstance().GetGameProfile().setUserCoins(4321);
 
 			Deliver("CloudSaveManager ShowUp");
@@ -146,8 +128,7 @@ namespace Game.Tests
 		[Fact]
 		public void J43_iPhone_iCloudKeyLoadsBackAndTheGameQuits()
 		{
-			Application.platform = RuntimePlatform.IPhonePlayer;
-			AddCloudSave();
+			ResumeSavedOnIPhone(null);
 			StaticDataManager.getInstance().GetGameProfile().setUserCoins(777);
 
 			Deliver("CloudSaveManager ShowUp");
@@ -176,13 +157,11 @@ namespace Game.Tests
 		[Fact]
 		public void J47_TournamentJoinReachesTheServerAndTheReplyFillsTheBoard()
 		{
-			StaticDataManager.getUserSettingMapItem(GameKey.UserSettingMapItem.Tournament_Score).setItemValue(250);
-			var bigUI = new GameObject("BigUI", typeof(BigUIScript));
-			new GameObject("BigUI_Canvas").transform.SetParent(bigUI.transform, false);
-			bigUI.GetComponent<BigUIScript>().tournamentButton.AddComponent<Button>();
-			Engine.Step(Engine.FrameSeconds);
-			// The bare screen's placeholders (not the job) may complain as they start.
-			lock (Engine.Log) Engine.Log.Clear();
+			ResumeSaved(p => {
+				p.setUserDisplayName("Tester");
+				StaticDataManager.getUserSettingMapItem(GameKey.UserSettingMapItem.Tournament_Score).setItemValue(250);
+			}, 3f);
+			BigUIScript bigUI = BigUIScript.GetInstance();
 
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -214,7 +193,7 @@ namespace Game.Tests
 
 					Assert.Equal("Tester", labels[0].text);
 					Assert.Equal("0", labels[2].text);
-					Assert.True(bigUI.GetComponent<BigUIScript>().tournamentButton.GetComponent<Button>().enabled);
+					Assert.True(bigUI.tournamentButton.GetComponent<Button>().enabled);
 					Assert.Contains(Engine.Log, l => l.StartsWith("Log: TournamentManager: REQUEST_TOURNAMENT_JOIN rank 0"));
 					NoErrors();
 				}
