@@ -252,12 +252,34 @@ public class MissionBoard : MonoBehaviour {
 			}
 			profile.setUserCurrentMissionWave (savedWave);
 		} else {
-			profile.setUserCurrentMissionId (profile.getUserCurrentMissionId () + 1);
+			int cleared = (int)(double)profile.getUserCurrentMissionId ();
+			profile.setUserCurrentMissionId (cleared + 1);
 			profile.setUserCurrentMissionWave (0);
 			profile.setUserSpecial (0);
+			// Setting 114 is the highest mission reached; a boss beaten there for the first time
+			// opens the reward board.
+			if (cleared + 1 > StaticDataManager.getUserSettingMapItem (GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach).getItemValue ()) {
+				StaticDataManager.setUserSettingMapValue (GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, cleared + 1);
+				if (currentType == (int)ConditionType.KOBoss) {
+					PopUpBoardScript.CallNewBossReward (cleared, NewBossReward (cleared));
+				}
+			}
 		}
 		SaveDataManager.SaveGame_Now ();
 		RunNextMission (false);
+	}
+
+	/// <summary>
+	/// Coins, cubes and diamonds for a boss beaten for the first time (this project's own amounts):
+	/// the boss's coins, the cubes a cube enemy of that mission carries, and the 5 diamonds an
+	/// ad's prize gives.
+	/// </summary>
+	private static ObscuredDouble[] NewBossReward(int mission) {
+		return new ObscuredDouble[] {
+			FormulaUtils.GetCoinsValueForBoss (mission),
+			System.Math.Ceiling ((1 + FormulaUtils.GetCubeDropAdditionalEffect ()) * mission / 200.0),
+			5
+		};
 	}
 
 	/// <summary>

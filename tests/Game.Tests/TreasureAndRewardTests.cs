@@ -189,18 +189,34 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J38_BossKillReward_AddsCoinsDiamondsAndCubes()
+		public void J38_ABossBeatenForTheFirstTime_PaysCoinsDiamondsAndCubes()
 		{
-			Start(200, cubes: 10, diamonds: 20, more: p => p.setUserCoins(30d));
-			PopUpBoardScript.CallNewBossReward(200, new ObscuredDouble[] { 1000, 5, 7 });
-			Engine.Step(1f);
+			// Mission 200 is a boss, not yet beaten; the highest mission reached (setting 114) is 200.
+			Start(200, cubes: 10, diamonds: 20, more: p => p.setUserCurrentMissionWave(0d));
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 10");
+			Assert.Equal(201d, Setting(114));
+			Assert.NotNull(GameObject.Find("NewBossReward(Clone)"));
+			double coins = Profile().getUserCoins();
 			Deliver("NewBossReward(Clone) GetReward");
 			Deliver("wait 2");
-			Assert.Equal(1030d, (double)Profile().getUserCoins());
-			Assert.Equal(15d, (double)Profile().getUserCoinExpo());
-			Assert.Equal(27d, (double)Profile().getUserDiamond());
+			Assert.Equal(coins + FormulaUtils.GetCoinsValueForBoss(200), (double)Profile().getUserCoins(), 6);
+			Assert.Equal(11d, (double)Profile().getUserCoinExpo());
+			Assert.Equal(25d, (double)Profile().getUserDiamond());
 			Assert.Null(GameObject.Find("NewBossReward(Clone)"));
 			NoErrors();
+
+			// A boss beaten again below the highest mission reached (after a time travel) opens no board.
+			folder = TempFolder("treasure-tests-");
+			Start(200, more: p => {
+				p.setUserCurrentMissionWave(0d);
+				StaticDataManager.setUserSettingMapValue(114, 300);
+			});
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 10");
+			Assert.Equal(201d, (double)Profile().getUserCurrentMissionId());
+			Assert.Null(GameObject.Find("NewBossReward(Clone)"));
+			Assert.Equal(300d, Setting(114));
 		}
 
 		static ArchObjectScript Cell(int type) => UnityEngine.Object.FindObjectsOfType<ArchObjectScript>()
