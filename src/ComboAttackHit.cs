@@ -13,7 +13,7 @@ public class ComboAttackHit : MonoBehaviour {
 	public GameObject comboLogo;
 	public GameObject counterLabel;
 	private GameObject counterLabelClone;
-	private FadingReuseTextMeshPro counterLabelFRTMP;
+	private ReuseFadingTextMeshPro counterLabelFRTMP;
 	private TextMeshPro counterLabelTMP;
 
 	public GameObject ringPERef;
@@ -69,11 +69,11 @@ public class ComboAttackHit : MonoBehaviour {
 		if (counterLabelClone == null) {
 			counterLabelClone = GameObject.Instantiate (counterLabel) as GameObject;
 			originalPosition = counterLabelClone.transform.position;
-			counterLabelFRTMP = counterLabelClone.AddComponent<FadingReuseTextMeshPro> ();
+			counterLabelFRTMP = counterLabelClone.AddComponent<ReuseFadingTextMeshPro> ();
 			counterLabelTMP = counterLabelClone.AddComponent<TextMeshPro> ();
 			counterLabelFRTMP.delay = 0f;
 			counterLabelFRTMP.cycle = 0.4f;
-			counterLabelFRTMP.StopFade ();
+			counterLabelFRTMP.StopFlash ();
 			counterLabelClone.transform.position = originalPosition;
 			counterLabelClone.transform.localScale = new Vector3 (1.2f, 1.2f, 1);
 			counterLabelTMP.text =  ""  + counter; 
@@ -109,7 +109,7 @@ public class ComboAttackHit : MonoBehaviour {
             }
             counter = 0f;
             if (counterLabelClone != null) {
-                counterLabelFRTMP.StartFade();
+                counterLabelFRTMP.StartFlash();
             }
         }
     }
