@@ -271,8 +271,8 @@ public class MissionBoard : MonoBehaviour {
 
 	/// <summary>
 	/// Coins, cubes and diamonds for a boss beaten for the first time (this project's own amounts):
-	/// the boss's coins, the cubes a cube enemy of that mission carries, and the 5 diamonds an
-	/// ad's prize gives.
+	/// the boss's coins, a cube per 200 missions raised by the cube-drop bonus (EnemyModel's rule
+	/// for a cube enemy, without its cap of 20), and the 5 diamonds an ad's prize gives.
 	/// </summary>
 	private static ObscuredDouble[] NewBossReward(int mission) {
 		return new ObscuredDouble[] {
