@@ -35,8 +35,6 @@ public class StaticDataManager {
 
 	private static StaticDataManager instance;
 	private static readonly object instanceLock = new object();
-	private static readonly object bytesLock = new object();
-	private static byte[] lastProfileBytes;
 
 	private GameProfile gameProfile;
 	private SmallUIScript suis;
@@ -86,7 +84,6 @@ public class StaticDataManager {
 		suis = smallUIScript;
 	}
 
-	// ---------------------------------------------------------------- listeners
 
 	public void SubscribeUpdateCoins(AutoUpdateCallback callback) {
 		Subscribe(coinsCallbacks, callback);
@@ -124,8 +121,7 @@ public class StaticDataManager {
 	}
 
 	/// <summary>
-	/// Calls every listener. A listener whose object was destroyed is dropped; one that throws is
-	/// logged and the others still run.
+	/// Calls every listener; a listener whose object was destroyed is dropped.
 	/// </summary>
 	private static void Notify(List<AutoUpdateCallback> list) {
 		AutoUpdateCallback[] callbacks = list.ToArray();
@@ -135,11 +131,7 @@ public class StaticDataManager {
 				list.Remove(callback);
 				continue;
 			}
-			try {
-				callback();
-			} catch (Exception e) {
-				Debug.LogError("StaticDataManager listener failed: " + e);
-			}
+			callback();
 		}
 	}
 
@@ -160,7 +152,6 @@ public class StaticDataManager {
 		Notify(missionIdCallbacks);
 	}
 
-	// ---------------------------------------------------------------- currencies
 
 	/// <summary>
 	/// Sets the coins to the given balance.
@@ -236,7 +227,6 @@ public class StaticDataManager {
 		Notify(cubeCallbacks);
 	}
 
-	// ---------------------------------------------------------------- progress
 
 	/// <summary>
 	/// Counts a kill of the enemy in the monster collection (enemyLibrary: id → kills) and keeps
@@ -275,7 +265,6 @@ public class StaticDataManager {
 		Notify(missionIdCallbacks);
 	}
 
-	// ---------------------------------------------------------------- user-setting map
 
 	/// <summary>
 	/// The setting with the given id (GameKey.UserSettingMapItem); created with value 0 when the
@@ -321,11 +310,7 @@ public class StaticDataManager {
 	/// </summary>
 	private void OnSettingChanged(int id) {
 		if (suis != null) {
-			try {
-				suis.AskCheckAch(id);
-			} catch (Exception e) {
-				Debug.LogError("StaticDataManager achievement check failed: " + e);
-			}
+			suis.AskCheckAch(id);
 		}
 	}
 
@@ -343,7 +328,6 @@ public class StaticDataManager {
 		return (int)(double)getUserSettingMapItem(GameKey.UserSettingMapItem.GameAchiOrStatis_MoneyLevel).getItemValue();
 	}
 
-	// ---------------------------------------------------------------- new profile, time travel
 
 	/// <summary>
 	/// Makes a fresh profile and makes it current: the main hero (key 1, level 1, its element type
@@ -427,18 +411,14 @@ public class StaticDataManager {
 	/// weapon board can unlock it in place.
 	/// </summary>
 	private static void AddMainWeapons(GameCharacter mainHero) {
-		try {
-			foreach (KeyValuePair<int, GameWeapon> pair in HeroCharacterDatabase.getInstatnce().GetMainWeapon()) {
-				if (mainHero.getWeaponMap().ContainsKey(pair.Key)) {
-					continue;
-				}
-				GameWeapon weapon = new GameWeapon();
-				weapon.copyFrom(pair.Value);
-				weapon.setGameWeaponLevel(0d);
-				mainHero.getWeaponMap().Add(pair.Key, weapon);
+		foreach (KeyValuePair<int, GameWeapon> pair in HeroCharacterDatabase.getInstatnce().GetMainWeapon()) {
+			if (mainHero.getWeaponMap().ContainsKey(pair.Key)) {
+				continue;
 			}
-		} catch (Exception e) {
-			Debug.LogError("BuildNewProfile: main weapons not available: " + e.Message);
+			GameWeapon weapon = new GameWeapon();
+			weapon.copyFrom(pair.Value);
+			weapon.setGameWeaponLevel(0d);
+			mainHero.getWeaponMap().Add(pair.Key, weapon);
 		}
 	}
 
@@ -502,39 +482,18 @@ public class StaticDataManager {
 		Notify(getInstance().heroChangeCallbacks);
 	}
 
-	// ---------------------------------------------------------------- bytes and files
 
 	/// <summary>
-	/// The current profile as bytes (GameProfile.serialize). The save thread calls this while the
-	/// game runs on: if a map changes under it, it tries again, and in the end gives the last
-	/// good bytes.
+	/// The current profile as bytes (GameProfile.serialize).
 	/// </summary>
 	public static byte[] GameProfileToByteArray() {
-		GameProfile profile = getInstance().GetGameProfile();
-		Exception lastError = null;
-		for (int attempt = 0; attempt < 5; attempt++) {
-			try {
-				using (MemoryStream stream = new MemoryStream()) {
-					using (BinaryWriter writer = new BinaryWriter(stream)) {
-						profile.serialize(writer);
-						writer.Flush();
-						byte[] bytes = stream.ToArray();
-						lock (bytesLock) {
-							lastProfileBytes = bytes;
-						}
-						return bytes;
-					}
-				}
-			} catch (InvalidOperationException e) {
-				lastError = e;
+		using (MemoryStream stream = new MemoryStream()) {
+			using (BinaryWriter writer = new BinaryWriter(stream)) {
+				getInstance().GetGameProfile().serialize(writer);
+				writer.Flush();
+				return stream.ToArray();
 			}
 		}
-		lock (bytesLock) {
-			if (lastProfileBytes != null) {
-				return lastProfileBytes;
-			}
-		}
-		throw lastError;
 	}
 
 	/// <summary>
@@ -576,17 +535,13 @@ public class StaticDataManager {
 	public static bool LoadGameProfile_Locally() {
 		foreach (string fileName in new string[] { saveFileName, backupFileName }) {
 			string identifier = SaveFileIdentifier(fileName);
-			try {
-				if (!ES2.Exists(identifier)) {
-					continue;
-				}
-				GameProfile profile = ByteArrayToGameProfile(ES2.Load<byte[]>(identifier));
-				if (profile != null) {
-					getInstance().gameProfile = profile;
-					return true;
-				}
-			} catch (Exception e) {
-				Debug.LogError("LoadGameProfile_Locally: " + fileName + ": " + e.Message);
+			if (!ES2.Exists(identifier)) {
+				continue;
+			}
+			GameProfile profile = ByteArrayToGameProfile(ES2.Load<byte[]>(identifier));
+			if (profile != null) {
+				getInstance().gameProfile = profile;
+				return true;
 			}
 		}
 		return false;
@@ -596,10 +551,6 @@ public class StaticDataManager {
 	/// Writes the current profile to "savedGames" now, on the calling thread.
 	/// </summary>
 	public static void SaveGameProfile_Locally() {
-		try {
-			ES2.Save(GameProfileToByteArray(), SaveFileIdentifier(saveFileName));
-		} catch (Exception e) {
-			Debug.LogError("SaveGameProfile_Locally: " + e);
-		}
+		ES2.Save(GameProfileToByteArray(), SaveFileIdentifier(saveFileName));
 	}
 }
