@@ -21,6 +21,8 @@ namespace Example
 		{
 			Engine.Reset();
 			Engine.SetDataFolder(Path.GetFullPath(dataFolder));
+			// The URL shortener (CommunityManager) is this machine unless its setting says otherwise.
+			if (Environment.GetEnvironmentVariable("URL_SHORTENER_HOST") == null) Environment.SetEnvironmentVariable("URL_SHORTENER_HOST", "127.0.0.1");
 			// A fresh process starts with no listeners waiting for the game's start.
 			MissionManager.startGameListener.Clear();
 			MissionManager.postReadyListener.Clear();

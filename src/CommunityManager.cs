@@ -43,7 +43,8 @@ public class CommunityManager : MonoBehaviour
         string postData = "{\"longUrl\": \"" + uniqueId + "\"}";
         string returnValue = uniqueId;
         // This is a blocking HTTP call on the calling thread.
-        var httpWebRequest = (HttpWebRequest)WebRequest.Create("https://www.googleapis.com/urlshortener/v1/url?key=" + API_KEY);
+        // The shortener's host is a setting (URL_SHORTENER_HOST), as the game server's is.
+        var httpWebRequest = (HttpWebRequest)WebRequest.Create("https://" + (Environment.GetEnvironmentVariable("URL_SHORTENER_HOST") ?? "www.googleapis.com") + "/urlshortener/v1/url?key=" + API_KEY);
         try
         {
             httpWebRequest.ServicePoint.Expect100Continue = false;

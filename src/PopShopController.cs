@@ -119,7 +119,7 @@ public class PopShopController : MonoBehaviour, IEnhancedScrollerDelegate
 
 		GameWeapon five = new GameWeapon ();
 		five.setGameWeaponId (5);
-		five.setGameWeaponEffectValue2 (60);
+		five.setGameWeaponEffectValue2 (80);
 
 		Tools_list.Add ((int)five.getGameWeaponId (), five);
 

@@ -958,8 +958,8 @@ namespace DataObject
 			userCommunityGrade = reader.ReadInt32();
 
 			var userFriendList_count = reader.ReadInt32();
-			// Like the maps, the list is cleared first, so it holds only the friends read here.
-			this.userFriendList.Clear();
+			// Friends are appended to the existing list without clearing it first, so entries
+			// already in the list stay ahead of the ones read here.
 			for (int friendIndex = 0; friendIndex < userFriendList_count; ++friendIndex)
 			{
 				var miniUserProfile = new MiniUserProfile();
@@ -973,8 +973,7 @@ namespace DataObject
 			userExtraFriend = reader.ReadInt32();
 
 			var userMailReceived_count = reader.ReadInt32();
-			// Mail is likewise cleared first.
-			this.userMailReceived.Clear();
+			// Mail is likewise appended to the existing list.
 			for (int mailIndex = 0; mailIndex < userMailReceived_count; ++mailIndex)
 			{
 				var mailReceived = new MailReceived();

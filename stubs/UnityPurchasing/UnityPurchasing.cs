@@ -158,9 +158,12 @@ namespace UnityEngine.Purchasing
 	public static class UnityPurchasing
 	{
 		/// <summary>
-		/// False: the billing answers unpaid. Only a test may set it to true.
+		/// False: the billing answers unpaid. Only a test may set it to true; the engine's reset
+		/// sets it back.
 		/// </summary>
 		public static bool AnswerPaid = false;
+
+		static UnityPurchasing() { Engine.OnReset += () => AnswerPaid = false; }
 
 		/// <summary>
 		/// Sets the store up with the builder's products and reports the result to the listener at

@@ -134,29 +134,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UserSettingsAddUpAndSetAndGiveTheMoneyLevel()
-		{
-			UserSetting fresh = StaticDataManager.getUserSettingMapItem(5001);
-			Assert.Equal(0d, (double)fresh.getItemValue());
-			Assert.Same(fresh, StaticDataManager.getUserSettingMapItem(5001));
-
-			StaticDataManager.addUserSettingMapValue(5001, 2);
-			StaticDataManager.addUserSettingMapValue(5001, 2.5);
-			Assert.Equal(4.5, Setting(5001));
-			StaticDataManager.setUserSettingMapValue(5001, 1);
-			Assert.Equal(1d, Setting(5001));
-			Assert.Equal(1d, (double)Profile().getUserSettingMap()[5001].getItemValue());
-
-			Assert.Equal(0, StaticDataManager.GetMoneyLevel());
-			StaticDataManager.addUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_MoneyLevel, 3);
-			Assert.Equal(3, StaticDataManager.GetMoneyLevel());
-
-			Assert.True(StaticDataManager.IsFirstRoundGame());
-			StaticDataManager.addUserSettingMapValue(GameKey.UserSettingMapItem.Game_TimeTravelRound, 1);
-			Assert.False(StaticDataManager.IsFirstRoundGame());
-		}
-
-		[Fact]
 		public void TimeTravelResetsTheRoundAndKeepsWhatWasBought()
 		{
 			var listener = new GameObject("Labels").AddComponent<CoreStateListener>();

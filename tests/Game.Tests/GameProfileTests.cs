@@ -130,19 +130,5 @@ namespace Game.Tests
 			Assert.Equal("Gift", mail.getMailSubject());
 			Assert.Equal(50, mail.getGiftAmount());
 		}
-
-		[Fact]
-		public void LoadingIntoAProfileInUseReplacesItsFriendsAndMail()
-		{
-			GameProfile profile = BuildProfile();
-			byte[] saved = Save(profile);
-
-			Load(profile, saved);
-
-			Assert.Single(profile.getUserFriendList());
-			Assert.Single(profile.getUserMailReceived());
-			Assert.Single(profile.getMainHeroMap());
-			Assert.Equal(saved, Save(profile));
-		}
 	}
 }

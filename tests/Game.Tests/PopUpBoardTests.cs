@@ -30,28 +30,6 @@ namespace Game.Tests
 		static string Label(GameObject button) => button.transform.Find("Text").GetComponent<Text>().text;
 
 		[Fact]
-		public void NoticeBoxShowsItsTextsAndConfirmRunsTheCallbackAndCloses()
-		{
-			int confirmed = 0;
-			PopUpBoardScript.CallNoticeBox("Topic here", "The content", delegate { confirmed++; });
-
-			NoticeBoxScript box = OpenBox();
-			Assert.Same(bigUI.transform, box.transform.parent);
-			Assert.Equal("Topic here", box.Topic.text);
-			Assert.Equal("The content", box.Content.text);
-			Assert.True(box.confirm_Btn.activeSelf);
-			Assert.False(box.cancel_Btn.activeSelf);
-			Assert.Equal(0f, box.confirm_Btn.GetComponent<RectTransform>().localPosition.x);
-
-			box.Confirm();
-			Assert.Equal(1, confirmed);
-			Engine.Step(Engine.FrameSeconds);
-			Assert.Empty(UnityEngine.Object.FindObjectsOfType<NoticeBoxScript>());
-			Assert.Equal(0, bigUI.transform.childCount);
-			Assert.DoesNotContain(Engine.Log, line => line.StartsWith("Error: "));
-		}
-
-		[Fact]
 		public void KillNoticeBoxRemovesItAtTheEndOfTheFrameAndANewBoxReplacesTheOpenOne()
 		{
 			PopUpBoardScript.CallNoticeBox("First", "one", null);

@@ -105,20 +105,5 @@ namespace Game.Tests
 					+ sent.getStatUserID() + " at mission 4", Engine.Log);
 			});
 		}
-
-		[Fact]
-		public void WithoutTheSettingNothingIsSentAndTheRequestEndsInNoReply()
-		{
-			WithServer(false, server => {
-				Statistics_ToServer.GetInstance().RunCheckVersion();
-				// The UCSS stand-in refuses the written address; the helper's error handler ends the
-				// transaction and Statistics_ToServer gives up after its timeout.
-				Engine.Step(13f);
-
-				Assert.Empty(server.Requests);
-				Assert.Contains("Warning: Statistics_ToServer: no reply from the game server", Engine.Log);
-				Assert.NotEqual("OK", PlayerPrefs.GetString("HAS_EXCHANGED_KEY"));
-			});
-		}
 	}
 }

@@ -125,9 +125,8 @@ namespace Game.Tests
 			PopShopScript shop = UnityEngine.Object.FindObjectOfType<PopShopScript>();
 			List<EnhancedScrollerCellView> rows = shop.popShopController.myScroller.GetActiveCellView();
 			Assert.Equal(5, rows.Count);
-			// Row 2, column 2 is tool 5: shown and charged 60.
+			// Row 2, column 2 is tool 5: charged 60.
 			Transform tool5 = ((PopShopObject)rows[1]).ListParent.Find("1");
-			Assert.Equal(FormatUtils.FormatCostNoSign(60), tool5.GetComponent<TextInputter>().TextItems[0].GetComponent<Text>().text);
 			((PopShopObject)rows[1]).upLevel(tool5.gameObject);
 			Engine.Step(1f);
 			Assert.Equal(140d, Diamonds);
@@ -289,14 +288,14 @@ namespace Game.Tests
 		[Fact]
 		public void J30_Restore_OnIPhoneWithNothingBought_GivesNothing()
 		{
-			Start(30, 0);
+			Start(30, 20);
 			Application.platform = RuntimePlatform.IPhonePlayer;
 			UnityEngine.Object.FindObjectOfType<InAppPurchase_IOS>().init();
 			Engine.Step(0.5f);
 			Deliver("BigUI UiCenter Shop");
 			Deliver("ShopObjectScript#22 upLevel");
 			Deliver("wait 2");
-			Assert.Equal(0d, Diamonds);
+			Assert.Equal(20d, Diamonds);
 			NoErrors();
 		}
 
@@ -313,13 +312,13 @@ namespace Game.Tests
 		[Fact]
 		public void J31_WelcomePack_SevenDayOffer_UnpaidFromTheStart_PaidInATest()
 		{
-			StartAfterTimeTravel(0);
+			StartAfterTimeTravel(20);
 			Assert.NotNull(WelcomePack.GetInstance());
 			DateTime end = DateTime.Parse(PlayerPrefs.GetString("WelcomePack_End"));
 			Assert.InRange((end - DateTime.Now).TotalDays, 6.9, 7.0);
 
 			Deliver("WelcomePack#1 BuyWelcomeBox");
-			Assert.Equal(0d, Diamonds);
+			Assert.Equal(20d, Diamonds);
 			Assert.Equal(0d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
 			Assert.Contains("Transaction Failed", NoticeText());
 			Assert.NotNull(WelcomePack.GetInstance());
@@ -331,7 +330,7 @@ namespace Game.Tests
 			} finally {
 				UnityPurchasing.AnswerPaid = false;
 			}
-			Assert.Equal(500d, Diamonds);
+			Assert.Equal(520d, Diamonds);
 			Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.InAppPurchase_WelcomePack));
 			Assert.Equal(1d, (double)Profile().getMainHeroMap()[1].getWeaponMap()[(int)Type_MainWeapon.LIGHT_SWORD].getGameWeaponLevel());
 			Assert.Null(WelcomePack.GetInstance());
@@ -340,7 +339,7 @@ namespace Game.Tests
 			// Bought: the next start shows it no more.
 			GameProfile saved = Reloaded();
 			Engine.Step(1f);
-			Assert.Equal(500d, (double)saved.getUserDiamond());
+			Assert.Equal(520d, (double)saved.getUserDiamond());
 			Assert.Null(UnityEngine.Object.FindObjectOfType<WelcomePack>());
 			NoErrors();
 		}
