@@ -13,6 +13,7 @@ namespace Example
 			string dataFolder = args.Length > 0 ? args[0] : "./save";
 			float endSeconds = args.Length > 1 ? float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture) : 10f;
 			Scene.SetUp(dataFolder);
+			Reporter reporter = args.Length > 2 && args[2] == "developer" ? Scene.AddDeveloperScreens() : null;
 			string line;
 			while ((line = Console.In.ReadLine()) != null) {
 				line = line.Trim();
@@ -26,6 +27,7 @@ namespace Example
 			PlayerPrefs.Save();
 			foreach (string entry in Engine.Log) Console.WriteLine(entry);
 			if (Application.QuitCalled) Console.WriteLine("Application.Quit was called");
+			if (reporter != null) Console.WriteLine("Log viewer: " + reporter.drawnLines + " log lines drawn");
 			Console.WriteLine(Scene.Summary());
 			return 0;
 		}

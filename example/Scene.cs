@@ -152,6 +152,22 @@ namespace Example
 			Engine.Step(Engine.FrameSeconds);
 		}
 
+		/// <summary>
+		/// The developer screens (the start's argument `developer`): the log viewer (Reporter with its
+		/// ReporterGUI, shown) and the balance simulator (DifficultyManager) on BigUI's canvas beside the
+		/// ShortNoticeWordManager it reads, so its Start runs when the game's screen wakes. Returns the Reporter.
+		/// </summary>
+		public static Reporter AddDeveloperScreens()
+		{
+			var reporter = new GameObject("Reporter").AddComponent<Reporter>();
+			reporter.gameObject.AddComponent<ReporterGUI>();
+			reporter.show = true;
+			var simulator = new GameObject("DifficultyManager");
+			simulator.transform.SetParent(GameObject.Find("Background3D").GetComponent<MissionManager>().bigUI.transform.Find("BigUI_Canvas"), false);
+			simulator.AddComponent<AssemblyCSharp.DifficultyManager>();
+			return reporter;
+		}
+
 		// The helper heroes, by character id minus one: each HeroHelper with its model as a child (a
 		// killed helper's model hides, its HeroHelper stays), the gravestone a death copies
 		// (src/Resources/Battle/GraveStone.prefab) and the three revive effects it takes turns on.

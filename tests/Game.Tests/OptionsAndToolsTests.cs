@@ -86,20 +86,16 @@ namespace Game.Tests
 		[Fact]
 		public void J52_SimulatorPlaysTheMissionsOnANewProfileAndSavesItAtTheReferenceMission()
 		{
-			// The screen sits in the game's scene: the formulas read the mission board.
-			new GameObject("MissionBoard").AddComponent<MissionBoard>();
-			new GameObject("ShortNoticeWordManager").AddComponent<ShortNoticeWordManager>().MISSION_REF = 12;
-			new GameObject("DifficultyManager").AddComponent<DifficultyManager>();
-			Engine.Step(Engine.FrameSeconds);
+			// The start's developer screens on a saved game: the simulator starts when the game's screen wakes.
+			ResumeSaved(null, 0);
+			Scene.AddDeveloperScreens();
+			Engine.Step(3);
 
-			Assert.True(!Engine.Log.Exists(l => l.StartsWith("Error: ")), string.Join("\n", Engine.Log));
-			Assert.Contains(Engine.Log, l => l.Contains("Mission 11 = MainLv:"));
-			var profile = StaticDataManager.getInstance().GetGameProfile();
-			Assert.True(profile.getMainHeroMap()[1].getLevel() > 1);
+			NoErrors();
+			Assert.Contains(Engine.Log, l => l.Contains("Mission 119 = MainLv:"));
+			Assert.True(Profile().getMainHeroMap()[1].getLevel() > 1);
 			// The profile is saved at the reference mission.
-			StaticDataManager.BuildNewProfile("", 0);
-			Assert.True(StaticDataManager.LoadGameProfile_Locally());
-			Assert.Equal(12d, (double)StaticDataManager.getInstance().GetGameProfile().getUserCurrentMissionId());
+			Assert.Equal(120d, (double)Saved().getUserCurrentMissionId());
 		}
 
 		[Fact]
@@ -119,12 +115,10 @@ namespace Game.Tests
 		[Fact]
 		public void J53_ReporterGUIDrawsTheReporterOfItsObject()
 		{
-			var go = new GameObject("Reporter");
-			var reporter = go.AddComponent<Reporter>();
-			go.AddComponent<ReporterGUI>();
-			reporter.show = true;
+			Scene.SetUp(folder);
+			Reporter reporter = Scene.AddDeveloperScreens();
 			Debug.Log("one line");
-			go.SendMessage("OnGUI");
+			Engine.Step(Engine.FrameSeconds);
 			Assert.Equal(Engine.Log.Count, reporter.drawnLines);
 		}
 

@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop (UnityEngine): the host's handle on the headless engine. Fixed frames of FrameSeconds,
 // no real waiting. Each frame: FixedUpdate steps, Start for new components, Update, LateUpdate, Invoke timers,
-// coroutines, frame hooks, the RunOnMainThread queue, end-of-frame coroutines, then the deferred Destroys.
+// coroutines, frame hooks, the RunOnMainThread queue, OnGUI, end-of-frame coroutines, then the deferred Destroys.
 // Messages (Awake, OnEnable, Start, Update, ...) are called by name through reflection, public or private, as Unity does.
 using System;
 using System.Collections;
@@ -200,6 +200,7 @@ namespace UnityEngine
 				try { h(); } catch (Exception e) { Debug.LogException(e); }
 			for (int n = mainQueue.Count; n > 0 && mainQueue.TryDequeue(out Action a); n--)
 				try { a(); } catch (Exception e) { Debug.LogException(e); }
+			ForEachRunning("OnGUI");
 			ResumeCoroutines(Phase.EndOfFrame);
 
 			foreach (var d in destroyQueue.ToArray())
