@@ -123,7 +123,7 @@ public class ShopObjectScript : EnhancedScrollerCellView {
 		}
 
 		// The "free for first time" offer for tool 3 needs four things at once: the entry is a
-		// weapon, it is tool 3, the current mission is a boss mission, and the player is exactly
+		// weapon, it is tool 3, the current mission is the shop tutorial's, and the player is exactly
 		// on IntroManager.minMissionShopTab with a special count below 2. The same test appears in
 		// upLevel, so the price shown and the price charged always agree. If you change one,
 		// change the other.

@@ -429,6 +429,23 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		// Mission 18, the shop tutorial: every item row has its name, and the auto tap (tool 3)
+		// shows and is free.
+		[Fact]
+		public void Rules_Mission18_TheAutoTapIsFree()
+		{
+			Start(18, 100);
+			Deliver("BigUI UiCenter Shop");
+			for (int row = 2; row <= 14; row++) {
+				Assert.NotEmpty(Nth<ShopObjectScript>(row).TI.TextItems[0].GetComponent<Text>().text);
+			}
+			Assert.Equal(GameText.getInstance().Mission_FreeForFirstTime, Nth<ShopObjectScript>(4).TI.TextItems[6].GetComponent<Text>().text);
+			Deliver("ShopObjectScript#4 upLevel");
+			Assert.Equal(100d, Diamonds);
+			Assert.True(SpecialEffectTag.GetInstance().CheckIfHasEffect(9));
+			NoErrors();
+		}
+
 		// Prices: each row takes its own price and nothing when short (tool 13 then offers
 		// nothing at all).
 		[Fact]
