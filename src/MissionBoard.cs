@@ -363,10 +363,12 @@ public class MissionBoard : MonoBehaviour {
 	public void OnKOEnemy() {
 		Count (1, (int)ConditionType.KillEnemy, (int)ConditionType.LimitedTime, (int)ConditionType.ElementMission,
 			(int)ConditionType.CrushTitanium, (int)ConditionType.CrushMithril);
+		TournamentManager.CountKill (false);
 	}
 
 	public void OnKOBoss() {
 		Count (1, (int)ConditionType.KOBoss, (int)ConditionType.ChallengeGod, (int)ConditionType.Multiplayer);
+		TournamentManager.CountKill (true);
 	}
 
 	public void OnCrush_BreakableItems() {

@@ -69,7 +69,7 @@ public class Statistics_ToServer : MonoBehaviour, IProcessor
 		}
 		GameUserStatistics statistics = new GameUserStatistics ();
 		statistics.setUserCommand (UserCommand.GAMESTATISTICS.REQUEST_GAME_STATISTICS);
-		statistics.setStatUserID (PlayerPrefs.GetString ("USER_UNIQUE_ID"));
+		statistics.setStatUserID (UserId ());
 		statistics.setStatUserName (profile.getUserDisplayName ());
 		statistics.setStatUserMissionID (((double)profile.getUserCurrentMissionId ()).ToString ());
 		statistics.setStatUserTotalOnlineDay (profile.getUserTotalOnlineDay ().ToString ());
@@ -104,6 +104,19 @@ public class Statistics_ToServer : MonoBehaviour, IProcessor
 	{
 		waitingReply = false;
 		Debug.LogWarning ("Statistics_ToServer: no reply from the game server");
+	}
+
+	/// <summary>
+	/// The player's id (PlayerPrefs USER_UNIQUE_ID), created as HttpSocketHelper.SendMessage creates
+	/// it, so that the first request's content carries it too.
+	/// </summary>
+	public static string UserId()
+	{
+		if (PlayerPrefs.GetString ("USER_UNIQUE_ID") == string.Empty) {
+			PlayerPrefs.SetString ("USER_UNIQUE_ID", Guid.NewGuid ().ToString ());
+			PlayerPrefs.Save ();
+		}
+		return PlayerPrefs.GetString ("USER_UNIQUE_ID");
 	}
 
 	private static string SettingText(int settingId)

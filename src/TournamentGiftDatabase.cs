@@ -27,6 +27,15 @@ public class TournamentGiftDatabase
 	}
 
 	/// <summary>
+	/// The diamonds for a final rank; 0 for a rank no band holds.
+	/// </summary>
+	public int getGiftDiamonds(int rank)
+	{
+		int diamonds;
+		return giftByRank != null && giftByRank.TryGetValue(rank, out diamonds) ? diamonds : 0;
+	}
+
+	/// <summary>
 	/// Columns: first rank, last rank, diamonds.
 	/// </summary>
 	public void initDatabase(MonoBehaviour mm, Action callback)

@@ -16,7 +16,8 @@ namespace Game.Tests
 {
 	/// <summary>
 	/// The platform services from the start's input lines: J42 leaderboards, J43 cloud save, J47
-	/// tournament, each on a saved game the start resumes; the clicks go through Scene.Deliver.
+	/// tournament, each on a saved game the start resumes, and J48's first request from a new game;
+	/// the clicks go through Scene.Deliver.
 	/// </summary>
 	[Collection("Engine")]
 	public class PlatformServicesTests : GameTestBase
@@ -154,15 +155,9 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		[Fact]
-		public void J47_TournamentJoinReachesTheServerAndTheReplyFillsTheBoard()
+		// The server stand-in in process on a free port, the game pointed at it while body runs.
+		static void WithServer(Action<GameServerStandIn> body)
 		{
-			ResumeSaved(p => {
-				p.setUserDisplayName("Tester");
-				StaticDataManager.getUserSettingMapItem(GameKey.UserSettingMapItem.Tournament_Score).setItemValue(250);
-			}, 3f);
-			BigUIScript bigUI = BigUIScript.GetInstance();
-
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -172,35 +167,106 @@ namespace Game.Tests
 			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
 			Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
 			try {
-				using (GameServerStandIn server = GameServerStandIn.Start(port, TextWriter.Null)) {
-					Deliver("BigUI UiCenter Tournament");
-					TournamentManager board = TournamentManager.GetInstance();
-					Assert.NotNull(board);
-					Text[] labels = board.TI.TextItems.Select(g => g.GetComponent<Text>()).ToArray();
-					DateTime end = DateTime.UtcNow.AddSeconds(5);
-					while (labels[0].text != "Tester" && DateTime.UtcNow < end) {
-						Engine.Step(Engine.FrameSeconds);
-						Thread.Sleep(5);
-					}
-
-					GameServerRequest request = Assert.Single(server.Requests);
-					Assert.Equal(TopicFactory.TOURNAMENTMASSAGE_REQUEST, request.Topic);
-					TournamentMessage sent = new TournamentMessage();
-					sent.deserialize(new BinaryReader(new MemoryStream(request.Body)));
-					Assert.Equal(UserCommand.TOURNAMENT.REQUEST_TOURNAMENT_JOIN, sent.getUserCommand());
-					Assert.Equal("Tester", sent.getTournamentUserName());
-					Assert.Equal(250, sent.getTournamentCurrentScore());
-
-					Assert.Equal("Tester", labels[0].text);
-					Assert.Equal("0", labels[2].text);
-					Assert.True(bigUI.tournamentButton.GetComponent<Button>().enabled);
-					Assert.Contains(Engine.Log, l => l.StartsWith("Log: TournamentManager: REQUEST_TOURNAMENT_JOIN rank 0"));
-					NoErrors();
-				}
+				using (GameServerStandIn server = GameServerStandIn.Start(port, TextWriter.Null))
+					body(server);
 			} finally {
 				Environment.SetEnvironmentVariable("GAME_SERVER_HOST", oldHost);
 				Environment.SetEnvironmentVariable("GAME_SERVER_PORT", oldPort);
 			}
+		}
+
+		// Steps frames until done is true, for at most 5 s of real time (the HTTP replies).
+		static void StepUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(5);
+			while (!done() && DateTime.UtcNow < end) {
+				Engine.Step(Engine.FrameSeconds);
+				Thread.Sleep(5);
+			}
+			Assert.True(done());
+		}
+
+		static TournamentMessage Sent(GameServerRequest request)
+		{
+			Assert.Equal(TopicFactory.TOURNAMENTMASSAGE_REQUEST, request.Topic);
+			TournamentMessage sent = new TournamentMessage();
+			sent.deserialize(new BinaryReader(new MemoryStream(request.Body)));
+			return sent;
+		}
+
+		[Fact]
+		public void J47_TournamentJoin_KillsRaiseTheScore_TheSubmitEndsItAndPaysTheRanksGift()
+		{
+			// Mission 9 (defeat 10 enemies) with 9 done: one more kill, then mission 10's boss.
+			ResumeSaved(p => {
+				p.setUserDisplayName("Tester");
+				p.setUserCurrentMissionId(9);
+				p.setUserCurrentMissionWave(9);
+				StaticDataManager.getUserSettingMapItem(GameKey.UserSettingMapItem.Tournament_Score).setItemValue(250);
+			}, 3f);
+			BigUIScript bigUI = BigUIScript.GetInstance();
+			WithServer(server => {
+				Deliver("BigUI UiCenter Tournament");
+				TournamentManager board = TournamentManager.GetInstance();
+				Text[] labels = board.TI.TextItems.Select(g => g.GetComponent<Text>()).ToArray();
+				StepUntil(() => labels[0].text == "Tester");
+				TournamentMessage join = Sent(Assert.Single(server.Requests));
+				Assert.Equal(UserCommand.TOURNAMENT.REQUEST_TOURNAMENT_JOIN, join.getUserCommand());
+				Assert.Equal("Tester", join.getTournamentUserName());
+				Assert.Equal(250, join.getTournamentCurrentScore());
+				Assert.Equal("0", labels[2].text);
+				Assert.True(bigUI.tournamentButton.GetComponent<Button>().enabled);
+				Assert.True(bigUI.tournamentReadyIcon.activeSelf);
+
+				// Joined: a plain kill counts 1, the boss 10.
+				BattleManager.GetInstance().KillCurrentEnemyNow();
+				Deliver("wait 3");
+				Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.Tournament_MonsterKilled));
+				Assert.Equal(251d, Setting(GameKey.UserSettingMapItem.Tournament_Score));
+				Deliver("MissionBoard OnCollectMission");
+				Assert.True(BattleManager.GetInstance().GetMainBoss().isBoss);
+				BattleManager.GetInstance().KillCurrentEnemyNow();
+				Deliver("wait 10");
+				Assert.Equal(1d, Setting(GameKey.UserSettingMapItem.Tournament_BossKilled));
+
+				// Reopened, the board submits 261; the server ends the tournament at rank 2, whose
+				// gift (300 diamonds) the answer to the gift's request pays.
+				server.TournamentEndRank = 2;
+				double diamonds = (double)Profile().getUserDiamond();
+				Deliver("BigUI UiCenter Tournament");
+				StepUntil(() => server.Requests.Length == 3 && (double)Profile().getUserDiamond() > diamonds);
+				TournamentMessage submit = Sent(server.Requests[1]);
+				Assert.Equal(UserCommand.TOURNAMENT.REQUEST_TOURNAMENT_SUBMIT, submit.getUserCommand());
+				Assert.Equal(261, submit.getTournamentCurrentScore());
+				TournamentMessage gift = Sent(server.Requests[2]);
+				Assert.Equal(UserCommand.TOURNAMENT.REQUEST_TOURNAMENT_GIFT, gift.getUserCommand());
+				Assert.Equal(2, gift.getTournamentCurrentRank());
+				Assert.Equal(diamonds + 300, (double)Profile().getUserDiamond());
+				Assert.Equal(0d, Setting(GameKey.UserSettingMapItem.Tournament_Score));
+				Assert.False(bigUI.tournamentReadyIcon.activeSelf);
+				Assert.True(bigUI.tournamentReadyPE.isPlaying);
+
+				// Out of the tournament, a kill no longer counts.
+				BattleManager.GetInstance().KillCurrentEnemyNow();
+				Deliver("wait 3");
+				Assert.Equal(0d, Setting(GameKey.UserSettingMapItem.Tournament_MonsterKilled));
+				NoErrors();
+			});
+		}
+
+		[Fact]
+		public void J48_TheFirstStartsRequestCarriesThePlayersId()
+		{
+			WithServer(server => {
+				DeliverNewGame();
+				StepUntil(() => server.Requests.Length > 0);
+				GameServerRequest request = server.Requests[0];
+				Assert.Equal(TopicFactory.GAMEUSERSTATISTICS_REQUEST, request.Topic);
+				GameUserStatistics sent = new GameUserStatistics();
+				sent.deserialize(new BinaryReader(new MemoryStream(request.Body)));
+				Assert.Equal(PlayerPrefs.GetString("USER_UNIQUE_ID"), sent.getStatUserID());
+				Assert.Equal(request.ClientId.ToString(), sent.getStatUserID());
+			});
 		}
 	}
 }
