@@ -99,11 +99,20 @@ namespace Example
 			bigUIView.SetActive(false);
 			GameObject bigUI = (GameObject)UnityEngine.Object.Instantiate(bigUIView);
 			bigUI.name = "BigUI";
-			// The treasure room waits inactive for BigUIScript.OnClickBase; its backgrounds are the views
-			// sprites/TreasureRoom1..4 that SpriteResourceChooser loads by name.
+			// The treasure room waits inactive for BigUIScript.OnClickBase, which calls its intro before
+			// it shows it: as a scene object, the room wakes once (with BigUI) and then hides. Its
+			// backgrounds are the views sprites/TreasureRoom1..4 that SpriteResourceChooser loads by name.
 			var bigUIScript = bigUI.GetComponent<BigUIScript>();
-			bigUIScript.treasureRoom.SetActive(false);
+			Action hideRoom = null;
+			hideRoom = () => {
+				if (!bigUIScript.treasureRoom.activeInHierarchy) return;
+				bigUIScript.treasureRoom.SetActive(false);
+				Engine.RemoveFrameHook(hideRoom);
+			};
+			Engine.AddFrameHook(hideRoom);
 			bigUIScript.treasureRoomUI.SetActive(false);
+			// The theater button waits hidden for BigUIScript.OnEnableMovieClip.
+			bigUIScript.movieClipButton.SetActive(false);
 			bigUIScript.treasureRoom.GetComponent<AssemblyCSharp.SpriteResourceChooser>().item = Enumerable.Range(1, 4).Select(i => "TreasureRoom" + i).ToArray();
 			// The flying diamond, star and cube that the emitters copy are templates, kept inactive.
 			foreach (string template in new[] { "BigUI_Canvas/DiamondEmitter2D/FlyingDiamond", "BigUI_Canvas/StarEmitter2D/FlyingStar", "BigUI_Canvas/CubeEmitter2D/FlyingCube" })
@@ -149,6 +158,8 @@ namespace Example
 				hero.helperHero = null;
 			}
 			foreach (GameObject root in roots) root.SetActive(true);
+			// The hero models are built: their loader tells them, so the profile's costume is put on.
+			foreach (var hero in heroes) hero.gameObject.SendMessage("OnMeshReady");
 			Engine.Step(Engine.FrameSeconds);
 		}
 
@@ -220,9 +231,18 @@ namespace Example
 		/// name, e.g. Escape) and steps one second; `Target Method [argument]` sends the
 		/// method to the target like a click (target: an active object's name or path, or
 		/// `ComponentType#n`, the n-th active object carrying that component), then steps one second.
-		/// Returns an error text, or null.
+		/// Returns an error text (a line that can't be delivered), or null.
 		/// </summary>
 		public static string Deliver(string line)
+		{
+			try {
+				return DeliverLine(line);
+			} catch (Exception e) when (e is FormatException || e is InvalidCastException || e is ArgumentException || e is OverflowException) {
+				return "input: " + line + ": " + e.Message;
+			}
+		}
+
+		static string DeliverLine(string line)
 		{
 			string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			if (parts[0] == "wait" && parts.Length > 1) {
@@ -257,7 +277,8 @@ namespace Example
 			return n >= 1 && n <= carriers.Count ? carriers[n - 1] : null;
 		}
 
-		// The argument converted to the type of the method's one parameter.
+		// The argument converted to the type of the method's one parameter; for a GameObject it names
+		// the object, as a button's inspector argument does (a path under the target, or a name).
 		static object Convert(GameObject target, string method, string argument)
 		{
 			foreach (var component in target.GetComponents<MonoBehaviour>()) {
@@ -266,6 +287,8 @@ namespace Example
 						.FirstOrDefault(x => x.Name == method && x.GetParameters().Length == 1);
 					if (m == null) continue;
 					Type p = m.GetParameters()[0].ParameterType;
+					if (p == typeof(GameObject))
+						return target.transform.Find(argument)?.gameObject ?? GameObject.Find(argument) ?? throw new ArgumentException("no object " + argument);
 					return p.IsEnum ? Enum.Parse(p, argument) : System.Convert.ChangeType(argument, p, CultureInfo.InvariantCulture);
 				}
 			}

@@ -23,6 +23,8 @@ public class SuperBossInfoScript : MonoBehaviour {
 		int missionId = (int)(double)StaticDataManager.getInstance ().GetGameProfile ().getUserCurrentMissionId ();
 		GameEnemy boss = BossInfoController.GetSuperBossList () [missionId];
 		TI.PutText (0, "" + missionId);
-		TI.PutText (1, "" + boss.getCharacterId ());
+		// The name as the battle shows it (Enemy_Name by character id minus one); the region the boss comes from.
+		TI.PutText (1, GameText.getInstance ().Enemy_Name [boss.getCharacterId () - 1]);
+		TI.PutText (2, "" + (int)(double)BackgroundManager.DetermineRegion (missionId));
 	}
 }

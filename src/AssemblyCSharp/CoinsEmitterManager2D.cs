@@ -28,9 +28,13 @@ namespace AssemblyCSharp
 			return instance;
 		}
 
+		/// <summary>
+		/// Takes the shared instance only when none is held: the screen's emitter keeps it, and a
+		/// pop-up's own emitter neither takes nor clears it.
+		/// </summary>
 		void Awake()
 		{
-			if (!skipInstance) {
+			if (!skipInstance && instance == null) {
 				instance = this;
 			}
 		}

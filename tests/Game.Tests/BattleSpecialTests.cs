@@ -215,7 +215,9 @@ namespace Game.Tests
 			Assert.Equal("SuperBossInfo", BigUIScript.GetInstance().GetCurrrentUI());
 			var labels = UnityEngine.Object.FindObjectOfType<SuperBossInfoScript>().TI;
 			Assert.Equal("21", labels.TextItems[0].GetComponent<Text>().text);
-			Assert.Equal("" + BossInfoController.GetSuperBossList()[21].getCharacterId(), labels.TextItems[1].GetComponent<Text>().text);
+			// Mission 21 is in region 4, whose boss is character 10 (Enemy_Name 9).
+			Assert.Equal(GameText.getInstance().Enemy_Name[9], labels.TextItems[1].GetComponent<Text>().text);
+			Assert.Equal("4", labels.TextItems[2].GetComponent<Text>().text);
 
 			BigUIScript.GetInstance().UiCenter("None");
 			Engine.Step(1f);

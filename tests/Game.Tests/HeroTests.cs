@@ -72,6 +72,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void J19_ChangeMenu1_SwitchesTheSideListsFromMission34()
+		{
+			NewGame(0);
+			// Before mission 34 a notice says when the lists open, and they stay.
+			Deliver("BigUI ChangeMenu1");
+			Assert.True(SmallUIScript.GetInstance().IsFirstList());
+			Resume(41);
+			Deliver("BigUI ChangeMenu1");
+			Assert.False(SmallUIScript.GetInstance().IsFirstList());
+			Deliver("BigUI ChangeMenu1");
+			Assert.True(SmallUIScript.GetInstance().IsFirstList());
+			NoErrors();
+		}
+
+		[Fact]
 		public void J19_NoticeBox_ConfirmRunsTheActionAndCancelDoesNot()
 		{
 			NewGame(0);
@@ -278,6 +293,8 @@ namespace Game.Tests
 			Scene.SetUp(folder);
 			Engine.Step(1f);
 			Assert.Equal(id, Profile().getMainHeroMap()[1].getWeaponMap()[3].getGameWeaponId());
+			// The hero model wears it from the start (hats by id minus one).
+			Assert.True(BattleManager.GetInstance().GetMainHero().hatsSystem[id % 1000 - 1].activeSelf);
 			NoErrors();
 		}
 

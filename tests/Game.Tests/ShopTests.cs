@@ -128,8 +128,11 @@ namespace Game.Tests
 			// Row 2, column 2 is tool 5: shown and charged 60.
 			Transform tool5 = ((PopShopObject)rows[1]).ListParent.Find("1");
 			Assert.Equal(FormatUtils.FormatCostNoSign(60), tool5.GetComponent<TextInputter>().TextItems[0].GetComponent<Text>().text);
-			((PopShopObject)rows[1]).upLevel(tool5.gameObject);
-			Engine.Step(1f);
+			// A button is named by its path under the row (PopShopObject#1 is the rows' template); a
+			// button that isn't there is an input error, and nothing is bought.
+			Assert.StartsWith("input: ", Scene.Deliver("PopShopObject#3 upLevel Items/9"));
+			Assert.Equal(200d, Diamonds);
+			Deliver("PopShopObject#3 upLevel Items/1");
 			Assert.Equal(140d, Diamonds);
 			Assert.True(SpecialEffectTag.GetInstance().CheckIfHasEffect(9));
 			Assert.Null(UnityEngine.Object.FindObjectOfType<PopShopScript>());
@@ -141,7 +144,7 @@ namespace Game.Tests
 			int[] tools = { 750, 751, 752, 753, 754, 755 };
 			double[] before = tools.Select(Setting).ToArray();
 			File.Delete(SaveFile("savedGames"));
-			((PopShopObject)rows[3]).upLevel(((PopShopObject)rows[3]).ListParent.Find("2").gameObject);
+			Deliver("PopShopObject#5 upLevel Items/2");
 			Assert.Equal(100d, Diamonds);
 			Assert.Equal(before.Select(v => v + 2), tools.Select(Setting));
 			WaitForFile("savedGames");
@@ -379,6 +382,8 @@ namespace Game.Tests
 			PlayerPrefs.SetInt("NO_OF_MOVIE_TODAY", 3);
 			double coins = Profile().getUserCoins();
 			double reward = 20 * FormulaUtils.GetCoinsValueForAdsBonusBox(Profile().getUserCurrentMissionId());
+			// The button waits hidden for its countdown.
+			Assert.False(BigUIScript.GetInstance().movieClipButton.activeSelf);
 
 			WatchAd();
 			TheaterScript theater = UnityEngine.Object.FindObjectOfType<TheaterScript>();

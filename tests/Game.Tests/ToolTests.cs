@@ -74,6 +74,8 @@ namespace Game.Tests
 			Assert.Null(Drop());
 			Assert.NotNull(UnityEngine.Object.FindObjectOfType<TheaterScript>());
 			Assert.Equal(3d, Setting(113));
+			// The screen's coin emitter stays the shared one the money bag throws through.
+			Assert.Same(GameObject.Find("BigUI/BigUI_Canvas/CoinsEmitter2D").GetComponent<CoinsEmitterManager2D>(), CoinsEmitterManager2D.GetInstance());
 			NoErrors();
 		}
 

@@ -58,6 +58,8 @@ namespace Game.Tests
 
 			Deliver("TreasureRoom SwitchToNextRoom 3");
 			Assert.Equal("Guild Trophy Room", room.roomNameLabel.text);
+			// The background is the sprite of the view sprites/TreasureRoom3.
+			Assert.Equal("TreasureRoom3", room.mainBackground.sprite.name);
 			Assert.True(room.room3ButtonLight.activeSelf);
 			Assert.False(room.room1ButtonLight.activeSelf);
 			Assert.All(room.treasureParts, p => Assert.Equal(p.roomId == 3, p.gameObject.activeSelf));
@@ -69,6 +71,20 @@ namespace Game.Tests
 			Deliver("BigUI OnClickBase");
 			Assert.Equal(1d, Setting(148));
 			Assert.Equal(0d, Setting(151));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J33_FirstEntryAtMission41_ShowsTheRoomsIntro()
+		{
+			Start(41);
+			var bigUI = BigUIScript.GetInstance();
+			Assert.False(bigUI.treasureRoom.activeSelf);
+			Deliver("BigUI OnClickBase");
+			var room = TreasureRoomScript.GetInstance();
+			Assert.True(bigUI.treasureRoom.activeSelf);
+			Assert.True(room.notEnoughBanner.gameObject.activeSelf);
+			Assert.Equal(GameText.getInstance().Text_IntroduceRoom, room.notEnoughCubeLabel.text);
 			NoErrors();
 		}
 
@@ -130,7 +146,10 @@ namespace Game.Tests
 			double reward = RebornReward();
 			Assert.True(reward > 0);
 			Deliver("BigUI ActivateTimeTravel");
-			Assert.NotNull(GameObject.Find("RebornBox(Clone)"));
+			// The box shows the reward and the diamond cost (300 below mission 200).
+			TextInputter labels = GameObject.Find("RebornBox(Clone)").GetComponent<ReBornScript>().TI;
+			Assert.Equal(FormatUtils.FormatNoDecimal(reward), labels.TextItems[12].GetComponent<Text>().text);
+			Assert.Equal("300", labels.TextItems[21].GetComponent<Text>().text);
 			Deliver("RebornBox(Clone) DecideToGo");
 			NoErrors();
 			Assert.Null(GameObject.Find("RebornBox(Clone)"));
