@@ -216,7 +216,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Delivers one input line: `wait N` steps N seconds; `key K` presses the key K (a KeyCode
+		/// Delivers one input line: `wait N` steps N seconds (in real time while the game is on the
+		/// network, see Step); `key K` presses the key K (a KeyCode
 		/// name, e.g. Escape) and steps one second; `Target Method [argument]` sends the
 		/// method to the target like a click (target: an active object's name or path, or
 		/// `ComponentType#n`, the n-th active object carrying that component), then steps one second.
@@ -226,13 +227,13 @@ namespace Example
 		{
 			string[] parts = line.Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			if (parts[0] == "wait" && parts.Length > 1) {
-				Engine.Step(float.Parse(parts[1], CultureInfo.InvariantCulture));
+				Step(float.Parse(parts[1], CultureInfo.InvariantCulture));
 				return null;
 			}
 			if (parts[0] == "key" && parts.Length > 1) {
 				// A hardware key (Escape is Android's Back button), pressed for the next frame.
 				Input.SetKeyDown((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]));
-				Engine.Step(1f);
+				Step(1f);
 				return null;
 			}
 			if (parts.Length < 2) return "input: expected `Target Method [argument]`: " + line;
@@ -241,8 +242,23 @@ namespace Example
 			string argument = parts.Length > 2 ? parts[2] : null;
 			if (argument == null) target.SendMessage(parts[1], SendMessageOptions.RequireReceiver);
 			else target.SendMessage(parts[1], Convert(target, parts[1], argument), SendMessageOptions.RequireReceiver);
-			Engine.Step(1f);
+			Step(1f);
 			return null;
+		}
+
+		/// <summary>
+		/// Steps the engine frame by frame: at once, but in real time while a server runs or a
+		/// connection is open, so that two games on this machine meet.
+		/// </summary>
+		static void Step(float seconds)
+		{
+			var clock = System.Diagnostics.Stopwatch.StartNew();
+			double due = 0;
+			for (int i = (int)Math.Ceiling(seconds / Engine.FrameSeconds - 1e-4); i > 0; i--) {
+				Engine.Step(Engine.FrameSeconds);
+				due = Network.peerType == NetworkPeerType.Disconnected ? clock.ElapsedMilliseconds : due + Engine.FrameSeconds * 1000;
+				if (due > clock.ElapsedMilliseconds) System.Threading.Thread.Sleep((int)(due - clock.ElapsedMilliseconds));
+			}
 		}
 
 		static GameObject FindTarget(string name)

@@ -98,7 +98,9 @@ public class HiFriendManager : MonoBehaviour
             hostDataList = MasterServer.PollHostList();
             if (hostDataList.Length > 0)
             {
-                // Only the first matching host is used.
+                // Only the first matching host is used. This page's own room closes first: a
+                // process that is the server can't connect.
+                Network.Disconnect();
                 Network.Connect(hostDataList[0]);
             }
             else

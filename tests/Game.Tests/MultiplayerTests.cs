@@ -1,7 +1,10 @@
+using System;
+using System.Diagnostics;
 using System.IO;
-using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using AssemblyCSharp;
-using Example;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,114 +12,137 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The multiplayer jobs from the start (J44 co-op room, J45 chat, J46 add a friend by code), over the
-	/// in-process legacy networking: this one process is both the host and the joiner, so a test acts as
-	/// the joining player by calling the joiner's methods on the same screen.
+	/// The multiplayer jobs (J44 co-op room, J45 chat, J46 add a friend by code) between two games on
+	/// this machine: this test's game (Ann) and the start, example/, in a process of its own (Bob, code
+	/// bob1) reading its input lines; both on a master-server folder and ports of the test's own.
 	/// </summary>
 	[Collection("Engine")]
 	public class MultiplayerTests : GameTestBase
 	{
-		// The start's new game (example/new-game.txt), stepped until the game's screen is up.
+		readonly string master;
+		readonly string[] settings = { "MASTER_SERVER_FOLDER", "NETWORK_PORT" };
+		readonly string[] oldSettings;
+
 		public MultiplayerTests() : base("multiplayer-")
 		{
-			Directory.CreateDirectory(folder);
-			DeliverNewGame();
-			for (int i = 0; i < 20 && !(BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy); i++)
-				Engine.Step(0.5f);
-			Assert.True(BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy, "the game did not start");
+			master = TempFolder("master-");
+			oldSettings = Array.ConvertAll(settings, Environment.GetEnvironmentVariable);
+			Environment.SetEnvironmentVariable("MASTER_SERVER_FOLDER", master);
+			Environment.SetEnvironmentVariable("NETWORK_PORT", FreePort().ToString());
 		}
 
-		static string Name() => StaticDataManager.getInstance().GetGameProfile().getUserDisplayName();
-
-		static double HP(string label) => double.Parse(label.Replace(" HP", string.Empty), System.Globalization.CultureInfo.InvariantCulture);
-
-		static string Label(GameObject root, string path) => root.transform.Find(path).GetComponent<Text>().text;
-
-		// The start's taps: the multiplayer tab, the first mission, the search field typed with the
-		// room's code (this player's own: the room this process opens), open room.
-		static MultiPlayer_OpenOrJoinRoom_Manager OpenRoom()
+		public override void Dispose()
 		{
+			base.Dispose();
+			for (int i = 0; i < settings.Length; i++)
+				Environment.SetEnvironmentVariable(settings[i], oldSettings[i]);
+		}
+
+		static int FreePort()
+		{
+			var listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+			listener.Stop();
+			return port;
+		}
+
+		// Bob's saved game, then the start on it reading the lines; then Ann's saved game here, stepped
+		// until the game's screen is up.
+		Process StartBobThenAnn(string lines)
+		{
+			string other = TempFolder("multiplayer-bob-");
+			Engine.Reset();
+			Directory.CreateDirectory(other);
+			Engine.SetDataFolder(other);
+			StaticDataManager.BuildNewProfile("Bob", 0);
+			StaticDataManager.SaveGameProfile_Locally();
+			PlayerPrefs.SetString("USER_UNIQUE_CODE", "bob1");
+			PlayerPrefs.Save();
+			var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+			foreach (string a in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), other, "1" })
+				start.ArgumentList.Add(a);
+			start.Environment["MASTER_SERVER_FOLDER"] = master;
+			start.Environment["NETWORK_PORT"] = FreePort().ToString();
+			Process bob = Process.Start(start);
+			bob.StandardInput.Write(lines);
+			bob.StandardInput.Close();
+
+			ResumeSaved(null, 1);
+			Until(() => BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy, "the game did not start");
+			return bob;
+		}
+
+		// Bob's printed log, once his input is done.
+		static string Output(Process bob)
+		{
+			string output = bob.StandardOutput.ReadToEnd();
+			Assert.True(bob.WaitForExit(30000));
+			Assert.DoesNotContain("Error:", output);
+			return output;
+		}
+
+		// Steps the engine in real time until the condition holds (at most 30 seconds).
+		static void Until(Func<bool> done, string failure)
+		{
+			for (var clock = Stopwatch.StartNew(); !done(); Thread.Sleep(33)) {
+				Assert.True(clock.Elapsed.TotalSeconds < 30, failure);
+				Engine.Step(Engine.FrameSeconds);
+			}
+		}
+
+		static double HP() => double.Parse(PlayerHpBar.GetInstance().hpValueLabel.text.Replace(" HP", string.Empty), System.Globalization.CultureInfo.InvariantCulture);
+
+		[Fact]
+		public void J44_J45_RoomFoundJoinedAndStartedSharesDamageAndChatBothWays()
+		{
+			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter FriendMenu", "MissionRow(Clone) selectMission",
+				"MultiPlayerRoom_Canvas(Clone) openRoom", "wait 10", "BigUI OnTapAttack", "ChatInput set_text hello Ann",
+				"ChatBox sendChatContent", "wait 3"));
+
+			// Ann searches Bob's code until his room is listed, and joins it: the team shows both.
 			Deliver("BigUI UiCenter FriendMenu");
 			MultiPlayer_OpenOrJoinRoom_Manager room = BigUIScript.GetInstance().GetMultiPlayerManager();
-			Assert.NotNull(room);
 			Deliver("MissionRow(Clone) selectMission");
-			Deliver("SearchInput set_text " + CommunityManager.getCommunityCode());
-			Deliver("MultiPlayerRoom_Canvas(Clone) openRoom");
-			return room;
-		}
-
-		[Fact]
-		public void J44_RoomOpenedIsListedJoinedAndStartedAndSharesDamage()
-		{
-			MultiPlayer_OpenOrJoinRoom_Manager room = OpenRoom();
-			GameObject canvas = room.gameObject;
-			string code = CommunityManager.getCommunityCode();
-			Assert.Equal(MultiPlayerMissionDatabase.getInstatnce().getMissionTable().Count,
-				canvas.GetComponentsInChildren<MultiPlayer_MissionListObject>().Count(r => r.name == "MissionRow(Clone)"));
-			Assert.Equal(code, Label(canvas, "TeamPanel/TeamID"));
-			Assert.Single(MultiPlayer_TeamManager.getTeamList());
-
-			// The joining player searches the room by the host's code: the room is listed.
-			Deliver("MultiPlayerRoom_Canvas(Clone) searchRoomByID");
-			GameObject roomRow = GameObject.Find("PlayerRow(Clone)");
-			Assert.Equal(Name(), Label(roomRow, "PlayerName"));
-			Assert.Equal(GameText.getInstance().Community_RoomPeople + "1/4", Label(roomRow, "ValueCount"));
-
-			// It joins: the host answers and the team shows both players.
+			Deliver("SearchInput set_text bob1");
+			Until(() => {
+				Deliver("MultiPlayerRoom_Canvas(Clone) searchRoomByID");
+				return GameObject.Find("PlayerRow(Clone)") != null;
+			}, "Bob's room was not listed");
+			Assert.Equal("Bob", GameObject.Find("PlayerRow(Clone)").transform.Find("PlayerName").GetComponent<Text>().text);
 			Deliver("PlayerRow(Clone) buttonReact");
-			Assert.Equal(2, MultiPlayer_TeamManager.getTeamList().Count);
-			Assert.Equal(2, room.mrm.GetComponentsInChildren<MultiPlayer_ScrollObject>().Length);
-			Assert.Equal(GameText.getInstance().Community_TeamMemberNoti, Label(canvas, "TeamPanel/TeamNoti"));
-			Assert.Contains("Log: MultiPlayer_JoinRoom", Engine.Log);
+			Until(() => MultiPlayer_TeamManager.getTeamList().Count == 2, "the team did not form");
+			Assert.Equal(NetworkPeerType.Client, Network.peerType);
 
-			// Start: every player runs the room's mission.
+			// Ann starts; her taps go to Bob, his tap cuts her boss's HP, his chat line shows here.
 			Deliver("MultiPlayerRoom_Canvas(Clone) readyToGo");
 			Assert.Equal(MissionManager.GameMode_multiPlayer, (int)MissionManager.GetInstance().GetGameMode());
-
-			// Another player's hit comes in by RPC and cuts the shared enemy's HP.
-			Deliver("wait 5");
-			TMPro.TextMeshProUGUI hp = PlayerHpBar.GetInstance().hpValueLabel;
-			double before = HP(hp.text);
-			Assert.True(before > 3);
-			room.GetComponent<NetworkView>().RPC("MultiPlayer_Attack", RPCMode.All, "friend1=Bob=attack=3");
-			Engine.Step(Engine.FrameSeconds * 2);
-			Assert.True(HP(hp.text) <= before - 3, hp.text);
-			NoErrors();
-		}
-
-		[Fact]
-		public void J45_ChatMessageSentInARoomIsReceivedAndShown()
-		{
-			MultiPlayer_OpenOrJoinRoom_Manager room = OpenRoom();
-			var chat = room.GetComponentInChildren<MultiPlayer_ChatBox>();
-			Assert.Equal(0f, chat.chatWindow.GetComponent<RectTransform>().localScale.x);
-			Deliver("ChatBox HideOrShow");
-			Assert.Equal(1f, chat.chatWindow.GetComponent<RectTransform>().localScale.x);
-
-			Deliver("ChatInput set_text hello team");
+			Deliver("wait 3");
+			Deliver("BigUI OnTapAttack");
+			Deliver("ChatInput set_text hello Bob");
 			Deliver("ChatBox sendChatContent");
-			Assert.Equal(string.Empty, chat.chatInputField.text);
-			Assert.Equal("<color=lightblue>" + Name() + "</color> : hello team", chat.chatContent.text);
+			double hp = HP();
+			var chat = room.GetComponentInChildren<MultiPlayer_ChatBox>();
+			Until(() => HP() < hp && chat.chatContent.text.Contains("Bob</color> : hello Ann"), "Bob's hit or chat line did not arrive");
+			Assert.Contains("Ann</color> : hello Bob", chat.chatContent.text);
 
-			// Leaving: quit the team, then the page goes away with the room closed.
-			Deliver("MultiPlayerRoom_Canvas(Clone) quitTeam");
-			Assert.Empty(MultiPlayer_TeamManager.getTeamList());
-			Assert.Equal(NetworkPeerType.Disconnected, Network.peerType);
-			Deliver("MultiPlayerRoom_Canvas(Clone) exitPage");
-			Assert.Null(BigUIScript.GetInstance().GetMultiPlayerManager());
+			// Bob's side: Ann joined, started, hit and chatted.
+			string output = Output(bob);
+			Assert.Contains("Log: Network: player 1 connected", output);
+			Assert.Contains("Log: Network: RPC MultiPlayer_Start() from player 1", output);
+			Assert.Matches("Log: Network: RPC MultiPlayer_Attack\\(\\w+=Ann=", output);
+			Assert.Contains("Log: Network: RPC MultiPlayer_Chat(Ann=hello Bob) from player 1", output);
 			NoErrors();
 		}
 
 		[Fact]
 		public void J46_FriendAddedByCodeGivesDiamonds_UnknownCodeFails()
 		{
+			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter HiFriend", "wait 6"));
 			Deliver("BigUI UiCenter HiFriend");
 			var hi = UnityEngine.Object.FindObjectOfType<HiFriendManager>();
-			// No network here: the short-code request fails at once and the code is the id's first part.
-			string code = CommunityManager.getCommunityCode();
-			Assert.Equal(PlayerPrefs.GetString("USER_UNIQUE_ID").Split('-')[0], code);
-			Assert.Equal(code, hi.myID.text);
-			Assert.Equal(GameText.getInstance().HiFriend_InputCount.Replace("<COUNT>", "0"), hi.InvitedPeopleCount.text);
+			Assert.Equal(CommunityManager.getCommunityCode(), hi.myID.text);
+			Assert.Equal(NetworkPeerType.Server, Network.peerType);
 
 			// An unknown code: nobody hosts it.
 			Deliver("FriendIDField set_text nobody");
@@ -124,21 +150,28 @@ namespace Game.Tests
 			Assert.Equal(GameText.getInstance().HiFriend_FailConnectPlayer, UnityEngine.Object.FindObjectOfType<NoticeBoxScript>().Content.text);
 			Deliver("NoticeBox(Clone) Confirm");
 
-			// The friend's code: this process hosts it, so the search connects. Both sides' connect
-			// messages arrive here and the host's notice comes last; the joiner's side is its
-			// connect message, delivered again.
-			double diamonds = StaticDataManager.getInstance().GetGameProfile().getUserDiamond();
-			Deliver("FriendIDField set_text " + code);
-			Deliver("HiFriendManager(Clone) SearchFriendToHi");
-			Deliver("HiFriendManager(Clone) OnConnectedToServer");
-			Assert.Equal(GameText.getInstance().HiFriend_InputSuccess, UnityEngine.Object.FindObjectOfType<NoticeBoxScript>().Content.text);
+			// Bob's code, searched until his page hosts it: Ann connects, confirms, and Bob is her
+			// friend, with 10 diamonds.
+			double diamonds = Profile().getUserDiamond();
+			Deliver("FriendIDField set_text bob1");
+			Until(() => {
+				Deliver("HiFriendManager(Clone) SearchFriendToHi");
+				Deliver("wait 1");
+				var notice = UnityEngine.Object.FindObjectOfType<NoticeBoxScript>();
+				if (notice != null && notice.Content.text == GameText.getInstance().HiFriend_InputSuccess)
+					return true;
+				if (notice != null) Deliver("NoticeBox(Clone) Confirm");
+				return false;
+			}, "Bob was not reached");
 			Deliver("NoticeBox(Clone) Confirm");
 			Deliver("wait 2");
-			var friends = StaticDataManager.getInstance().GetGameProfile().getUserFriendList();
+			var friends = Profile().getUserFriendList();
 			Assert.Single(friends);
-			Assert.Equal(code, friends[0].getUserID());
+			Assert.Equal("bob1", friends[0].getUserID());
+			Assert.Equal("Bob", friends[0].getUserName());
 			Assert.Equal(GameText.getInstance().HiFriend_InputCount.Replace("<COUNT>", "1"), hi.InvitedPeopleCount.text);
-			Assert.True(StaticDataManager.getInstance().GetGameProfile().getUserDiamond() >= diamonds + 10);
+			Assert.True(Profile().getUserDiamond() >= diamonds + 10);
+			Assert.Contains("Log: Network: player 1 connected", Output(bob));
 
 			// At most 10 friends: then the code field and its button are gone.
 			for (int i = 1; i < 10; i++) friends.Add(new DataObject.MiniUserProfile());

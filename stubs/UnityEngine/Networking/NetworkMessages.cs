@@ -1,6 +1,6 @@
 // Stand-in for the message delivery of Unity's legacy networking (UnityEngine): delivers the network messages
-// (OnServerInitialized, OnPlayerConnected, ...) and RPCs to the scripts of this process, on the next
-// frame, by name through reflection as Unity does (public or private).
+// (OnServerInitialized, OnPlayerConnected, ...) and RPCs to the scripts of this process on the main thread,
+// in the next frame, by name through reflection as Unity does (public or private).
 using System;
 using System.Reflection;
 
@@ -26,16 +26,17 @@ namespace UnityEngine
 			});
 		}
 
-		// Calls the [RPC] method on the scripts of the objects carrying a NetworkView, at the next frame.
-		public static void SendRpc(NetworkView sender, Func<NetworkView, bool> receives, string name, object[] args)
+		// Calls the [RPC] method on the scripts of the given view, or (for an RPC from another process) of
+		// every object carrying a NetworkView, at the next frame.
+		public static void SendRpc(NetworkView only, string name, object[] args, NetworkPlayer sender)
 		{
-			NetworkMessageInfo info = new NetworkMessageInfo(Network.player, Network.time, sender);
 			Engine.RunOnMainThread(() =>
 			{
 				foreach (NetworkView view in Object.FindObjectsOfType<NetworkView>())
 				{
-					if (view == null || !receives(view))
+					if (view == null || (only != null && view != only))
 						continue;
+					NetworkMessageInfo info = new NetworkMessageInfo(sender, Network.time, view);
 					foreach (MonoBehaviour mb in view.GetComponents<MonoBehaviour>())
 					{
 						MethodInfo m = FindMethod(mb.GetType(), name, args, true);

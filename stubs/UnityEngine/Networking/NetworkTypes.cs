@@ -1,5 +1,5 @@
 // Stand-in for the value types of Unity's legacy networking (UnityEngine): NetworkPlayer, HostData,
-// NetworkMessageInfo, NetworkViewID, [RPC] and the enums. Everything runs inside this process.
+// NetworkMessageInfo, [RPC] and the enums.
 using System;
 
 namespace UnityEngine
@@ -53,16 +53,6 @@ namespace UnityEngine
 		public static bool operator !=(NetworkPlayer a, NetworkPlayer b) { return a.index != b.index; }
 	}
 
-	public struct NetworkViewID
-	{
-		private readonly int id;
-
-		internal NetworkViewID(int id) { this.id = id; }
-
-		public bool isMine { get { return true; } }
-		public override string ToString() { return "ViewID " + id; }
-	}
-
 	public struct NetworkMessageInfo
 	{
 		internal NetworkMessageInfo(NetworkPlayer sender, double timestamp, NetworkView networkView)
@@ -79,16 +69,10 @@ namespace UnityEngine
 
 	public sealed class HostData
 	{
-		public bool useNat { get; set; }
 		public string gameType { get; set; }
 		public string gameName { get; set; }
 		public int connectedPlayers { get; set; }
-		public int playerLimit { get; set; }
-		public string[] ip { get; set; }
 		public int port { get; set; }
-		public bool passwordProtected { get; set; }
-		public string comment { get; set; }
-		public string guid { get; set; }
 
 		internal HostData Copy() { return (HostData)MemberwiseClone(); }
 	}

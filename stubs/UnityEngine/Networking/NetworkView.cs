@@ -1,40 +1,27 @@
-// Stand-in for Unity's NetworkView (UnityEngine): sends RPCs to the scripts of this process. Every
-// view belongs to this process.
+// Stand-in for Unity's NetworkView (UnityEngine): sends RPCs to this view here and over the network
+// (stubs/UnityEngine/Networking/Network.cs) to the other game processes; the arguments travel as strings
+// (the game sends only strings).
+using System;
+using System.Globalization;
+
 namespace UnityEngine
 {
 	public sealed class NetworkView : Behaviour
 	{
-		private static int nextViewId = 1;
-		private readonly NetworkViewID id = new NetworkViewID(nextViewId++);
-
-		public NetworkViewID viewID { get { return id; } }
-		public bool isMine { get { return true; } }
-		public Component observed { get; set; }
-
-		// In process every receiver is here: Server and All reach every view, Others all but this one.
+		// All runs here and on the others, Others only there, Server only on the server.
 		public void RPC(string name, RPCMode mode, params object[] args)
 		{
-			if (!CanSend())
+			if (Network.peerType == NetworkPeerType.Disconnected)
+			{
+				Debug.LogError("Can't send RPC function since no connection was started");
 				return;
-			bool others = mode == RPCMode.Others || mode == RPCMode.OthersBuffered;
-			NetworkMessages.SendRpc(this, view => !others || view != this, name, args ?? new object[] { null });
-		}
-
-		// To one player: this process's own player is this view, anyone else the other views.
-		public void RPC(string name, NetworkPlayer target, params object[] args)
-		{
-			if (!CanSend())
-				return;
-			bool self = target == Network.player;
-			NetworkMessages.SendRpc(this, view => (view == this) == self, name, args ?? new object[] { null });
-		}
-
-		private static bool CanSend()
-		{
-			if (Network.peerType != NetworkPeerType.Disconnected)
-				return true;
-			Debug.LogError("Can't send RPC function since no connection was started");
-			return false;
+			}
+			string[] values = Array.ConvertAll(args ?? new object[] { null }, a => Convert.ToString(a, CultureInfo.InvariantCulture) ?? string.Empty);
+			bool server = Network.peerType == NetworkPeerType.Server;
+			if (mode == RPCMode.All || mode == RPCMode.AllBuffered || (mode == RPCMode.Server && server))
+				NetworkMessages.SendRpc(this, name, values, Network.player);
+			if (mode != RPCMode.Server || !server)
+				Network.SendRpc(name, mode == RPCMode.Server, values);
 		}
 	}
 }
