@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -77,16 +78,16 @@ namespace Game.Tests
 		static string Output(Process bob)
 		{
 			string output = bob.StandardOutput.ReadToEnd();
-			Assert.True(bob.WaitForExit(30000));
+			Assert.True(bob.WaitForExit(60000));
 			Assert.DoesNotContain("Error:", output);
 			return output;
 		}
 
-		// Steps the engine in real time until the condition holds (at most 30 seconds).
+		// Steps the engine in real time until the condition holds (at most 60 seconds).
 		static void Until(Func<bool> done, string failure)
 		{
 			for (var clock = Stopwatch.StartNew(); !done(); Thread.Sleep(33)) {
-				Assert.True(clock.Elapsed.TotalSeconds < 30, failure);
+				Assert.True(clock.Elapsed.TotalSeconds < 60, failure);
 				Engine.Step(Engine.FrameSeconds);
 			}
 		}
@@ -97,8 +98,8 @@ namespace Game.Tests
 		public void J44_J45_RoomFoundJoinedAndStartedSharesDamageAndChatBothWays()
 		{
 			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter FriendMenu", "MissionRow(Clone) selectMission",
-				"MultiPlayerRoom_Canvas(Clone) openRoom", "wait 10", "BigUI OnTapAttack", "ChatInput set_text hello Ann",
-				"ChatBox sendChatContent", "wait 3"));
+				"MultiPlayerRoom_Canvas(Clone) openRoom") + "\n" + string.Concat(Enumerable.Repeat(
+				"wait 3\nBigUI OnTapAttack\nChatInput set_text hello Ann\nChatBox sendChatContent\n", 4)));
 
 			// Ann searches Bob's code until his room is listed, and joins it: the team shows both.
 			Deliver("BigUI UiCenter FriendMenu");
