@@ -125,6 +125,8 @@ namespace Example
 			battle.ClickParticles = Pool<ParticleSystem>(mainCamera, "ClickParticle", 3);
 			battle.DamageParticles = Pool<ParticleSystem>(mainCamera, "DamageParticle", 3);
 			battle.HitCountParticles = Pool<ParticleSystem>(mainCamera, "HitCountParticle", 3);
+			// The main hero's level-up effect (LevelUpMainEffect copies it).
+			battle.levelUpParticle_ref = New("LevelUpParticle", mainCamera, typeof(ParticleSystem));
 			// The camera spots a helper's first appearance looks from (PlayComboCamera), by character id minus one.
 			battle.heroComboCameraPosition = Enumerable.Range(1, StaticDataManager.HERO_COUNT).Select(i => New("HeroComboCamera" + i, mainCamera)).ToArray();
 			// The damage number PlayDamageWord copies (src/Resources/Battle/DamageWord.prefab).

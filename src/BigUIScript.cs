@@ -465,7 +465,7 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
             if (OfflineRewardScript.GetInstance().IsShowingCoin())
             {
-                OfflineRewardScript.GetInstance().gameObject.SetActive(true);
+                OfflineRewardScript.GetInstance().OffLineReward.SetActive(true);
             }
 
             try
@@ -518,7 +518,9 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
             movieClipButton.SetActive(false);
 
-            OfflineRewardScript.GetInstance().gameObject.SetActive(false);
+            // Only the reward's panel hides: the script stays on for the focus and quit
+            // messages that store the exit time.
+            OfflineRewardScript.GetInstance().OffLineReward.SetActive(false);
 
             if (WelcomePack.GetInstance() != null)
             {

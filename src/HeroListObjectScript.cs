@@ -89,7 +89,7 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 	}
 
 	/// <summary>
-	/// Death updates are ignored for the main hero row, even though character ids can match.
+	/// Death updates are ignored for the main hero row.
 	/// </summary>
 	public void Killed(DataObject.GameCharacter _gc){
 		if(_gc.getCharacterId() == CasheHeroData.getCharacterId() && dic_Id != 0)
@@ -543,9 +543,9 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 				LevelUpToMission(10);
 			}else{
 				// The full batch is unaffordable, so levels are bought one at a time at each
-				// level's own price. The balance is written back when the next level can't be
-				// paid. For example, with 100 coins and level costs 30, 40, 50, two levels are
-				// bought, sumCost is 70 and 30 coins remain.
+				// level's own price. What was spent is taken once the loop ends. For example, with
+				// 100 coins and level costs 30, 40, 50, two levels are bought, sumCost is 70 and 30
+				// coins remain.
 				ObscuredDouble sumCost = 0;
 				ObscuredDouble realCost = 0;
 				for(int i = 0;i < _i;i ++ ){
@@ -561,11 +561,10 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 
 						realCost ++;
 					}else{
-						ObscuredDouble realUserCost = _gp.getUserCoins() - sumCost;
-						StaticDataManager.getInstance().UpdateCoinsValue(realUserCost);
 						break;
 					}
 				}
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - sumCost);
 				StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterTimesUpgrade , realCost);
 				StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterUgrade , realCost);
 				LevelUpToMission(realCost);
@@ -600,11 +599,10 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 						StaticDataManager.AddDailyMissionValue(MissionKey.UPGRADE_CHARACTER , 1);
 
 					}else{
-						ObscuredDouble realUserCost = _gp.getUserCoins() - sumCost;
-						StaticDataManager.getInstance().UpdateCoinsValue(realUserCost);
 						break;
 					}
 				}
+				StaticDataManager.getInstance().UpdateCoinsValue(_gp.getUserCoins() - sumCost);
 				StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterTimesUpgrade , realCost);
 				StaticDataManager.addUserSettingMapValue(MapBasicSetting.TotalCharacterUgrade , realCost);
 				LevelUpToMission(realCost);

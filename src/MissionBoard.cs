@@ -272,13 +272,14 @@ public class MissionBoard : MonoBehaviour {
 	/// <summary>
 	/// Coins, cubes and diamonds for a boss beaten for the first time (this project's own amounts):
 	/// the boss's coins, a cube per 200 missions raised by the cube-drop bonus (EnemyModel's rule
-	/// for a cube enemy, without its cap of 20), and the 5 diamonds an ad's prize gives.
+	/// for a cube enemy, without its cap of 20), and the 5 diamonds an ad's prize gives. A currency
+	/// whose HUD icon is still hidden gets 0, as FilmAdDrawScript credits none and hides its row.
 	/// </summary>
 	private static ObscuredDouble[] NewBossReward(int mission) {
 		return new ObscuredDouble[] {
 			FormulaUtils.GetCoinsValueForBoss (mission),
-			System.Math.Ceiling ((1 + FormulaUtils.GetCubeDropAdditionalEffect ()) * mission / 200.0),
-			5
+			GameObject.Find ("Main_Cube_Icon") == null ? 0 : System.Math.Ceiling ((1 + FormulaUtils.GetCubeDropAdditionalEffect ()) * mission / 200.0),
+			GameObject.Find ("Main_Diamond_Icon") == null ? 0 : 5
 		};
 	}
 

@@ -67,12 +67,20 @@ public class StaticDataManager {
 
 	/// <summary>
 	/// Takes the given profile as the current one (callers pass back the edited current profile,
-	/// or a profile restored from the cloud) and tells every listener.
+	/// or a profile restored from the cloud), tells every listener and keeps it in the local save.
 	/// </summary>
 	public void UpdateGameProfile(GameProfile profile) {
 		if (profile == null) {
 			return;
 		}
+		TakeGameProfile(profile);
+		SaveDataManager.SaveGame_Now();
+	}
+
+	/// <summary>
+	/// Takes the given profile as the current one and tells every listener.
+	/// </summary>
+	private void TakeGameProfile(GameProfile profile) {
 		gameProfile = profile;
 		Notify(coinsCallbacks);
 		Notify(diamondCallbacks);
@@ -332,7 +340,7 @@ public class StaticDataManager {
 	/// <summary>
 	/// Makes a fresh profile and makes it current: the main hero (key 1, level 1, its element type
 	/// is the gender: 0 the swordsman, 1 the girl) with its five equipment slots and the main
-	/// weapons, the 15 helper heroes at level 0, mission 1 wave 1, no currency.
+	/// weapons, the 15 helper heroes at level 0, mission 1 wave 0, no currency.
 	/// </summary>
 	public static void BuildNewProfile(string name, int gender) {
 		GameProfile profile = new GameProfile();
@@ -350,11 +358,12 @@ public class StaticDataManager {
 		profile.setUserCoinExpo(0d);
 		profile.setUserDiamond(0d);
 		profile.setUserCurrentMissionId(1d);
-		profile.setUserCurrentMissionWave(1d);
+		profile.setUserCurrentMissionWave(0d);
 		profile.setUserLastEnterTime(DateTime.Now.ToOADate());
 		profile.setUserSpecial(0);
 
-		GameCharacter mainHero = NewCharacter((int)Type_MainCharacter.MAIN_HERO_MELRANOR, name, 1);
+		// Character id 0 is the main hero (HeroHelperManager.LevelUpEffect, IntroManager).
+		GameCharacter mainHero = NewCharacter(0, name, 1);
 		mainHero.setElementType(gender);
 		// Equipped slots 1 weapon, 2 hair, 3 hat, 4 power, 5 trail: the id's last three digits
 		// are the look (WarriorManager.TrySwitchWeapon); look 0 is the default (no hat).
@@ -366,7 +375,7 @@ public class StaticDataManager {
 			mainHero.getSkillMap().Add(key, NewCombo(key, 0));
 		}
 		mainHero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewCombo(ACCOMPANY_SKILL_KEY, 0));
-		profile.getMainHeroMap().Add(mainHero.getCharacterId(), mainHero);
+		profile.getMainHeroMap().Add((int)Type_MainCharacter.MAIN_HERO_MELRANOR, mainHero);
 
 		for (int heroId = 1; heroId <= HERO_COUNT; heroId++) {
 			GameCharacter hero = NewCharacter(heroId, string.Empty, 0);
@@ -402,7 +411,7 @@ public class StaticDataManager {
 		}
 		setUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, 1);
 		setUserSettingMapValue(GameKey.UserSettingMapItem.CurrentHasMovieClip, -1);
-		getInstance().UpdateGameProfile(profile);
+		getInstance().TakeGameProfile(profile);
 		getInstance().RefreshAllMissionValue();
 	}
 
@@ -447,7 +456,7 @@ public class StaticDataManager {
 	}
 
 	/// <summary>
-	/// The time travel: progress bought with coins goes back to the start (mission 1 wave 1, the
+	/// The time travel: progress bought with coins goes back to the start (mission 1 wave 0, the
 	/// main hero to level 1, helper heroes, their skills and gear to level 0, cool-downs and
 	/// revive timers cleared, the kills of this round); what was bought with diamonds or cubes
 	/// stays (diamonds, cubes, main weapons, treasures, super tools), and so do the counters and
@@ -456,7 +465,7 @@ public class StaticDataManager {
 	public static void ResetDataForReBoot() {
 		GameProfile profile = getInstance().GetGameProfile();
 		profile.setUserCurrentMissionId(1d);
-		profile.setUserCurrentMissionWave(1d);
+		profile.setUserCurrentMissionWave(0d);
 		foreach (GameCharacter mainHero in profile.getMainHeroMap().Values) {
 			mainHero.setLevel(1d);
 			mainHero.setHp(0d);

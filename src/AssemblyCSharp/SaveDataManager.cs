@@ -11,6 +11,12 @@ namespace AssemblyCSharp {
 
         private object locker = new object();
 
+        /// <summary>
+        /// The profile's bytes, taken on the game's thread that changes it; a save thread writes the
+        /// latest.
+        /// </summary>
+        private volatile byte[] latestSave;
+
         // Use this for initialization
         void Awake () {
             //初始化實例
@@ -56,6 +62,7 @@ namespace AssemblyCSharp {
             try {
                 string password = saveGameKey;
                 string path = StaticDataManager.SaveFilePath ();
+                latestSave = StaticDataManager.GameProfileToByteArray ();
 
                 var save = new Thread(() => {
                     SaveInternal(password,path,isbackup);
@@ -69,9 +76,9 @@ namespace AssemblyCSharp {
         private void SaveInternal(string password, string filePath, bool isBackupSave) {
             lock (locker){
                 if(!isBackupSave){
-                    ES2.Save(StaticDataManager.GameProfileToByteArray(), filePath + "savedGames" + "?encrypt=true&password=" + password);
+                    ES2.Save(latestSave, filePath + "savedGames" + "?encrypt=true&password=" + password);
                 }else{
-                    ES2.Save(StaticDataManager.GameProfileToByteArray(), filePath + "savedGamesBackup" + "?encrypt=true&password=" + password);
+                    ES2.Save(latestSave, filePath + "savedGamesBackup" + "?encrypt=true&password=" + password);
                 }
             }
         }

@@ -192,7 +192,7 @@ namespace Game.Tests
 
 			// Reset: the mission, the levels and skills, the cool-downs and revive timers, the round's kills.
 			Assert.Equal(1d, (double)profile.getUserCurrentMissionId());
-			Assert.Equal(1d, (double)profile.getUserCurrentMissionWave());
+			Assert.Equal(0d, (double)profile.getUserCurrentMissionWave());
 			Assert.Equal(1d, (double)mainHero.getLevel());
 			Assert.Equal(0d, (double)mainHero.getSkillMap()[1].getGameComboLevel());
 			Assert.Equal(0d, (double)mainHero.getSkillMap()[1].getGameComboCoolDownSecond());

@@ -110,6 +110,9 @@ namespace Game.Tests
 			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
 			Assert.Equal("Lv." + (int)(level + 1), row.level_Label.text);
 			Assert.NotEqual(attackBefore, BigUIScript.GetInstance().dmgLabel.GetComponent<Text>().text);
+			// The main hero (character id 0) levels up on the open page; no helper comes on.
+			Assert.Equal("Hero", BigUIScript.GetInstance().GetCurrrentUI());
+			Assert.DoesNotContain(HeroHelperManager.GetInstance().heroGameObjects, model => model.activeSelf);
 
 			HeroListControllerScript.GetInstance().ChangeAddValue();
 			level = (double)hero.getLevel(); coins = (double)Profile().getUserCoins();
@@ -152,6 +155,24 @@ namespace Game.Tests
 			Assert.Equal(level, (double)hero.getLevel());
 			Assert.Equal(coins, (double)Profile().getUserCoins());
 			Assert.Equal(upgrades, Setting(MapBasicSetting.TotalCharacterUgrade));
+			NoErrors();
+		}
+
+		[Fact]
+		public void J20_BatchOutOfReach_BuysLevelByLevelAndTakesTheCoins()
+		{
+			NewGame(0);
+			Deliver("BigUI UiCenter Hero");
+			GameCharacter hero = Profile().getMainHeroMap()[1];
+			foreach (int batch in new[] { 10, 50 }) {
+				// Coins for the batch at the next level's price, short of the batch's own price.
+				double each = (double)hero.getCostOfNextLevel(), level = (double)hero.getLevel();
+				Profile().setUserCoins(batch * each + 1);
+				Assert.True((double)(batch == 10 ? hero.getCostOfNext10Level() : hero.getCostOfNext100Level()) > batch * each + 1);
+				HeroRow(0).upLevel(batch);
+				Assert.Equal(level + batch, (double)hero.getLevel());
+				Assert.Equal(1d, (double)Profile().getUserCoins(), 6);
+			}
 			NoErrors();
 		}
 

@@ -157,6 +157,33 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		[Fact]
+		public void J36_J37_TheStartsQuit_KeepsTheTimeTravelAndTheExitTime()
+		{
+			// The start as its own process: a time travel at mission 150, the hero page left open,
+			// then the end of input, the quit, and the end of the process.
+			UseDataFolder();
+			StaticDataManager.BuildNewProfile("Ann", 1);
+			Profile().setUserCurrentMissionId(150d);
+			Profile().setUserLastExitTime(DateTime.Now.ToOADate());
+			StaticDataManager.SaveGameProfile_Locally();
+			DateTime started = DateTime.Now;
+			var start = new System.Diagnostics.ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true };
+			foreach (string arg in new[] { Path.Combine(AppContext.BaseDirectory, "Example.dll"), folder, "2" }) start.ArgumentList.Add(arg);
+			using (var run = System.Diagnostics.Process.Start(start)) {
+				run.StandardInput.Write("wait 2\nBigUI ActivateTimeTravel\nRebornBox(Clone) DecideToGo\nwait 4\nBigUI UiCenter Hero\n");
+				run.StandardInput.Close();
+				string output = run.StandardOutput.ReadToEnd();
+				run.WaitForExit();
+				Assert.DoesNotContain("Error:", output);
+			}
+			Assert.True(StaticDataManager.LoadGameProfile_Locally());
+			Assert.Equal(1d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal(1d, Setting(149));
+			Assert.True((double)Profile().getUserCoinExpo() > 0);
+			Assert.True(DateTime.FromOADate(Profile().getUserLastExitTime()) > started);
+		}
+
 		/// <summary>The coins paid for the given time away (mission 50), read from a fresh start.</summary>
 		double OfflineCoins(TimeSpan away)
 		{
@@ -189,7 +216,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J38_ABossBeatenForTheFirstTime_PaysCoinsDiamondsAndCubes()
+		public void J38_ABossBeatenForTheFirstTime_PaysTheCoinsAndTheCurrenciesShown()
 		{
 			// Mission 200 is a boss, not yet beaten; the highest mission reached (setting 114) is 200.
 			Start(200, cubes: 10, diamonds: 20, more: p => p.setUserCurrentMissionWave(0d));
@@ -217,6 +244,21 @@ namespace Game.Tests
 			Assert.Equal(201d, (double)Profile().getUserCurrentMissionId());
 			Assert.Null(GameObject.Find("NewBossReward(Clone)"));
 			Assert.Equal(300d, Setting(114));
+
+			// Mission 20: the diamonds' icon shows (from mission 18), the cubes' not yet (24), so
+			// the cube row hides and no cube is paid.
+			folder = TempFolder("treasure-tests-");
+			Start(20, diamonds: 20);
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 10");
+			var board = GameObject.Find("NewBossReward(Clone)").GetComponent<FilmAdDrawScript>();
+			Assert.True(board.Diamond.activeSelf);
+			Assert.False(board.Cube.activeSelf);
+			Deliver("NewBossReward(Clone) GetReward");
+			Deliver("wait 2");
+			Assert.Equal(25d, (double)Profile().getUserDiamond());
+			Assert.Equal(0d, (double)Profile().getUserCoinExpo());
+			NoErrors();
 		}
 
 		static ArchObjectScript Cell(int type) => UnityEngine.Object.FindObjectsOfType<ArchObjectScript>()
