@@ -926,6 +926,12 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     private void BuildElementStage()
     {
+        if (ElementStage == null)
+        {
+            ElementStage = Instantiate(Resources.Load("MelsatixPrefab/ElementStage")) as GameObject;
+            ElementStage.transform.parent = this.gameObject.transform;
+            ElementStage.GetComponent<ElementStageScript>().Opening();
+        }
     }
 
     private void DestroyElementStage()

@@ -69,6 +69,8 @@ public class MissionBoard : MonoBehaviour {
 	private const double DEVIL_COUNTDOWN_HOURS = 8;
 	/// <summary>How long EnemyModel.RunKO lets a knocked-out boss fall before moving on.</summary>
 	private const float BOSS_KO_SECONDS = 7f;
+	/// <summary>The stars a finished quest gives (this project's choice).</summary>
+	private const int QUEST_STARS = 3;
 
 	public Button missionCompleteButton;
 	public Text progressText;
@@ -257,11 +259,17 @@ public class MissionBoard : MonoBehaviour {
 			profile.setUserCurrentMissionWave (0);
 			profile.setUserSpecial (0);
 			// Setting 114 is the highest mission reached; a boss beaten there for the first time
-			// opens the reward board.
+			// opens the reward board and ends the star panel's quest (its ten missions): the
+			// quest's stars are kept under the boss's mission and shown in the star box.
 			if (cleared + 1 > StaticDataManager.getUserSettingMapItem (GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach).getItemValue ()) {
 				StaticDataManager.setUserSettingMapValue (GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, cleared + 1);
 				if (currentType == (int)ConditionType.KOBoss) {
 					PopUpBoardScript.CallNewBossReward (cleared, NewBossReward (cleared));
+					GameMission quest = new GameMission ();
+					quest.setGameMissionId (cleared);
+					quest.setGameMissionStar (QUEST_STARS);
+					profile.getMissionStars () [cleared] = quest;
+					PopUpBoardScript.CallQuestStarBox (QUEST_STARS);
 				}
 			}
 		}

@@ -462,6 +462,7 @@ public class MissionManager : MonoBehaviour {
             || this.gameMode == MissionManager.GameMode_Boss
             || this.previousGameMode == MissionManager.GameMode_Boss
             || this.previousGameMode == MissionManager.GameMode_multiPlayer
+            || this.previousGameMode == MissionManager.GameMode_element
             || this.gameMode == MissionManager.GameMode_LimitedTime
             || this.previousGameMode == MissionManager.GameMode_LimitedTime
             || this.gameMode == MissionManager.GameMode_BounsGlassBox
@@ -503,7 +504,7 @@ public class MissionManager : MonoBehaviour {
 
     /// <summary>
     /// Builds the next enemy asynchronously. HP, skin and rewards depend on the game mode, and
-    /// action receives the finished model. Element mode matches none of the FillInData branches.
+    /// action receives the finished model.
     /// </summary>
     private void GenerateEnemyModel(bool isBoss, ObscuredDouble missionId, FollowUpAction action)
     {
@@ -566,6 +567,10 @@ public class MissionManager : MonoBehaviour {
                     // In multiplayer the enemy is always marked as a boss, and gifts come from the
                     // mission's gift table instead of a coin value.
                     nextEnemy.FillInData(enemy, enemyHp, true, giftMap, gameMode, elementMissionSet.getMissionId());
+                }
+                else if (gameMode == MissionManager.GameMode_element)
+                {
+                    nextEnemy.FillInData(enemy, enemyHp, isBoss, null, gameMode, elementMissionID);
                 }
                 else if (gameMode == MissionManager.GameMode_crush 
 				         || gameMode == MissionManager.GameMode_BounsGlassBox)

@@ -18,7 +18,10 @@ public class QuestProgressScript : MonoBehaviour {
 	public void Opening() {
 		GameProfile profile = StaticDataManager.getInstance ().GetGameProfile ();
 		int missionId = (int)(double)profile.getUserCurrentMissionId ();
-		int starCount = profile.getMissionStars ().Count;
+		int starCount = 0;
+		foreach (GameMission quest in profile.getMissionStars ().Values) {
+			starCount += quest.getGameMissionStar ();
+		}
 		TI.PutText (0, starCount);
 		TI.PutText (1, "" + missionId);
 		// Mission 13 is the third of its ten, so the bar shows 0.2 done.

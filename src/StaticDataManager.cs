@@ -259,9 +259,12 @@ public class StaticDataManager {
 	}
 
 	/// <summary>
-	/// Records the element-event mission being played: its id is the mission listeners' value.
+	/// Records an enemy beaten in the element-event mission eventId: the event's level (its
+	/// progress, which the element list shows) goes up by one.
 	/// </summary>
 	public void UpdateElementEvent(int eventId) {
+		GameEvent current = GetGameProfile().getUserEventMissionMap()[eventId];
+		current.setGameEventLevel(current.getGameEventLevel() + 1);
 		Notify(missionIdCallbacks);
 	}
 

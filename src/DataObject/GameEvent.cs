@@ -5,7 +5,8 @@ using CodeStage.AntiCheat.ObscuredTypes;
 namespace DataObject{
 	/// <summary>
 	/// Progress on one element (event) mission, kept in GameProfile's userEventMissionMap under the
-	/// mission id: the level reached. On the wire: the id as an Int32, then the level as an Int32.
+	/// mission id: its level, the enemies beaten in it. On the wire: the id as an Int32, then the
+	/// level as an Int32.
 	/// </summary>
 	[Serializable]
 	public class GameEvent : AbstractContent

@@ -225,63 +225,55 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J16_ElementMission_AsFarAsTheCodeGoes()
+		public void J16_ElementMission_ChosenFromTheListFoughtAndItsProgressShown()
 		{
-			Start(6, p => p.getUserEventMissionMap()[3] = new GameEvent());
-			// The element page: the first commit builds no view (BuildElementStage is empty); the
-			// page is marked open.
-			BigUIScript.GetInstance().UiCenter("ElementStage");
-			Engine.Step(1f);
-			Assert.Equal("ElementStage", BigUIScript.GetInstance().GetCurrrentUI());
-			BigUIScript.GetInstance().UiCenter("None");
-			Engine.Step(1f);
-
-			// The element mission of event 3: ten enemies, then back to the regular mission and
-			// its progress.
-			Profile().setUserCurrentMissionWave(4);
-			MissionManager.GetInstance().RunNextMission_ElementMission(3, 1, new MissionSet());
-			Engine.Step(3f);
+			Start(6, p => p.setUserCurrentMissionWave(4));
+			// At mission 6 only the first event is open: its row, no progress yet.
+			Deliver("BigUI UiCenter ElementStage");
+			Assert.Equal("0", ElementRowLabel(1));
+			Assert.Equal("input: no active object ElementStageRow#2", Scene.Deliver("ElementStageRow#2 OnTap"));
+			Deliver("ElementStageRow#1 OnTap");
+			Assert.Equal("None", BigUIScript.GetInstance().GetCurrrentUI());
 			Assert.Equal((int)MissionBoard.ConditionType.ElementMission, MissionBoard.GetInstance().GetCurrentMissionType());
 			Assert.Equal(0d, (double)Profile().getUserCurrentMissionWave());
-			for (int kill = 0; kill < 10 && MissionBoard.GetInstance().GetCurrentMissionType() != (int)MissionBoard.ConditionType.KillEnemy; kill++) {
+			// Ten enemies, then back to the regular mission and its progress.
+			for (int kill = 0; kill < 12; kill++) {
 				BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);
 				Engine.Step(3f);
 			}
 			Assert.Equal((int)MissionBoard.ConditionType.KillEnemy, MissionBoard.GetInstance().GetCurrentMissionType());
-			Assert.Equal(4d, (double)Profile().getUserCurrentMissionWave());
 			Assert.Equal(6d, (double)Profile().getUserCurrentMissionId());
+			Assert.Equal(6d, (double)Profile().getUserCurrentMissionWave());
+			Deliver("BigUI UiCenter ElementStage");
+			Assert.Equal("10", ElementRowLabel(1));
 			NoErrors();
 		}
 
-		[Fact]
-		public void J17_StarProgressAndStarBox()
-		{
-			Start(13, p => {
-				p.getMissionStars()[1] = new GameMission();
-				p.getMissionStars()[2] = new GameMission();
-			});
-			BigUIScript.GetInstance().UiCenter("StarProgress");
-			Engine.Step(1f);
-			Assert.Equal("StarProgress", BigUIScript.GetInstance().GetCurrrentUI());
-			var panel = UnityEngine.Object.FindObjectOfType<QuestProgressScript>();
-			Assert.Equal("13", panel.TI.TextItems[1].GetComponent<Text>().text);
-			Assert.Equal(0.2f, panel.progressBar.fillAmount, 3);
-			Assert.Equal(2, panel.stars.Count(star => star.activeSelf));
-			BigUIScript.GetInstance().UiCenter("None");
-			Engine.Step(1f);
-			Assert.Null(UnityEngine.Object.FindObjectOfType<QuestProgressScript>());
+		static string ElementRowLabel(int row) =>
+			UnityEngine.Object.FindObjectsOfType<ElementStageRow>().Where(r => r.gameObject.activeInHierarchy)
+				.ElementAt(row - 1).TI.TextItems[1].GetComponent<Text>().text;
 
-			// The reward box: two stars play, then the confirm closes it.
-			PopUpBoardScript.CallQuestStarBox(2);
-			Engine.Step(1.5f);
+		[Fact]
+		public void J17_QuestDone_GivesItsStarsInTheBoxAndThePanelKeepsThem()
+		{
+			// Mission 10's boss ends the quest of missions 1-10.
+			Start(10, p => p.setUserCurrentMissionWave(0d));
+			System.IO.File.Delete(SaveFile());
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 10");
 			var box = UnityEngine.Object.FindObjectOfType<QuestCompleteBoxScript>();
-			Assert.True(box.Star[0].activeSelf && box.Star[1].activeSelf);
-			Assert.False(box.Star[2].activeSelf);
-			Assert.True(box.ConfirmBtn.interactable);
+			Assert.True(box.Star.All(star => star.activeSelf));
 			Deliver("QuestCompleteBoxScript#1 Exit");
 			Deliver("wait 2");
 			Assert.Null(UnityEngine.Object.FindObjectOfType<QuestCompleteBoxScript>());
+
+			Deliver("BigUI UiCenter StarProgress");
+			var panel = UnityEngine.Object.FindObjectOfType<QuestProgressScript>();
+			Assert.Equal("3", panel.TI.TextItems[0].GetComponent<Text>().text);
+			Assert.Equal("11", panel.TI.TextItems[1].GetComponent<Text>().text);
+			Assert.Equal(3, panel.stars.Count(star => star.activeSelf));
 			NoErrors();
+			Assert.Equal(3, (int)Saved().getMissionStars()[10].getGameMissionStar());
 		}
 
 		[Fact]
