@@ -244,7 +244,13 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     public void Setup()
     {
-       
+        // A skill's button shows once the skill is learnt (level 0 and up); SkillObjectScript.upLevel
+        // shows it on the step from -1.
+        Dictionary<int, GameCombo> skills = StaticDataManager.getInstance().GetGameProfile().getMainHeroMap()[1].getSkillMap();
+        for (int i = 0; i < countDownButtons.Length; i++)
+        {
+            countDownButtons[i].SetActive(skills[i + 1].getGameComboLevel() >= 0);
+        }
     }
 
     /// <summary>

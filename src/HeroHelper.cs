@@ -8,7 +8,8 @@ using DataObject;
 /// A helper hero fighting beside the main hero. Every attackInterval seconds (shorter while sped
 /// up) it deals its character's attack to its target through BattleManager. Killed, it stays down
 /// until the revive time stored in its character's hp (an OLE date) has passed; its passive skill
-/// (skill map entry 1) boosts its attack for the skill's effect time once per cool-down.
+/// (skill map entry 1) boosts its attack by the skill's effect in percent for the skill's effect
+/// time once per cool-down.
 /// </summary>
 public class HeroHelper : MonoBehaviour {
 
@@ -25,6 +26,8 @@ public class HeroHelper : MonoBehaviour {
 	private float attackTimer;
 	private ObscuredDouble speedFactor = 1;
 	private ObscuredDouble attackBoost = 1;
+	/// <summary>The share of the skill's effect each hit of a running combo deals.</summary>
+	private ObscuredDouble comboScale = 1;
 
 	private bool isPassiveActive;
 	private double passiveTimeLeft;
@@ -91,7 +94,7 @@ public class HeroHelper : MonoBehaviour {
 	}
 
 	public ObscuredDouble GetAttackBoost() {
-		return attackBoost;
+		return attackBoost * comboScale;
 	}
 
 	public void ShowEvolveLimit(ObscuredInt newOverLimit, bool needZoomEffect) {
@@ -122,18 +125,25 @@ public class HeroHelper : MonoBehaviour {
 		return passiveTimeLeft;
 	}
 
-	/// <summary>The helper's active skill: a burst of quick hits on the target.</summary>
+	/// <summary>
+	/// The helper's active skill, the main hero's skill skillId (HeroHelperManager picks the helper
+	/// by it): quick hits on the target that together deal the skill's effect times the helper's
+	/// attack ("Deals <VALUE>x damage"), the effect its level gives (SkillObjectScript).
+	/// </summary>
 	public void RunCombo(ObscuredInt skillId, BattleManager battleManager) {
 		if (hero == null || CheckIfDead () || target == null) {
 			return;
 		}
-		StartCoroutine (ComboHits (battleManager));
+		GameCombo skill = StaticDataManager.getInstance ().GetGameProfile ().getMainHeroMap () [1].getSkillMap () [skillId];
+		StartCoroutine (ComboHits (battleManager, skill.getGameComboEffect () / COMBO_HITS));
 	}
 
-	private IEnumerator ComboHits(BattleManager battleManager) {
+	private IEnumerator ComboHits(BattleManager battleManager, double hitScale) {
 		for (int i = 0; i < COMBO_HITS; i++) {
 			if (target != null && target.CheckIfNotKO ()) {
+				comboScale = hitScale;
 				battleManager.SmallHeroAttack (this, target);
+				comboScale = 1;
 			}
 			yield return new WaitForSeconds (0.1f);
 		}
@@ -177,7 +187,8 @@ public class HeroHelper : MonoBehaviour {
 			GameCombo passive = PassiveSkill ();
 			passiveTimeLeft = passive.getGameComboCoolDownSecond ();
 			boostTimeLeft = passive.getGameComboEffectTime ();
-			attackBoost = System.Math.Max (1, (double)passive.getGameComboEffect ());
+			// The effect is a percentage ("Raises the damage ... by <VALUE>%").
+			attackBoost = 1 + (double)passive.getGameComboEffect () / 100;
 		}
 	}
 }

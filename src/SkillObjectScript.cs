@@ -19,7 +19,7 @@ public class SkillObjectScript : EnhancedScrollerCellView {
 	public Image background;
 	public GameObject timerBoard;
 	public SpriteChooser backgroundSprite;
-	private GameObject SkillOffline;//enable when did not get skill
+	public GameObject SkillOffline;//enable when did not get skill
 
 	public smallIconSprite sis;
 	public smallIconSprite sisP;

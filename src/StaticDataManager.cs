@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DataObject;
 using AssemblyCSharp;
+using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Holds the player's GameProfile and is the hub for its changes: currencies, the user-setting map
@@ -363,20 +364,20 @@ public class StaticDataManager {
 		}
 		AddMainWeapons(mainHero);
 		for (int key = 1; key <= MAIN_SKILL_COUNT + HERO_COUNT; key++) {
-			mainHero.getSkillMap().Add(key, NewCombo(key, 0));
+			mainHero.getSkillMap().Add(key, NewSkill(key));
 		}
-		mainHero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewCombo(ACCOMPANY_SKILL_KEY, 0));
+		mainHero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewAbility(0));
 		profile.getMainHeroMap().Add(mainHero.getCharacterId(), mainHero);
 
 		for (int heroId = 1; heroId <= HERO_COUNT; heroId++) {
 			GameCharacter hero = NewCharacter(heroId, string.Empty, 0);
-			// Skill 1 is the hero's active skill (its combo id is the hero id), 2-4 the skills of
+			// Skill 1 is the hero's passive skill (its combo id is the hero id), 2-4 the skills of
 			// its status page, 100 its own ability.
-			hero.getSkillMap().Add(1, NewCombo(heroId, 0));
+			hero.getSkillMap().Add(1, NewPassive(heroId));
 			for (int skill = 2; skill <= 4; skill++) {
 				hero.getSkillMap().Add(skill, NewCombo(skill, 0));
 			}
-			hero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewCombo(heroId, 0));
+			hero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewAbility(heroId));
 			// Gear slots 1-3 of the status page.
 			for (int slot = 1; slot <= 3; slot++) {
 				hero.getWeaponMap().Add(slot, NewWeapon(slot, slot, 0));
@@ -447,8 +448,44 @@ public class StaticDataManager {
 	}
 
 	/// <summary>
+	/// A skill not learnt yet: level -1 (SkillObjectScript.upLevel counts the step to 0 in setting
+	/// 127/128 and shows its button), its base effect and step by id from
+	/// FormulaUtils.InitializeActiveSkill.
+	/// </summary>
+	private static GameCombo NewSkill(int id) {
+		GameCombo combo = NewCombo(id, -1);
+		FormulaUtils.InitializeActiveSkill(combo);
+		return combo;
+	}
+
+	/// <summary>
+	/// A hero's ability (key 100; hero 0 is the main hero): its type and base effect from
+	/// FormulaUtils.AddAbilityForHero; CalculateTheAbility gives its effect by star level.
+	/// </summary>
+	private static GameCombo NewAbility(int heroId) {
+		GameCombo combo = NewCombo(ACCOMPANY_SKILL_KEY, 0);
+		FormulaUtils.AddAbilityForHero(heroId, combo);
+		return combo;
+	}
+
+	/// <summary>
+	/// A helper's passive skill, not learnt yet, as NewSkill by the hero id; its cool-down (read by
+	/// HeroHelper and SkillObjectScript's timer bar) is the recharge time
+	/// FormulaUtils.GetSkillRechargeTime starts from: Skill1..8_CoolDownTime, 300 s for other ids.
+	/// </summary>
+	private static GameCombo NewPassive(int heroId) {
+		ObscuredDouble[] seconds = { FormulaUtils.Skill1_CoolDownTime, FormulaUtils.Skill2_CoolDownTime,
+			FormulaUtils.Skill3_CoolDownTime, FormulaUtils.Skill4_CoolDownTime, FormulaUtils.Skill5_CoolDownTime,
+			FormulaUtils.Skill6_CoolDownTime, FormulaUtils.Skill7_CoolDownTime, FormulaUtils.Skill8_CoolDownTime };
+		GameCombo combo = NewSkill(heroId);
+		combo.setGameComboCoolDownSecond(heroId <= seconds.Length ? seconds[heroId - 1] : (ObscuredDouble)300d);
+		return combo;
+	}
+
+	/// <summary>
 	/// The time travel: progress bought with coins goes back to the start (mission 1 wave 1, the
-	/// main hero to level 1, helper heroes, their skills and gear to level 0, cool-downs and
+	/// main hero to level 1, helper heroes, their status skills and gear to level 0, the main
+	/// hero's skills and the passive skills not learnt as in a new profile, cool-downs and
 	/// revive timers cleared, the kills of this round); what was bought with diamonds or cubes
 	/// stays (diamonds, cubes, main weapons, treasures, super tools), and so do the counters and
 	/// achievements. The caller sets the coins to 0 and counts the round (setting 149).
@@ -460,9 +497,10 @@ public class StaticDataManager {
 		foreach (GameCharacter mainHero in profile.getMainHeroMap().Values) {
 			mainHero.setLevel(1d);
 			mainHero.setHp(0d);
-			foreach (GameCombo combo in mainHero.getSkillMap().Values) {
-				combo.setGameComboLevel(0d);
-				combo.setGameComboCoolDownSecond(0d);
+			foreach (KeyValuePair<int, GameCombo> skill in mainHero.getSkillMap()) {
+				if (skill.Key != ACCOMPANY_SKILL_KEY) {
+					skill.Value.copyFrom(NewSkill(skill.Key));
+				}
 			}
 		}
 		foreach (GameCharacter hero in profile.getUserHeroMap().Values) {
@@ -472,6 +510,7 @@ public class StaticDataManager {
 				combo.setGameComboLevel(0d);
 				combo.setGameComboCoolDownSecond(0d);
 			}
+			hero.getSkillMap()[1].copyFrom(NewPassive(hero.getCharacterId()));
 			foreach (GameWeapon gear in hero.getWeaponMap().Values) {
 				gear.setGameWeaponLevel(0d);
 			}

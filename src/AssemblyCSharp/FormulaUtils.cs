@@ -130,7 +130,7 @@ namespace AssemblyCSharp
 		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredInt Archer_AbilityId = 4;
 		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble Archer_AbilityEffect = 50.012;
 
-		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredInt Wizard_AbilityId = 14;
+		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredInt Wizard_AbilityId = 30;
 		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble Wizard_AbilityEffect = 15.0012;
 
 		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredInt AxeFighter_AbilityId = 2;

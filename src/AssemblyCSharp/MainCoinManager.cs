@@ -37,6 +37,11 @@ namespace AssemblyCSharp
 		{
 			DataObject.GameProfile profile = StaticDataManager.getInstance ().GetGameProfile ();
 			coinLabel.AssignValue (profile.getUserCoins ());
+			// After a restart the idle coins run again while an ability of type 30 is active, as
+			// FormulaUtils.CalculateTheAbility switched them on.
+			if (FormulaUtils.GetHeroSpecificAbilityEffect (30) > 1) {
+				RefreshData ();
+			}
 		}
 
 		// Use this for initialization

@@ -84,7 +84,11 @@ namespace Game.Tests
 		[Fact]
 		public void J7_ActiveSkill_StrikesCountsAndCoolsDown()
 		{
-			Start(6);
+			// Mission 6, the first skill learnt (its button shows).
+			ResumeSaved(p => {
+				p.setUserCurrentMissionId(6);
+				p.getMainHeroMap()[1].getSkillMap()[1].setGameComboLevel(1);
+			}, 3f);
 			double hp = Hp();
 			Deliver("BigUI OnSkillClick 1");
 			// The super combo strikes, the skill counts, and its button cools down for the skill's
@@ -107,6 +111,32 @@ namespace Game.Tests
 			BigUIScript.GetInstance().CdAllSkill();
 			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboCoolDownSecond());
 			Assert.True(button.targetButton.interactable);
+			NoErrors();
+		}
+
+		[Fact]
+		public void J7_HelperSkill_HitsWithItsEffect_WhichAnUpgradeRaises()
+		{
+			// Mission 60, whose enemy outlasts the strikes; the Archer hired, his strike (skill 3,
+			// "Deals 100x damage" at level 1) learnt on the skill page.
+			ResumeSaved(p => {
+				p.setUserCurrentMissionId(60);
+				p.getUserHeroMap()[1].setLevel(1);
+			}, 3f);
+			SkillControllerScript.GetInstance().Opening();
+			var cell = SkillControllerScript.GetInstance().myScroller.GetActiveCellView().Cast<SkillObjectScript>()
+				.First(c => c.GetSkillData().getGameComboId() == 3);
+			cell.upLevel(1);
+			cell.upLevel(1);
+			// Ten hits deal the effect times the Archer's attack: a tenth each.
+			double attack = (double)Profile().getUserHeroMap()[1].getFinalAttackValue() * SpecialEffectTag.totalHeroAttack;
+			Deliver("BigUI OnSkillClick 3");
+			Assert.Contains(FormatUtils.FormatHP(attack * 100 / 10), Words());
+			// Level 2 raises the effect by its step (50).
+			BigUIScript.GetInstance().CdAllSkill();
+			cell.upLevel(1);
+			Deliver("BigUI OnSkillClick 3");
+			Assert.Contains(FormatUtils.FormatHP(attack * 150 / 10), Words());
 			NoErrors();
 		}
 

@@ -194,7 +194,7 @@ namespace Game.Tests
 			Assert.Equal(1d, (double)profile.getUserCurrentMissionId());
 			Assert.Equal(1d, (double)profile.getUserCurrentMissionWave());
 			Assert.Equal(1d, (double)mainHero.getLevel());
-			Assert.Equal(0d, (double)mainHero.getSkillMap()[1].getGameComboLevel());
+			Assert.Equal(-1d, (double)mainHero.getSkillMap()[1].getGameComboLevel());   // not learnt
 			Assert.Equal(0d, (double)mainHero.getSkillMap()[1].getGameComboCoolDownSecond());
 			Assert.Equal(0d, (double)archer.getLevel());
 			Assert.Equal(0d, (double)archer.getHp());

@@ -216,42 +216,46 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J22_UnlockASkill_TakesTheSkillCostAndShowsItsButton()
+		public void J22_LearnASkill_CountsShowsItsButtonAndItsEffectGrows()
 		{
 			NewGame(1e9);
+			Profile().getUserHeroMap()[1].setLevel(1);   // the Archer hired
 			var controller = SkillControllerScript.GetInstance();
 			controller.Opening();
-			var cell = (SkillObjectScript)controller.myScroller.GetActiveCellView()
-				.First(c => (double)((SkillObjectScript)c).GetSkillData().getGameComboLevel() == 0);
-			GameCombo skill = cell.GetSkillData();
-			int id = skill.getGameComboId();
-			GameObject button = BigUIScript.GetInstance().countDownButtons[id - 1];
-			// Not learnt yet: its button is off, as the scene has it.
-			button.SetActive(false);
+			// A new game's skills are not learnt (level -1) and no skill button shows.
+			var cell = (SkillObjectScript)controller.myScroller.GetActiveCellView()[0];
+			GameObject button = BigUIScript.GetInstance().countDownButtons[0];
+			Assert.Equal(-1d, (double)cell.GetSkillData().getGameComboLevel());
+			Assert.DoesNotContain(BigUIScript.GetInstance().countDownButtons, b => b.activeSelf);
 			double coins = (double)Profile().getUserCoins();
-			double cost = (double)FormulaUtils.Hero_SkillNextLevelUpCost(skill, false);
-			double learnt = Setting(127);
+			double cost = (double)FormulaUtils.Hero_SkillNextLevelUpCost(cell.GetSkillData(), false);
+			// Learnt: setting 127 counts it, its button shows, and it costs the skill's cost.
 			cell.upLevel(1);
 			Engine.Step(1f);
-			Assert.Equal(1d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
-			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
+			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboLevel());
+			Assert.Equal(1d, Setting(127));
 			Assert.True(button.activeSelf);
-			// Setting 127 counts a skill's first step up from -1 (SkillObjectScript.upLevel's rule).
-			learnt = Setting(127);
-			cell.GetSkillData().setGameComboLevel(-1);
-			coins = (double)Profile().getUserCoins();
-			cost = (double)FormulaUtils.Hero_SkillNextLevelUpCost(cell.GetSkillData(), false);
-			cell.upLevel(1);
-			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
 			Assert.Equal(coins - cost, (double)Profile().getUserCoins(), 3);
-			Assert.Equal(learnt + 1, Setting(127));
+			// Each level up raises the effect the label gives by the skill's step (30).
+			cell.upLevel(1);
+			Assert.Equal("Deals 180x damage", cell.TI.TextItems[4].GetComponent<Text>().text);
+			cell.upLevel(1);
+			Assert.Equal("Deals 210x damage", cell.TI.TextItems[4].GetComponent<Text>().text);
+			Assert.Equal(1d, Setting(127));
+
+			// The passive page: the Archer's support, counted in setting 128 when learnt.
+			controller.ChangeSkillPage(false);
+			var passive = (SkillObjectScript)controller.myScroller.GetActiveCellView()[0];
+			passive.upLevel(1);
+			Assert.StartsWith("Archer support", passive.TI.TextItems[0].GetComponent<Text>().text);
+			Assert.Equal(1d, Setting(128));
 
 			// Not enough coins: nothing changes.
 			double short1 = (double)FormulaUtils.Hero_SkillNextLevelUpCost(cell.GetSkillData(), false) - 1;
 			Profile().setUserCoins(short1);
 			cell.upLevel_down();
 			cell.upLevel(1);
-			Assert.Equal(0d, (double)Profile().getMainHeroMap()[1].getSkillMap()[id].getGameComboLevel());
+			Assert.Equal(2d, (double)Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboLevel());
 			Assert.Equal(short1, (double)Profile().getUserCoins());
 			NoErrors();
 		}

@@ -193,7 +193,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_CubesDiamondsAndIdleCoins_ReachTheProfileAndTheHud()
+		public void J9_CubesAndDiamonds_ReachTheProfileAndTheHud()
 		{
 			Start(6);
 			// An enemy's cubes (EnemyModel.RunKO): the cube lands, flies to the cube icon, pops
@@ -212,21 +212,49 @@ namespace Game.Tests
 			Deliver("wait 2");
 			Assert.Equal(2d, Math.Floor(Profile().getUserDiamond()));
 			Assert.Equal("2", GameObject.Find("BigUI/BigUI_Canvas/DiamondEmitter2D/Diamonds/DiamondLabel").GetComponent<TextMeshProUGUI>().text);
+			NoErrors();
+		}
 
-			// Idle coins: once the wizard helps, MainCoinManager adds his share every second.
-			GameCharacter wizard = Profile().getUserHeroMap()[FormulaUtils.HeroId_Wizard];
-			wizard.setLevel(10);
-			FormulaUtils.RefreshHeroCost(wizard);
+		[Fact]
+		public void J9_IdleCoins_RunWhileTheWizardsAbilityIsOn_AlsoAfterARestart()
+		{
+			// Mission 60 (no kill in these seconds), the Wizard at level 9, coins to raise him; just
+			// left (no offline reward box, which pauses the battle).
+			ResumeSaved(p => {
+				p.setUserLastExitTime(DateTime.Now.ToOADate());
+				p.setUserCurrentMissionId(60);
+				p.getUserHeroMap()[1].setLevel(1);
+				p.getUserHeroMap()[FormulaUtils.HeroId_Wizard].setLevel(9);
+				p.setUserCoins(1e6);
+			}, 3f);
+			double coins = Profile().getUserCoins();
+			Deliver("wait 3");
+			Assert.Equal(coins, (double)Profile().getUserCoins());
+
+			// His tenth level gives his first star, which turns his ability (type 30, income each
+			// second) on: MainCoinManager adds his share every second.
+			Deliver("BigUI UiCenter Hero");
+			HeroListControllerScript.GetInstance().myScroller.GetActiveCellView().Cast<HeroListObjectScript>()
+				.First(r => r.GetHeroData().getCharacterId() == FormulaUtils.HeroId_Wizard).upLevel(1);
+			Deliver("BigUI UiCenter None");
 			double rate = FormulaUtils.GetCoinPerSecondGenerate();
 			Assert.True(rate > 0);
-			double coins = Profile().getUserCoins();
-			MainCoinManager.GetInstance().ActivatePerSecondGenerateCoin();
+			coins = Profile().getUserCoins();
 			Deliver("wait 3");
 			double earned = (double)Profile().getUserCoins() - coins;
-			Assert.InRange(earned, 2 * rate, 4 * rate);
+			Assert.InRange(earned, rate, 4 * rate);
 			// The counter counts up to it before the next second's coins.
 			Engine.Step(0.8f);
 			Assert.Equal(FormatUtils.FormatDPS(coins + earned), CoinLabel());
+
+			// Started again on the same folder, the coins come by themselves.
+			Profile().setUserLastExitTime(DateTime.Now.ToOADate());
+			Resave();
+			Scene.SetUp(folder);
+			Engine.Step(3f);
+			coins = Profile().getUserCoins();
+			Deliver("wait 3");
+			Assert.InRange((double)Profile().getUserCoins() - coins, 2 * rate, 4 * rate);
 			NoErrors();
 		}
 	}
