@@ -48,6 +48,9 @@ namespace Game.Tests
 			return port;
 		}
 
+		// Both play at this mission: the co-op boss's HP (by the mission) outlasts a few critical taps.
+		const double Mission = 17;
+
 		// Bob's saved game, then the start on it reading the lines; then Ann's saved game here, stepped
 		// until the game's screen is up.
 		Process StartBobThenAnn(string lines)
@@ -57,6 +60,7 @@ namespace Game.Tests
 			Directory.CreateDirectory(other);
 			Engine.SetDataFolder(other);
 			StaticDataManager.BuildNewProfile("Bob", 0);
+			StaticDataManager.getInstance().GetGameProfile().setUserCurrentMissionId(Mission);
 			StaticDataManager.SaveGameProfile_Locally();
 			PlayerPrefs.SetString("USER_UNIQUE_CODE", "bob1");
 			PlayerPrefs.Save();
@@ -69,7 +73,7 @@ namespace Game.Tests
 			bob.StandardInput.Write(lines);
 			bob.StandardInput.Close();
 
-			ResumeSaved(null, 1);
+			ResumeSaved(p => p.setUserCurrentMissionId(Mission), 1);
 			Until(() => BigUIScript.GetInstance() != null && BigUIScript.GetInstance().gameObject.activeInHierarchy, "the game did not start");
 			return bob;
 		}
@@ -99,7 +103,7 @@ namespace Game.Tests
 		{
 			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter FriendMenu", "MissionRow(Clone) selectMission",
 				"MultiPlayerRoom_Canvas(Clone) openRoom") + "\n" + string.Concat(Enumerable.Repeat(
-				"wait 3\nBigUI OnTapAttack\nChatInput set_text hello Ann\nChatBox sendChatContent\n", 4)));
+				"wait 2\nBigUI OnTapAttack\nChatInput set_text hello Ann\nChatBox sendChatContent\n", 6)));
 
 			// Ann searches Bob's code until his room is listed, and joins it: the team shows both.
 			Deliver("BigUI UiCenter FriendMenu");
@@ -115,16 +119,17 @@ namespace Game.Tests
 			Until(() => MultiPlayer_TeamManager.getTeamList().Count == 2, "the team did not form");
 			Assert.Equal(NetworkPeerType.Client, Network.peerType);
 
-			// Ann starts; her taps go to Bob, his tap cuts her boss's HP, his chat line shows here.
+			// Ann starts; Bob's tap cuts her boss's HP and his chat line shows here; her tap and chat go to Bob.
 			Deliver("MultiPlayerRoom_Canvas(Clone) readyToGo");
 			Assert.Equal(MissionManager.GameMode_multiPlayer, (int)MissionManager.GetInstance().GetGameMode());
-			Deliver("wait 3");
+			Deliver("wait 1");
+			double hp = HP();
+			var chat = room.GetComponentInChildren<MultiPlayer_ChatBox>();
+			Until(() => HP() < hp, "Bob's hit did not arrive");
+			Until(() => chat.chatContent.text.Contains("Bob</color> : hello Ann"), "Bob's chat line did not arrive");
 			Deliver("BigUI OnTapAttack");
 			Deliver("ChatInput set_text hello Bob");
 			Deliver("ChatBox sendChatContent");
-			double hp = HP();
-			var chat = room.GetComponentInChildren<MultiPlayer_ChatBox>();
-			Until(() => HP() < hp && chat.chatContent.text.Contains("Bob</color> : hello Ann"), "Bob's hit or chat line did not arrive");
 			Assert.Contains("Ann</color> : hello Bob", chat.chatContent.text);
 
 			// Bob's side: Ann joined, started, hit and chatted.
