@@ -6,6 +6,7 @@ namespace UnityEngine.SocialPlatforms { internal static class NamespaceMarker { 
 namespace UnityEngine.SocialPlatforms.GameCenter { internal static class NamespaceMarker { } }
 namespace UnityEngine.Purchasing { internal static class NamespaceMarker { } }
 namespace UnityEngine.EventSystems { internal static class NamespaceMarker { } }
+namespace UnityEngine.Events { internal static class NamespaceMarker { } }
 namespace UniRx { internal static class NamespaceMarker { } }
 namespace Spine { internal static class NamespaceMarker { } }
 namespace Soomla.Store { internal static class NamespaceMarker { } }

@@ -66,14 +66,6 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 		});
 	}
 
-	public void Disconnect()
-	{
-		if (current == GPConnectionState.STATE_DISCONNECTED)
-			return;
-		SetState(GPConnectionState.STATE_DISCONNECTED);
-		ActionPlayerDisconnected();
-	}
-
 	private void SetState(GPConnectionState s)
 	{
 		current = s;

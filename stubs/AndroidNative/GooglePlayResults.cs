@@ -12,8 +12,6 @@ public class GooglePlayResult
 		this.isSuccess = isSuccess;
 		this.message = message;
 	}
-
-	public bool IsSucceeded { get { return isSuccess; } }
 }
 
 public class GP_LeaderboardResult : GooglePlayResult
@@ -65,7 +63,6 @@ public class GPAchievement
 
 public class GPGameRequest
 {
-	public string id;
 	public string playload;
 }
 

@@ -25,16 +25,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return value.value;
 		}
 
-		public static ObscuredFloat operator ++(ObscuredFloat input)
-		{
-			return new ObscuredFloat(input.value + 1);
-		}
-
-		public static ObscuredFloat operator --(ObscuredFloat input)
-		{
-			return new ObscuredFloat(input.value - 1);
-		}
-
 		public override bool Equals(object obj)
 		{
 			return obj is ObscuredFloat && Equals((ObscuredFloat)obj);
@@ -71,16 +61,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override string ToString()
 		{
 			return value.ToString();
-		}
-
-		public string ToString(string format)
-		{
-			return value.ToString(format);
-		}
-
-		public string ToString(IFormatProvider provider)
-		{
-			return value.ToString(provider);
 		}
 
 		public string ToString(string format, IFormatProvider provider)

@@ -30,11 +30,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return new ObscuredInt(input.value + 1);
 		}
 
-		public static ObscuredInt operator --(ObscuredInt input)
-		{
-			return new ObscuredInt(input.value - 1);
-		}
-
 		public override bool Equals(object obj)
 		{
 			return obj is ObscuredInt && Equals((ObscuredInt)obj);
@@ -71,16 +66,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override string ToString()
 		{
 			return value.ToString();
-		}
-
-		public string ToString(string format)
-		{
-			return value.ToString(format);
-		}
-
-		public string ToString(IFormatProvider provider)
-		{
-			return value.ToString(provider);
 		}
 
 		public string ToString(string format, IFormatProvider provider)

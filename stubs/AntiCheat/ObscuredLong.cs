@@ -25,16 +25,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			return value.value;
 		}
 
-		public static ObscuredLong operator ++(ObscuredLong input)
-		{
-			return new ObscuredLong(input.value + 1);
-		}
-
-		public static ObscuredLong operator --(ObscuredLong input)
-		{
-			return new ObscuredLong(input.value - 1);
-		}
-
 		public override bool Equals(object obj)
 		{
 			return obj is ObscuredLong && Equals((ObscuredLong)obj);
@@ -71,16 +61,6 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 		public override string ToString()
 		{
 			return value.ToString();
-		}
-
-		public string ToString(string format)
-		{
-			return value.ToString(format);
-		}
-
-		public string ToString(IFormatProvider provider)
-		{
-			return value.ToString(provider);
 		}
 
 		public string ToString(string format, IFormatProvider provider)

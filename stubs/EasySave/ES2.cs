@@ -60,16 +60,6 @@ public class ES2 {
 		}
 	}
 
-	public static void Delete(string identifier) {
-		string password;
-		string file = ParsePath(identifier, out password);
-		lock (fileLock) {
-			if (File.Exists(file)) {
-				File.Delete(file);
-			}
-		}
-	}
-
 	/// <summary>
 	/// Splits "file?tag=value&..." into the full file path and the password (null unless
 	/// encrypt=true).

@@ -23,8 +23,6 @@ namespace EnhancedUI.EnhancedScroller
 			set { m_Delegate = value; }
 		}
 
-		public int NumberOfCells { get { return activeCells.Count; } }
-
 		/// <summary>The distance scrolled from the top, between 0 and the height that does not fit.</summary>
 		public float ScrollPosition
 		{
@@ -129,19 +127,6 @@ namespace EnhancedUI.EnhancedScroller
 		{
 			activeCells.RemoveAll(c => c == null);
 			return new List<EnhancedScrollerCellView>(activeCells);
-		}
-
-		/// <summary>Scrolls so that the given data row is at the top.</summary>
-		public void JumpToDataIndex(int dataIndex)
-		{
-			if (dataIndex >= 0 && dataIndex < cellOffsets.Count)
-				ScrollPosition = cellOffsets[dataIndex];
-		}
-
-		public void RefreshActiveCellViews()
-		{
-			foreach (EnhancedScrollerCellView cell in GetActiveCellView())
-				cell.RefreshCellView();
 		}
 	}
 }

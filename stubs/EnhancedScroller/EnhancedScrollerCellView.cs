@@ -11,9 +11,5 @@ namespace EnhancedUI.EnhancedScroller
 		public int dataIndex;
 		public int cellIndex;
 		public bool active;
-
-		public virtual void RefreshCellView()
-		{
-		}
 	}
 }

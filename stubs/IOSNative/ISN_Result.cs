@@ -28,7 +28,6 @@ public class ISN_Result
 	}
 
 	public bool IsSucceeded { get { return Error == null; } }
-	public bool IsFailed { get { return Error != null; } }
 }
 
 public class GK_LeaderboardResult : ISN_Result

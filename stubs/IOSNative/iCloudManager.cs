@@ -18,8 +18,6 @@ public class iCloudData
 	}
 
 	public bool IsEmpty { get { return bytesValue == null || bytesValue.Length == 0; } }
-
-	public string stringValue { get { return IsEmpty ? string.Empty : Encoding.UTF8.GetString(bytesValue); } }
 }
 
 public class iCloudManager : ISN_Singleton<iCloudManager>

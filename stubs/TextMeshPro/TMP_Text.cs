@@ -19,11 +19,5 @@ namespace TMPro
 		}
 
 		public Color32 outlineColor { get; set; } = new Color32(0, 0, 0, 255);
-
-		public float alpha
-		{
-			get { return color.a; }
-			set { Color c = color; c.a = value; color = c; }
-		}
 	}
 }

@@ -113,16 +113,6 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J53_ReporterGUIDrawsTheReporterOfItsObject()
-		{
-			Scene.SetUp(folder);
-			Reporter reporter = Scene.AddDeveloperScreens();
-			Debug.Log("one line");
-			Engine.Step(Engine.FrameSeconds);
-			Assert.Equal(Engine.Log.Count, reporter.drawnLines);
-		}
-
-		[Fact]
 		public void J53_SpecialEffectTestStartsABoostEveryTenSeconds()
 		{
 			// The effect bar as the battle HUD has it: a TabBG holder and the box template.

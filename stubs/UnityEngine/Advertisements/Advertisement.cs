@@ -32,15 +32,7 @@ namespace UnityEngine.Advertisements
 
 		// How many ads were shown.
 		public static int ShownCount { get; private set; }
-
-		public static void Initialize(string gameId) { Initialize(gameId, false); }
-		public static void Initialize(string gameId, bool testMode) { isInitialized = true; }
-
-		public static bool IsReady() { return true; }
 		public static bool IsReady(string placementId) { return true; }
-
-		public static void Show() { Show(null, null); }
-		public static void Show(string placementId) { Show(placementId, null); }
 
 		public static void Show(string placementId, ShowOptions showOptions)
 		{

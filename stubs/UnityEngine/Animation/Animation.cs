@@ -48,8 +48,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool IsPlaying(string name) { return isPlaying && current.name == name; }
-
 		// Plays the default clip from its start.
 		public bool Play()
 		{

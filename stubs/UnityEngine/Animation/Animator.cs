@@ -5,9 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class RuntimeAnimatorController : Object
-	{
-	}
 
 	public struct AnimatorStateInfo
 	{
@@ -20,7 +17,6 @@ namespace UnityEngine
 		}
 
 		public float normalizedTime { get; }
-		public int shortNameHash { get { return Animator.StringToHash(stateName ?? string.Empty); } }
 
 		// True for the state's own name or its "Layer.State" full path.
 		public bool IsName(string name)
@@ -41,22 +37,9 @@ namespace UnityEngine
 		private readonly Dictionary<string, List<StateMachineBehaviour>> behaviours = new Dictionary<string, List<StateMachineBehaviour>>();
 
 		public float speed { get; set; } = 1f;
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 
 		// Every state entered, in order ("Layer0:State").
 		public List<string> played { get; } = new List<string>();
-
-		public static int StringToHash(string name)
-		{
-			// FNV-1a: stable across runs, like Unity's hash.
-			unchecked
-			{
-				uint h = 2166136261;
-				foreach (char c in name)
-					h = (h ^ c) * 16777619;
-				return (int)h;
-			}
-		}
 
 		// The host's part of the animator asset: a behaviour that runs when the state is entered or left.
 		public void AddStateBehaviour(string stateName, StateMachineBehaviour behaviour)
@@ -77,7 +60,6 @@ namespace UnityEngine
 
 		// Headless: the transition ends at once.
 		public void CrossFade(string stateName, float transitionDuration) { CrossFade(stateName, transitionDuration, -1, float.NegativeInfinity); }
-		public void CrossFade(string stateName, float transitionDuration, int layer) { CrossFade(stateName, transitionDuration, layer, float.NegativeInfinity); }
 
 		public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime)
 		{
@@ -108,14 +90,5 @@ namespace UnityEngine
 				foreach (StateMachineBehaviour b in entered.ToArray())
 					b.OnStateEnter(this, info, layer);
 		}
-
-		public void SetTrigger(string name) { triggers.Add(name); }
-		public void ResetTrigger(string name) { triggers.Remove(name); }
-		public void SetBool(string name, bool value) { bools[name] = value; }
-		public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
-		public void SetInteger(string name, int value) { ints[name] = value; }
-		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
-		public void SetFloat(string name, float value) { floats[name] = value; }
-		public float GetFloat(string name) { float v; return floats.TryGetValue(name, out v) ? v : 0f; }
 	}
 }

@@ -13,8 +13,6 @@ namespace UnityEngine
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 
 		// The names of the clips played, in order (Play, PlayDelayed and PlayOneShot).
 		public List<string> played { get; } = new List<string>();
@@ -40,9 +38,6 @@ namespace UnityEngine
 			startedAt = Time.realtimeSinceStartup;
 			played.Add(clip.name);
 		}
-
-		// Headless: the delay is not waited for.
-		public void PlayDelayed(float delay) { Play(); }
 
 		// A one-shot plays over the source without changing its clip or its playing state.
 		public void PlayOneShot(AudioClip shot) { PlayOneShot(shot, 1f); }

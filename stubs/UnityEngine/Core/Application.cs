@@ -1,5 +1,5 @@
 // Stand-in for Unity's Application (UnityEngine): platform (set by the host, default Android), the data paths under the
-// folder Engine.SetDataFolder gives (default ./save), network reachability, and Quit/OpenURL, which only record the call.
+// folder Engine.SetDataFolder gives (default ./save), network reachability, and Quit, which only records the call.
 using System.IO;
 
 namespace UnityEngine
@@ -17,20 +17,9 @@ namespace UnityEngine
 
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static bool isEditor => false;
-		public static bool isPlaying => true;
-		public static bool isMobilePlatform => platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer;
-		public static string version { get; set; } = "1.0";
-		public static string bundleIdentifier { get; set; } = "com.example.game";
-		public static string identifier { get => bundleIdentifier; set => bundleIdentifier = value; }
-		public static string productName { get; set; } = "Game";
-		public static string unityVersion => "5.6.0f3";
-		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 
-		// Set by Quit() and OpenURL(url) (the player does not quit or open anything).
+		// Set by Quit() (the player does not quit).
 		public static bool QuitCalled;
-		public static string OpenedURL;
 
 		public static string persistentDataPath => Dir("");
 		public static string dataPath => Dir("Data");
@@ -52,7 +41,6 @@ namespace UnityEngine
 			platform = RuntimePlatform.Android;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 			QuitCalled = false;
-			OpenedURL = null;
 		}
 
 		public static void Quit()
@@ -60,7 +48,5 @@ namespace UnityEngine
 			QuitCalled = true;
 			PlayerPrefs.Save();
 		}
-
-		public static void OpenURL(string url) => OpenedURL = url;
 	}
 }

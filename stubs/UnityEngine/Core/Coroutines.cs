@@ -44,9 +44,6 @@ namespace UnityEngine
 		internal float m_progress;
 
 		public virtual bool isDone => m_done;
-		public virtual float progress => m_done ? 1f : m_progress;
-		public int priority { get; set; }
-		public bool allowSceneActivation { get; set; } = true;
 
 		internal static AsyncOperation Finished() => new AsyncOperation { m_done = true };
 	}

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Debug
 	{
-		public static bool isDebugBuild => true;
 
 		static void Write(string prefix, object message)
 		{
@@ -14,14 +13,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) => Write("Log: ", message);
-		public static void Log(object message, Object context) => Write("Log: ", message);
-		public static void LogFormat(string format, params object[] args) => Write("Log: ", string.Format(format, args));
 		public static void LogWarning(object message) => Write("Warning: ", message);
-		public static void LogWarning(object message, Object context) => Write("Warning: ", message);
-		public static void LogWarningFormat(string format, params object[] args) => Write("Warning: ", string.Format(format, args));
 		public static void LogError(object message) => Write("Error: ", message);
-		public static void LogError(object message, Object context) => Write("Error: ", message);
-		public static void LogErrorFormat(string format, params object[] args) => Write("Error: ", string.Format(format, args));
 
 		// The exception's type and message, and where it was thrown.
 		public static void LogException(Exception exception)
@@ -35,17 +28,5 @@ namespace UnityEngine
 			}
 			Write("Error: ", exception.GetType().Name + ": " + exception.Message + where);
 		}
-		public static void LogException(Exception exception, Object context) => LogException(exception);
-
-		public static void Assert(bool condition) { if (!condition) Write("Error: ", "Assertion failed"); }
-		public static void Assert(bool condition, object message) { if (!condition) Write("Error: ", message); }
-		public static void Assert(bool condition, string message) { if (!condition) Write("Error: ", message); }
-
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject (UnityEngine): name, active state, layer, tag, the component list, the lookups
-// (GetComponent..., Find, FindWithTag) and SendMessage/BroadcastMessage/SendMessageUpwards by reflection.
+// (GetComponent..., Find) and SendMessage by reflection.
 using System;
 using System.Collections.Generic;
 
@@ -31,8 +31,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public int layer { get; set; }
 		public string tag { get; set; } = "Untagged";
-		public bool isStatic { get; set; }
-		public bool CompareTag(string t) => tag == t;
 
 		public bool activeSelf => activeSelfFlag;
 		public bool activeInHierarchy
@@ -47,7 +45,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool active { get => activeInHierarchy; set => SetActive(value); }
 
 		public void SetActive(bool value)
 		{
@@ -99,9 +96,6 @@ namespace UnityEngine
 			foreach (Component c in components) if (c is T t) list.Add(t);
 			return list.ToArray();
 		}
-		public Component[] GetComponents(Type type) => components.FindAll(type.IsInstanceOfType).ToArray();
-
-		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			foreach (GameObject g in Engine.Subtree(this))
@@ -112,39 +106,11 @@ namespace UnityEngine
 				}
 			return default;
 		}
-		public Component GetComponentInChildren(Type type, bool includeInactive = false)
-		{
-			foreach (GameObject g in Engine.Subtree(this))
-				if (includeInactive || g.activeInHierarchy)
-				{
-					Component c = g.GetComponent(type);
-					if (c != null) return c;
-				}
-			return null;
-		}
-		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			var list = new List<T>();
 			foreach (GameObject g in Engine.Subtree(this))
 				if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
-			return list.ToArray();
-		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = m_transform; t != null; t = t.parentT)
-				if (t.owner.activeInHierarchy)
-				{
-					T c = t.owner.GetComponent<T>();
-					if (c != null) return c;
-				}
-			return default;
-		}
-		public T[] GetComponentsInParent<T>()
-		{
-			var list = new List<T>();
-			for (Transform t = m_transform; t != null; t = t.parentT)
-				if (t.owner.activeInHierarchy) list.AddRange(t.owner.GetComponents<T>());
 			return list.ToArray();
 		}
 
@@ -169,31 +135,11 @@ namespace UnityEngine
 				if (g.name == name && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			foreach (GameObject g in Engine.LiveObjects())
-				if (g.tag == tag && g.activeInHierarchy) return g;
-			return null;
-		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			var list = new List<GameObject>();
-			foreach (GameObject g in Engine.LiveObjects())
-				if (g.tag == tag && g.activeInHierarchy) list.Add(g);
-			return list.ToArray();
-		}
 
 		public void SendMessage(string methodName) => Send(new[] { this }, methodName, null, false, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => Send(new[] { this }, methodName, value, true, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value, SendMessageOptions options) => Send(new[] { this }, methodName, value, true, options);
 		public void SendMessage(string methodName, SendMessageOptions options) => Send(new[] { this }, methodName, null, false, options);
-		public void BroadcastMessage(string methodName) => Send(Engine.Subtree(this), methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter) => Send(Engine.Subtree(this), methodName, parameter, true, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => Send(Engine.Subtree(this), methodName, parameter, true, options);
-		public void SendMessageUpwards(string methodName) => Send(Ancestors(), methodName, null, false, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => Send(Ancestors(), methodName, value, true, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => Send(Ancestors(), methodName, value, true, options);
 
 		List<GameObject> Ancestors()
 		{

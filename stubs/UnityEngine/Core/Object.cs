@@ -14,7 +14,6 @@ namespace UnityEngine
 
 		public virtual string name { get => m_name; set => m_name = value; }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => id;
 
 		public override string ToString() => (name ?? "") + " (" + GetType().FullName + ")";
 		public override bool Equals(object other) => other is Object o ? this == o : other == null && IsNull(this);
@@ -40,27 +39,10 @@ namespace UnityEngine
 			Engine.QueueDestroy(obj, t);
 		}
 		public static void DestroyImmediate(Object obj) => Engine.DestroyNow(obj);
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) => Engine.DestroyNow(obj);
-		public static void DestroyObject(Object obj) => Destroy(obj, 0f);
-		public static void DestroyObject(Object obj, float t) => Destroy(obj, t);
 		public static void DontDestroyOnLoad(Object target) { }
 
 		public static Object Instantiate(Object original) => Cloner.Instantiate(original, null, true, null, null);
-		public static Object Instantiate(Object original, Transform parent) => Cloner.Instantiate(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) =>
-			Cloner.Instantiate(original, parent, instantiateInWorldSpace, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
-			Cloner.Instantiate(original, null, true, position, rotation);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) =>
-			Cloner.Instantiate(original, parent, true, position, rotation);
 		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object =>
-			(T)Instantiate((Object)original, parent, worldPositionStays);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
-			(T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object =>
-			(T)Instantiate((Object)original, position, rotation, parent);
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 		public static Object FindObjectOfType(Type type)
@@ -74,7 +56,6 @@ namespace UnityEngine
 			foreach (Object o in Engine.SceneObjects(typeof(T))) list.Add((T)o);
 			return list.ToArray();
 		}
-		public static Object[] FindObjectsOfType(Type type) => new List<Object>(Engine.SceneObjects(type)).ToArray();
 	}
 
 	[Flags]

@@ -8,20 +8,10 @@ namespace UnityEngine
 		static readonly object gate = new object();
 
 		public static void InitState(int seed) { lock (gate) { m_seed = seed; rng = new System.Random(seed); } }
-		public static int seed { get => m_seed; set => InitState(value); }
 
 		// min inclusive, max exclusive (min when max <= min)
 		public static int Range(int min, int max) { lock (gate) return max <= min ? min : rng.Next(min, max); }
 		// min and max inclusive
 		public static float Range(float min, float max) { lock (gate) return min + (float)(rng.NextDouble() * (max - min)); }
-		public static float value { get { lock (gate) return (float)rng.NextDouble(); } }
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				float a = Range(0f, 2f * Mathf.PI), r = Mathf.Sqrt(value);
-				return new Vector2(Mathf.Cos(a) * r, Mathf.Sin(a) * r);
-			}
-		}
 	}
 }

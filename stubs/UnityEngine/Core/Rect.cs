@@ -10,29 +10,15 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
 		public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
-		public static Rect zero => new Rect(0, 0, 0, 0);
-
 		public float x { get => m_x; set => m_x = value; }
 		public float y { get => m_y; set => m_y = value; }
 		public float width { get => m_w; set => m_w = value; }
 		public float height { get => m_h; set => m_h = value; }
-		public Vector2 position { get => new Vector2(m_x, m_y); set { m_x = value.x; m_y = value.y; } }
 		public Vector2 size { get => new Vector2(m_w, m_h); set { m_w = value.x; m_h = value.y; } }
-		public Vector2 center
-		{
-			get => new Vector2(m_x + m_w / 2f, m_y + m_h / 2f);
-			set { m_x = value.x - m_w / 2f; m_y = value.y - m_h / 2f; }
-		}
-		public Vector2 min { get => new Vector2(xMin, yMin); set { xMin = value.x; yMin = value.y; } }
-		public Vector2 max { get => new Vector2(xMax, yMax); set { xMax = value.x; yMax = value.y; } }
 		public float xMin { get => m_x; set { float old = xMax; m_x = value; m_w = old - m_x; } }
 		public float yMin { get => m_y; set { float old = yMax; m_y = value; m_h = old - m_y; } }
 		public float xMax { get => m_x + m_w; set => m_w = value - m_x; }
 		public float yMax { get => m_y + m_h; set => m_h = value - m_y; }
-
-		public bool Contains(Vector2 p) => p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax;
-		public bool Contains(Vector3 p) => Contains(new Vector2(p.x, p.y));
-		public bool Overlaps(Rect o) => o.xMax > xMin && o.xMin < xMax && o.yMax > yMin && o.yMin < yMax;
 
 		public static bool operator ==(Rect a, Rect b) => a.m_x == b.m_x && a.m_y == b.m_y && a.m_w == b.m_w && a.m_h == b.m_h;
 		public static bool operator !=(Rect a, Rect b) => !(a == b);
@@ -53,12 +39,6 @@ namespace UnityEngine
 		public Vector3 max { get => center + extents; set => SetMinMax(min, value); }
 
 		public void SetMinMax(Vector3 mn, Vector3 mx) { extents = (mx - mn) * 0.5f; center = mn + extents; }
-		public bool Contains(Vector3 p)
-		{
-			Vector3 a = min, b = max;
-			return p.x >= a.x && p.x <= b.x && p.y >= a.y && p.y <= b.y && p.z >= a.z && p.z <= b.z;
-		}
-		public void Encapsulate(Vector3 p) => SetMinMax(Vector3.Min(min, p), Vector3.Max(max, p));
 
 		public override string ToString() => "Center: " + center + ", Extents: " + extents;
 	}

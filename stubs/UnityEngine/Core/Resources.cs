@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
 		public string text => m_text ??= DecodeText(m_bytes);
-		public byte[] bytes => m_bytes ??= Encoding.UTF8.GetBytes(m_text);
 		public override string ToString() => text;
 
 		static string DecodeText(byte[] b)
@@ -39,7 +38,6 @@ namespace UnityEngine
 		internal static void ClearCache() { lock (cache) cache.Clear(); }
 
 		public static Object Load(string path) => Load(path, typeof(Object));
-		public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type type = systemTypeInstance ?? typeof(Object);
@@ -115,35 +113,9 @@ namespace UnityEngine
 		}
 
 		public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-		public static ResourceRequest LoadAsync<T>(string path) where T : Object => LoadAsync(path, typeof(T));
 		public static ResourceRequest LoadAsync(string path, Type type) =>
 			new ResourceRequest { m_asset = Load(path, type), m_done = true };
 
-		public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-		public static T[] LoadAll<T>(string path) where T : Object => Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o);
-		public static Object[] LoadAll(string path, Type type)
-		{
-			var list = new List<Object>();
-			string dir = Folder;
-			foreach (string part in path.Replace('\\', '/').Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
-			{
-				dir = Directory.Exists(dir) ? Match(Directory.GetDirectories(dir), part) : null;
-				if (dir == null) return list.ToArray();
-			}
-			if (!Directory.Exists(dir)) return list.ToArray();
-			string prefix = path.Trim('/');
-			foreach (string f in Directory.GetFiles(dir))
-			{
-				string ext = Path.GetExtension(f).ToLowerInvariant();
-				if (ext != ".prefab" && Array.IndexOf(TextExtensions, ext) < 0) continue;
-				string rel = (prefix.Length > 0 ? prefix + "/" : "") + Path.GetFileNameWithoutExtension(f);
-				Object o = Load(rel, type);
-				if (o != null && type.IsInstanceOfType(o)) list.Add(o);
-			}
-			return list.ToArray();
-		}
-
 		public static AsyncOperation UnloadUnusedAssets() => AsyncOperation.Finished();
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

@@ -4,13 +4,8 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime => Engine.inFixedUpdate ? fixedDeltaTime : Engine.FrameSeconds * Engine.timeScale;
-		public static float unscaledDeltaTime => Engine.FrameSeconds;
-		public static float smoothDeltaTime => deltaTime;
 		public static float time => (float)Engine.time;
-		public static float timeSinceLevelLoad => (float)Engine.time;
-		public static float unscaledTime => (float)Engine.unscaledTime;
 		public static float realtimeSinceStartup => (float)Engine.unscaledTime;
-		public static float fixedTime => (float)Engine.time;
 		public static int frameCount => Engine.frameCount;
 		public static float timeScale
 		{
@@ -22,6 +17,5 @@ namespace UnityEngine
 			get => Engine.fixedDeltaTime;
 			set => Engine.fixedDeltaTime = value;
 		}
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 	}
 }

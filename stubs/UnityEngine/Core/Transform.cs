@@ -18,7 +18,6 @@ namespace UnityEngine
 		protected Transform() { }
 
 		public Transform parent { get => parentT; set => SetParent(value, true); }
-		public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
 		public int childCount => children.Count;
 		public bool hasChanged { get; set; }
 
@@ -48,7 +47,6 @@ namespace UnityEngine
 		}
 
 		public Transform GetChild(int index) => children[index];
-		public int GetSiblingIndex() => parentT != null ? parentT.children.IndexOf(this) : 0;
 		public void SetSiblingIndex(int index)
 		{
 			if (parentT == null) return;
@@ -56,10 +54,7 @@ namespace UnityEngine
 			list.Remove(this);
 			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
 		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-		public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.parentT) if (t == p) return true; return false; }
 
 		// A child by name, or a descendant by path "A/B/C" (inactive ones too).
 		public Transform Find(string path)
@@ -86,7 +81,6 @@ namespace UnityEngine
 		public Vector3 localPosition { get => m_localPosition; set { m_localPosition = value; hasChanged = true; } }
 		public Quaternion localRotation { get => m_localRotation; set { m_localRotation = value; hasChanged = true; } }
 		public Vector3 localScale { get => m_localScale; set { m_localScale = value; hasChanged = true; } }
-		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
 		public Vector3 lossyScale => parentT == null ? m_localScale : Vector3.Scale(parentT.lossyScale, m_localScale);
 
@@ -102,23 +96,16 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-		public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
-		public Vector3 right => rotation * Vector3.right;
-		public Vector3 up => rotation * Vector3.up;
-
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
 			return new Vector3(Div(v.x, s.x), Div(v.y, s.y), Div(v.z, s.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		static float Div(float a, float b) => b == 0f ? 0f : a / b;
 
 		public void LookAt(Transform target) => LookAt(target.position, Vector3.up);
-		public void LookAt(Transform target, Vector3 worldUp) => LookAt(target.position, worldUp);
 		public void LookAt(Vector3 worldPosition) => LookAt(worldPosition, Vector3.up);
 		public void LookAt(Vector3 worldPosition, Vector3 worldUp)
 		{
@@ -133,8 +120,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
 			else rotation = q * rotation;
 		}
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
-		public void Rotate(float x, float y, float z, Space relativeTo) => Rotate(new Vector3(x, y, z), relativeTo);
 		public void Rotate(Vector3 axis, float angle) => Rotate(axis, angle, Space.Self);
 		public void Rotate(Vector3 axis, float angle, Space relativeTo)
 		{
@@ -142,12 +127,6 @@ namespace UnityEngine
 			if (relativeTo == Space.Self) localRotation = m_localRotation * q;
 			else rotation = q * rotation;
 		}
-
-		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
-		public void Translate(Vector3 translation, Space relativeTo) =>
-			position += relativeTo == Space.Self ? rotation * translation : translation;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-		public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 
 		internal virtual void CopyFrom(Transform o)
 		{
@@ -185,9 +164,6 @@ namespace UnityEngine
 			get { Vector2 a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
 			set { anchoredPosition = new Vector2(value.x, value.y); Vector3 l = localPosition; localPosition = new Vector3(l.x, l.y, value.z); }
 		}
-		public Vector2 anchorMin { get => m_anchorMin; set => KeepPlace(() => m_anchorMin = value); }
-		public Vector2 anchorMax { get => m_anchorMax; set => KeepPlace(() => m_anchorMax = value); }
-		public Vector2 pivot { get => m_pivot; set => m_pivot = value; }
 		public Vector2 sizeDelta { get => m_sizeDelta; set => m_sizeDelta = value; }
 
 		// changing anchors keeps anchoredPosition, as Unity does
@@ -226,17 +202,6 @@ namespace UnityEngine
 				m_sizeDelta += d;
 				anchoredPosition += Vector2.Scale(d, m_pivot);
 			}
-		}
-
-		public enum Axis { Horizontal = 0, Vertical = 1 }
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			float parentSize = 0f;
-			if (parentT is RectTransform p) parentSize = axis == Axis.Horizontal ? p.rect.width : p.rect.height;
-			int i = (int)axis;
-			Vector2 sd = m_sizeDelta;
-			sd[i] = size - parentSize * (m_anchorMax[i] - m_anchorMin[i]);
-			m_sizeDelta = sd;
 		}
 
 		internal override void CopyFrom(Transform o)

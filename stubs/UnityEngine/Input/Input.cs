@@ -5,16 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
-	public struct Touch
-	{
-		public int fingerId { get; set; }
-		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
-	}
 
 	public static class Input
 	{
@@ -27,13 +17,6 @@ namespace UnityEngine
 
 		public static Vector3 mousePosition { get; set; }
 		public static bool multiTouchEnabled { get; set; } = true;
-		public static int touchCount { get { return 0; } }
-		public static Touch[] touches { get { return new Touch[0]; } }
-
-		public static Touch GetTouch(int index)
-		{
-			throw new System.ArgumentException("Index out of bounds.");
-		}
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return ThisFrame(down, key); }
@@ -56,9 +39,6 @@ namespace UnityEngine
 			held.Remove(key);
 			up[key] = NextFrame();
 		}
-
-		public static void SetMouseButtonDown(int button) { SetKeyDown(KeyCode.Mouse0 + button); }
-		public static void SetMouseButtonUp(int button) { SetKeyUp(KeyCode.Mouse0 + button); }
 
 		// Host: forgets every key, button and the pointer position.
 		public static void ResetInput()

@@ -39,11 +39,7 @@ namespace UnityEngine
 			this.index = index;
 			this.port = port;
 		}
-
-		public string ipAddress { get { return "127.0.0.1"; } }
 		public int port { get; }
-		public string guid { get { return "player-" + index; } }
-		public string externalIP { get { return ipAddress; } }
 
 		// Unity writes a player as its index; the server is player 0.
 		public override string ToString() { return index.ToString(); }

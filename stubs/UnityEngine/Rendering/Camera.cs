@@ -4,11 +4,6 @@ namespace UnityEngine
 {
 	public sealed class Camera : Behaviour
 	{
-		public float orthographicSize { get; set; } = 5f;
-		public bool orthographic { get; set; }
-		public float fieldOfView { get; set; } = 60f;
-		public Color backgroundColor { get; set; } = new Color(0.19f, 0.3f, 0.47f, 0f);
-		public int cullingMask { get; set; } = -1;
 
 		// The first enabled camera on an active object tagged MainCamera, else the first enabled one.
 		public static Camera main
@@ -31,7 +26,6 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return position; }
-		public Vector3 ViewportToWorldPoint(Vector3 position) { return position; }
 		public Ray ScreenPointToRay(Vector3 position) { return new Ray(position, Vector3.forward); }
 	}
 }

@@ -43,7 +43,6 @@ namespace UnityEngine
 		}
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color value) { colors[propertyName] = value; }
 
@@ -52,22 +51,6 @@ namespace UnityEngine
 		{
 			Color c;
 			return colors.TryGetValue(propertyName, out c) ? c : Color.white;
-		}
-
-		public void SetFloat(string propertyName, float value) { floats[propertyName] = value; }
-
-		public float GetFloat(string propertyName)
-		{
-			float f;
-			return floats.TryGetValue(propertyName, out f) ? f : 0f;
-		}
-
-		public void SetTexture(string propertyName, Texture value) { textures[propertyName] = value; }
-
-		public Texture GetTexture(string propertyName)
-		{
-			Texture t;
-			return textures.TryGetValue(propertyName, out t) ? t : null;
 		}
 	}
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public bool enabled { get; set; } = true;
 		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
 
 		// Headless objects have no mesh: a unit box at the object's position.
 		public Bounds bounds { get { return new Bounds(transform.position, Vector3.one); } }
@@ -86,8 +85,6 @@ namespace UnityEngine
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		public bool flipX { get; set; }
-		public bool flipY { get; set; }
 	}
 
 	public class MeshRenderer : Renderer

@@ -28,15 +28,5 @@ namespace UnityEngine
 			s.name = texture != null ? texture.name : string.Empty;
 			return s;
 		}
-
-		public Bounds bounds
-		{
-			get
-			{
-				Vector3 size = new Vector3(rect.width / pixelsPerUnit, rect.height / pixelsPerUnit, 0f);
-				Vector3 center = new Vector3((rect.width / 2f - pivot.x) / pixelsPerUnit, (rect.height / 2f - pivot.y) / pixelsPerUnit, 0f);
-				return new Bounds(center, size);
-			}
-		}
 	}
 }

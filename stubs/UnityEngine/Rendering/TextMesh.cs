@@ -18,8 +18,5 @@ namespace UnityEngine
 		public Color color { get; set; } = Color.white;
 		public Font font { get; set; }
 		public int fontSize { get; set; }
-		public FontStyle fontStyle { get; set; }
-		public float characterSize { get; set; } = 1f;
-		public TextAnchor anchor { get; set; } = TextAnchor.UpperLeft;
 	}
 }

@@ -36,20 +36,11 @@ namespace UnityEngine
 			pixels = new Color[w * h];
 		}
 
-		public Color GetPixel(int x, int y)
-		{
-			x = Mathf.Clamp(x, 0, width - 1);
-			y = Mathf.Clamp(y, 0, height - 1);
-			return pixels[y * width + x];
-		}
-
 		public void SetPixel(int x, int y, Color color)
 		{
 			if (x >= 0 && y >= 0 && x < width && y < height)
 				pixels[y * width + x] = color;
 		}
-
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 
 		// Row by row from the bottom-left corner, as Unity orders pixels.
 		public Color[] GetPixels(int x, int y, int blockWidth, int blockHeight)

@@ -8,21 +8,11 @@ namespace UnityEngine.UI
 
 		public virtual Color color { get { return m_Color; } set { m_Color = value; } }
 		public bool raycastTarget { get; set; } = true;
-		public virtual Material material { get; set; }
 
 		public RectTransform rectTransform { get { return transform as RectTransform; } }
-
-		// Headless: the fade ends at once.
-		public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-		{
-			Color c = color;
-			c.a = alpha;
-			color = c;
-		}
 	}
 
 	public abstract class MaskableGraphic : Graphic
 	{
-		public bool maskable { get; set; } = true;
 	}
 }

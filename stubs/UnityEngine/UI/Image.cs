@@ -4,16 +4,11 @@ namespace UnityEngine.UI
 {
 	public class Image : MaskableGraphic
 	{
-		public enum Type { Simple, Sliced, Tiled, Filled }
 
 		private float m_FillAmount = 1f;
 		private Sprite m_OverrideSprite;
 
 		public Sprite sprite { get; set; }
-		// The sprite shown: the override when one is set, else sprite.
-		public Sprite overrideSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : sprite; } set { m_OverrideSprite = value; } }
-		public Type type { get; set; } = Type.Simple;
-		public bool preserveAspect { get; set; }
 
 		// Kept between 0 and 1 as Unity does.
 		public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }

@@ -47,7 +47,5 @@ namespace UnityEngine.UI
 			get { return targetGraphic as Image; }
 			set { targetGraphic = value; }
 		}
-
-		public bool IsInteractable() { return interactable && enabled; }
 	}
 }

@@ -6,7 +6,6 @@ namespace UnityEngine.UI
 		private string m_Text = string.Empty;
 
 		public virtual string text { get { return m_Text; } set { m_Text = value ?? string.Empty; } }
-		public Font font { get; set; }
 		public int fontSize { get; set; } = 14;
 		public FontStyle fontStyle { get; set; } = FontStyle.Normal;
 		public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;

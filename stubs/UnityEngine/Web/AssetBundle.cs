@@ -48,9 +48,6 @@ namespace UnityEngine
 
 		public static AssetBundle CreateFromFile(string path) { return LoadFromFile(path); }
 
-		public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
-
 		public Object LoadAsset(string name, Type type)
 		{
 			if (path == null)

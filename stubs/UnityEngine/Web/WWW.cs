@@ -18,8 +18,6 @@ namespace UnityEngine
 		public byte[] bytes { get; private set; }
 		public string error { get; private set; }
 		public bool isDone { get; private set; }
-		public float progress { get { return isDone ? 1f : 0f; } }
-		public int bytesDownloaded { get { return bytes != null ? bytes.Length : 0; } }
 
 		public override bool keepWaiting { get { return !isDone; } }
 
@@ -43,8 +41,6 @@ namespace UnityEngine
 				error = "<url> malformed";
 			isDone = true;
 		}
-
-		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		private string AssetName { get { return localPath != null ? Path.GetFileNameWithoutExtension(localPath) : string.Empty; } }
 
@@ -79,16 +75,6 @@ namespace UnityEngine
 					m_AudioClip.name = AssetName;
 				}
 				return m_AudioClip;
-			}
-		}
-
-		public AssetBundle assetBundle
-		{
-			get
-			{
-				if (m_AssetBundle == null && error == null)
-					m_AssetBundle = AssetBundle.LoadFromFile(localPath);
-				return m_AssetBundle;
 			}
 		}
 
