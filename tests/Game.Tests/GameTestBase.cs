@@ -1,9 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Threading;
 using AssemblyCSharp;
 using DataObject;
+using GameServer;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -125,6 +128,37 @@ namespace Game.Tests
 		{
 			DeliverNewGame();
 			WaitForFile("savedGames");
+		}
+
+		// The server stand-in in process on a free port, the game pointed at it while body runs.
+		internal static void WithServer(Action<GameServerStandIn> body)
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			string oldHost = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
+			string oldPort = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
+			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
+			Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
+			try {
+				using (GameServerStandIn server = GameServerStandIn.Start(port, TextWriter.Null))
+					body(server);
+			} finally {
+				Environment.SetEnvironmentVariable("GAME_SERVER_HOST", oldHost);
+				Environment.SetEnvironmentVariable("GAME_SERVER_PORT", oldPort);
+			}
+		}
+
+		// Steps frames until done is true, for at most 5 s of real time (the HTTP replies).
+		internal static void StepUntil(Func<bool> done)
+		{
+			DateTime end = DateTime.UtcNow.AddSeconds(5);
+			while (!done() && DateTime.UtcNow < end) {
+				Engine.Step(Engine.FrameSeconds);
+				Thread.Sleep(5);
+			}
+			Assert.True(done());
 		}
 	}
 }

@@ -155,37 +155,6 @@ namespace Game.Tests
 			NoErrors();
 		}
 
-		// The server stand-in in process on a free port, the game pointed at it while body runs.
-		static void WithServer(Action<GameServerStandIn> body)
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			string oldHost = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
-			string oldPort = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
-			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
-			Environment.SetEnvironmentVariable("GAME_SERVER_PORT", port.ToString());
-			try {
-				using (GameServerStandIn server = GameServerStandIn.Start(port, TextWriter.Null))
-					body(server);
-			} finally {
-				Environment.SetEnvironmentVariable("GAME_SERVER_HOST", oldHost);
-				Environment.SetEnvironmentVariable("GAME_SERVER_PORT", oldPort);
-			}
-		}
-
-		// Steps frames until done is true, for at most 5 s of real time (the HTTP replies).
-		static void StepUntil(Func<bool> done)
-		{
-			DateTime end = DateTime.UtcNow.AddSeconds(5);
-			while (!done() && DateTime.UtcNow < end) {
-				Engine.Step(Engine.FrameSeconds);
-				Thread.Sleep(5);
-			}
-			Assert.True(done());
-		}
-
 		static TournamentMessage Sent(GameServerRequest request)
 		{
 			Assert.Equal(TopicFactory.TOURNAMENTMASSAGE_REQUEST, request.Topic);

@@ -20,50 +20,20 @@ namespace Game.Tests
 	public class ServerTests
 	{
 		/// <summary>
-		/// A fresh engine, data folder and new profile, the server stand-in on a free port, and the
-		/// variables set; the body runs, then the variables are restored and the server stopped.
+		/// A fresh engine, data folder and new profile, then the server stand-in (GameTestBase.WithServer).
 		/// </summary>
-		static void WithServer(bool pointAtServer, Action<GameServerStandIn> body)
+		static void WithServer(Action<GameServerStandIn> body)
 		{
 			Engine.Reset();
 			Engine.SetDataFolder(Path.Combine(Path.GetTempPath(), "ServerTests_" + Guid.NewGuid().ToString("N")));
 			StaticDataManager.BuildNewProfile("Tester", 0);
-
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-
-			string oldHost = Environment.GetEnvironmentVariable("GAME_SERVER_HOST");
-			string oldPort = Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
-			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", pointAtServer ? "127.0.0.1" : null);
-			Environment.SetEnvironmentVariable("GAME_SERVER_PORT", pointAtServer ? port.ToString() : null);
-			using (GameServerStandIn server = GameServerStandIn.Start(port, TextWriter.Null))
-			{
-				try {
-					body(server);
-				} finally {
-					Environment.SetEnvironmentVariable("GAME_SERVER_HOST", oldHost);
-					Environment.SetEnvironmentVariable("GAME_SERVER_PORT", oldPort);
-				}
-			}
-		}
-
-		/// <summary>Steps frames until done is true, for at most 5 s of real time (the HTTP reply).</summary>
-		static void StepUntil(Func<bool> done)
-		{
-			DateTime end = DateTime.UtcNow.AddSeconds(5);
-			while (!done() && DateTime.UtcNow < end) {
-				Engine.Step(Engine.FrameSeconds);
-				Thread.Sleep(5);
-			}
-			Assert.True(done());
+			GameTestBase.WithServer(body);
 		}
 
 		[Fact]
 		public void ErrorReportReachesTheServerAsMail()
 		{
-			WithServer(true, server => {
+			WithServer(server => {
 				StaticDataManager.getInstance().GetGameProfile().setUserCurrentMissionId(7);
 				StaticDataManager.getUserSettingMapItem(114).setItemValue(3);
 				StaticDataManager.getUserSettingMapItem(138).setItemValue(5);
@@ -71,7 +41,7 @@ namespace Game.Tests
 
 				StaticHelper.SendErrorMessageToServer("NullReferenceException\n  at MissionManager.Start()");
 				// The echo of topic 3333 has no factory entry: the helper only records the exchange.
-				StepUntil(() => PlayerPrefs.GetString("HAS_EXCHANGED_KEY") == "OK");
+				GameTestBase.StepUntil(() => PlayerPrefs.GetString("HAS_EXCHANGED_KEY") == "OK");
 
 				GameServerRequest request = Assert.Single(server.Requests);
 				Assert.Equal(TopicFactory.ERROR_MESSAGE_LOG, request.Topic);
@@ -87,11 +57,11 @@ namespace Game.Tests
 		[Fact]
 		public void VersionCheckSendsStatisticsAndTheReplyReachesTheSubscriber()
 		{
-			WithServer(true, server => {
+			WithServer(server => {
 				StaticDataManager.getInstance().GetGameProfile().setUserCurrentMissionId(4);
 
 				Statistics_ToServer.GetInstance().RunCheckVersion();
-				StepUntil(() => Engine.Log.Any(line => line.StartsWith("Log: Statistics_ToServer: server answered")));
+				GameTestBase.StepUntil(() => Engine.Log.Any(line => line.StartsWith("Log: Statistics_ToServer: server answered")));
 
 				GameServerRequest request = Assert.Single(server.Requests);
 				Assert.Equal(TopicFactory.GAMEUSERSTATISTICS_REQUEST, request.Topic);
