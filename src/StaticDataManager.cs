@@ -28,10 +28,11 @@ public class StaticDataManager {
 	/// </summary>
 	public const int HERO_COUNT = 15;
 	/// <summary>
-	/// The main hero's own active skills are keys 1 and 2; key k from 3 on belongs to helper hero
-	/// k-2; key 100 is the accompany skill.
+	/// The main hero's active skills are keys 1 to 8, one skill button each
+	/// (BigUIScript.countDownButtons, FormulaUtils.Skill1..8): its own are 1 and 2, key k from 3 on
+	/// belongs to helper hero k-2; key 100 is the accompany skill.
 	/// </summary>
-	public const int MAIN_SKILL_COUNT = 2;
+	public const int ACTIVE_SKILL_COUNT = 8;
 	public const int ACCOMPANY_SKILL_KEY = 100;
 
 	private static StaticDataManager instance;
@@ -375,7 +376,7 @@ public class StaticDataManager {
 			mainHero.getWeaponMap().Add(slot, NewWeapon(slot * 1000, slot, 1));
 		}
 		AddMainWeapons(mainHero);
-		for (int key = 1; key <= MAIN_SKILL_COUNT + HERO_COUNT; key++) {
+		for (int key = 1; key <= ACTIVE_SKILL_COUNT; key++) {
 			mainHero.getSkillMap().Add(key, NewSkill(key));
 		}
 		mainHero.getSkillMap().Add(ACCOMPANY_SKILL_KEY, NewAbility(0));

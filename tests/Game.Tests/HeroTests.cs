@@ -296,6 +296,24 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		// Every helper hired: the active list ends at the skill of the last skill button (8), which
+		// is learnt like the first.
+		[Fact]
+		public void J22_EveryHelperHired_TheActiveListEndsAtTheLastButton()
+		{
+			NewGame(1e9);
+			foreach (GameCharacter hero in Profile().getUserHeroMap().Values) hero.setLevel(1);
+			var controller = SkillControllerScript.GetInstance();
+			controller.Opening();
+			var last = (SkillObjectScript)controller.myScroller.GetActiveCellView().Last();
+			GameObject[] buttons = BigUIScript.GetInstance().countDownButtons;
+			Assert.Equal(buttons.Length, last.GetSkillData().getGameComboId());
+			last.upLevel(1);
+			Engine.Step(1f);
+			Assert.True(buttons[buttons.Length - 1].activeSelf);
+			NoErrors();
+		}
+
 		[Fact]
 		public void J23_EquipAnOwnedItem_SavesItsId()
 		{
