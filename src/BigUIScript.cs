@@ -261,7 +261,7 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
     {
         UiCenter("None", false);
 
-        battleManager.OnClickSkill(skillButtons[skillId - 1], skillId, 180.0d);
+        battleManager.OnClickSkill(skillButtons[skillId - 1], skillId, StaticDataManager.getInstance().GetGameProfile().getMainHeroMap()[1].getSkillMap()[skillId].getGameComboEffect());
     }
 
     public void CdAllSkill()

@@ -556,7 +556,7 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 						if(CasheHeroData.getLevel() == 0)isNewUnLockAbility = true;
 						isLevelChanged = true;
 						CasheHeroData.setLevel(CasheHeroData.getLevel() + 1);
-						
+						if(dic_Id == 0)FormulaUtils.RefreshMainHero(_gp); else FormulaUtils.RefreshHeroCost(CasheHeroData);
 						StaticDataManager.AddDailyMissionValue(MissionKey.UPGRADE_CHARACTER , 1);
 
 						realCost ++;
@@ -595,7 +595,7 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 						isLevelChanged = true;
 						realCost ++;
 						CasheHeroData.setLevel(CasheHeroData.getLevel() + 1);
-						
+						if(dic_Id == 0)FormulaUtils.RefreshMainHero(_gp); else FormulaUtils.RefreshHeroCost(CasheHeroData);
 						StaticDataManager.AddDailyMissionValue(MissionKey.UPGRADE_CHARACTER , 1);
 
 					}else{
@@ -620,7 +620,7 @@ public class HeroListObjectScript : EnhancedScrollerCellView
 					if(CasheHeroData.getLevel() == 0)isNewUnLockAbility = true;
 					isLevelChanged = true;
 					CasheHeroData.setLevel(CasheHeroData.getLevel() + 1);
-					
+					if(dic_Id == 0)FormulaUtils.RefreshMainHero(_gp); else FormulaUtils.RefreshHeroCost(CasheHeroData);
 					StaticDataManager.AddDailyMissionValue(MissionKey.UPGRADE_CHARACTER , 1);
 
 					realCost ++;

@@ -34,6 +34,11 @@ public class StaticDataManager {
 	/// </summary>
 	public const int ACTIVE_SKILL_COUNT = 8;
 	public const int ACCOMPANY_SKILL_KEY = 100;
+	/// <summary>
+	/// Every helper's passive skill (this project's numbers): from level 1 it raises the helper's
+	/// own damage by 10 %, 2 % more each further level, for 30 s of each cool-down (HeroHelper).
+	/// </summary>
+	public const double PASSIVE_BASE_EFFECT = 10, PASSIVE_EFFECT_STEP = 2, PASSIVE_EFFECT_TIME = 30;
 
 	private static StaticDataManager instance;
 	private static readonly object instanceLock = new object();
@@ -482,15 +487,19 @@ public class StaticDataManager {
 	}
 
 	/// <summary>
-	/// A helper's passive skill, not learnt yet, as NewSkill by the hero id; its cool-down (read by
-	/// HeroHelper and SkillObjectScript's timer bar) is the recharge time
-	/// FormulaUtils.GetSkillRechargeTime starts from: Skill1..8_CoolDownTime, 300 s for other ids.
+	/// A helper's passive skill (combo id the hero id), not learnt yet (level -1), with the
+	/// PASSIVE_ numbers; its cool-down (read by HeroHelper and SkillObjectScript's timer bar) is the
+	/// recharge time FormulaUtils.GetSkillRechargeTime starts from: Skill1..8_CoolDownTime, 300 s
+	/// for other ids.
 	/// </summary>
 	private static GameCombo NewPassive(int heroId) {
 		ObscuredDouble[] seconds = { FormulaUtils.Skill1_CoolDownTime, FormulaUtils.Skill2_CoolDownTime,
 			FormulaUtils.Skill3_CoolDownTime, FormulaUtils.Skill4_CoolDownTime, FormulaUtils.Skill5_CoolDownTime,
 			FormulaUtils.Skill6_CoolDownTime, FormulaUtils.Skill7_CoolDownTime, FormulaUtils.Skill8_CoolDownTime };
-		GameCombo combo = NewSkill(heroId);
+		GameCombo combo = NewCombo(heroId, -1);
+		combo.setGameBaseComboEffect(PASSIVE_BASE_EFFECT);
+		combo.setGameComboNextLevelAddValue(PASSIVE_EFFECT_STEP);
+		combo.setGameComboEffectTime(PASSIVE_EFFECT_TIME);
 		combo.setGameComboCoolDownSecond(heroId <= seconds.Length ? seconds[heroId - 1] : (ObscuredDouble)300d);
 		return combo;
 	}

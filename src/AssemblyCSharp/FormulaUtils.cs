@@ -1656,13 +1656,13 @@ namespace AssemblyCSharp
 			// gives 90.0036. At 0 stars the ability contributes nothing.
 			double result = (double)combo.getGameBaseComboEffect () * overLimit;
 			combo.setGameComboEffect (result);
+			// Runs after the combo effect is set, so the rebuilt map sees the new value.
+			ReCalculateHeroAbilityMap();
 			// recalculate CashPerSecondGenerate
 			if (combo.getGameComboType () == 30) {
 				MainCoinManager.GetInstance ().ActivatePerSecondGenerateCoin ();
 			}
 
-			// Runs after the combo effect is set, so the rebuilt map sees the new value.
-			ReCalculateHeroAbilityMap();
 			return combo.getGameComboEffect();
 		}
 

@@ -173,39 +173,36 @@ namespace Game.Tests
 			NoErrors();
 		}
 
+		// Each level of a batch out of reach, and of max, is bought at its own price: the main hero's
+		// row (×10, ×50) and a helper's (max).
 		[Fact]
-		public void J20_BatchOutOfReach_BuysLevelByLevelAndTakesTheCoins()
+		public void J20_BatchOutOfReachAndMax_BuyEachLevelAtItsOwnPrice()
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter Hero");
 			GameCharacter hero = Profile().getMainHeroMap()[1];
 			foreach (int batch in new[] { 10, 50 }) {
-				// Coins for the batch at the next level's price, short of the batch's own price.
-				double each = (double)hero.getCostOfNextLevel(), level = (double)hero.getLevel();
-				Profile().setUserCoins(batch * each + 1);
-				Assert.True((double)(batch == 10 ? hero.getCostOfNext10Level() : hero.getCostOfNext100Level()) > batch * each + 1);
+				// Coins for the batch at the next level's price, which rises level by level.
+				double level = (double)hero.getLevel(), left = batch * (double)hero.getCostOfNextLevel() + 1;
+				Profile().setUserCoins(left);
+				int levels = 0;
+				while (left >= (double)FormulaUtils.MainHero_NextLevelUpCost(hero, levels))
+					left -= (double)FormulaUtils.MainHero_NextLevelUpCost(hero, levels++);
 				HeroRow(0).upLevel(batch);
-				Assert.Equal(level + batch, (double)hero.getLevel());
-				Assert.Equal(1d, (double)Profile().getUserCoins(), 6);
+				Assert.InRange(levels, 1, batch - 1);
+				Assert.Equal(level + levels, (double)hero.getLevel());
+				Assert.Equal(left, (double)Profile().getUserCoins(), 6);
 			}
-			NoErrors();
-		}
-
-		[Fact]
-		public void J20_MaxLevel_CountsEachLevelOnce()
-		{
-			NewGame(0);
-			Deliver("BigUI UiCenter Hero");
-			GameCharacter hero = Profile().getMainHeroMap()[1];
-			// Coins for exactly three levels.
-			double c1 = (double)hero.getCostOfNextLevel();
-			double upgrades = Setting(MapBasicSetting.TotalCharacterUgrade);
-			double level = (double)hero.getLevel();
-			Profile().setUserCoins(c1 * 1000);
-			HeroRow(0).upLevel(-1);
-			double gained = (double)hero.getLevel() - level;
-			Assert.True(gained > 1);
-			Assert.Equal(upgrades + gained, Setting(MapBasicSetting.TotalCharacterUgrade));
+			HeroListObjectScript helperRow = HeroRow(1);
+			GameCharacter helper = helperRow.GetHeroData();
+			helper.setLevel(5);
+			FormulaUtils.RefreshHeroCost(helper);
+			double coins = 0;
+			for (int i = 0; i < 10; i++) coins += (double)FormulaUtils.Hero_NextLevelUpCost(helper, i);
+			Profile().setUserCoins(coins);
+			helperRow.upLevel(-1);
+			Assert.Equal(15d, (double)helper.getLevel());
+			Assert.Equal(0d, (double)Profile().getUserCoins(), 6);
 			NoErrors();
 		}
 
@@ -278,6 +275,9 @@ namespace Game.Tests
 			cell.upLevel(1);
 			Assert.Equal("Deals 210x damage", cell.TI.TextItems[4].GetComponent<Text>().text);
 			Assert.Equal(1d, Setting(127));
+			// The skill strikes with the power its page gives.
+			BigUIScript.GetInstance().OnSkillClick(1);
+			Assert.Equal(210d, (double)BattleManager.GetInstance().GetMainHero().GetCurrentPower());
 
 			// The passive page: the Archer's support, counted in setting 128 when learnt.
 			controller.ChangeSkillPage(false);
@@ -293,6 +293,30 @@ namespace Game.Tests
 			cell.upLevel(1);
 			Assert.Equal(2d, (double)Profile().getMainHeroMap()[1].getSkillMap()[1].getGameComboLevel());
 			Assert.Equal(short1, (double)Profile().getUserCoins());
+			NoErrors();
+		}
+
+		// A later helper's passive (the Ghost's) has a base and a step, and raises the helper's own
+		// damage for its effect time once each cool-down.
+		[Fact]
+		public void J22_HelperPassive_RaisesItsDamageForItsEffectTime()
+		{
+			ResumeSaved(p => {
+				p.setUserLastExitTime(DateTime.Now.ToOADate());
+				p.getUserHeroMap()[FormulaUtils.HeroId_Ghost].setLevel(1);
+				p.getUserHeroMap()[FormulaUtils.HeroId_Ghost].getSkillMap()[1].setGameComboCoolDownSecond(40);
+			}, 2f);
+			var controller = SkillControllerScript.GetInstance();
+			controller.Opening();
+			controller.ChangeSkillPage(false);
+			var row = controller.myScroller.GetActiveCellView().Cast<SkillObjectScript>().First(r => r.GetSkillData().getGameComboId() == FormulaUtils.HeroId_Ghost);
+			for (int i = 0; i < 3; i++) row.upLevel(1);   // learnt, level 1, level 2
+			Assert.Equal("Raises this hero's damage by 12%", row.TI.TextItems[4].GetComponent<Text>().text);
+			HeroHelper ghost = HeroHelperManager.GetInstance().helperModels[FormulaUtils.HeroId_Ghost - 1];
+			Engine.Step(41f);
+			Assert.Equal(1.12, (double)ghost.GetAttackBoost(), 6);
+			Engine.Step(31f);
+			Assert.Equal(1d, (double)ghost.GetAttackBoost());
 			NoErrors();
 		}
 

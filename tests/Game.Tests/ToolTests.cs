@@ -244,7 +244,9 @@ namespace Game.Tests
 			coins = Profile().getUserCoins();
 			Deliver("wait 3");
 			double earned = (double)Profile().getUserCoins() - coins;
-			Assert.InRange(earned, rate, 4 * rate);
+			// Whole payouts of the rate his new ability gives.
+			Assert.InRange(earned / rate, 1.5, 3.5);
+			Assert.Equal(Math.Round(earned / rate), earned / rate, 6);
 			// The counter counts up to it before the next second's coins.
 			Engine.Step(0.8f);
 			Assert.Equal(FormatUtils.FormatDPS(coins + earned), CoinLabel());
