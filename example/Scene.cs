@@ -15,7 +15,7 @@ namespace Example
 		/// Sets the data folder and builds the scene: the root objects the code finds by name, the
 		/// managers it reaches through GetInstance, the screen (the view Scene/BigUI, inactive), and
 		/// Background3D with MissionManager last; then steps one frame, so MissionManager.Start
-		/// begins the game (the saved game, else the welcome page).
+		/// begins the game (the saved game, else the welcome page), and sends OnApplicationFocus(true).
 		/// </summary>
 		public static void SetUp(string dataFolder)
 		{
@@ -165,6 +165,8 @@ namespace Example
 			// The hero models are built: their loader tells them, so the profile's costume is put on.
 			foreach (var hero in heroes) hero.gameObject.SendMessage("OnMeshReady");
 			Engine.Step(Engine.FrameSeconds);
+			// The app has the focus at launch: Unity sends OnApplicationFocus(true).
+			Engine.SendToAll("OnApplicationFocus", true);
 		}
 
 		/// <summary>

@@ -212,6 +212,8 @@ public class OfflineRewardScript : MonoBehaviour, IReadyListener {
     private void OnApplicationQuit() {
         if (!isShowingCoin) {
             storeExitTime();
+        } else {
+            SaveDataManager.SaveGame_Now();
         }
     }
 }

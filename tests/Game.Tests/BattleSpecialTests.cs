@@ -215,8 +215,8 @@ namespace Game.Tests
 			Assert.Equal("SuperBossInfo", BigUIScript.GetInstance().GetCurrrentUI());
 			var labels = UnityEngine.Object.FindObjectOfType<SuperBossInfoScript>().TI;
 			Assert.Equal("21", labels.TextItems[0].GetComponent<Text>().text);
-			// Mission 21 is in region 4, whose boss is character 10 (Enemy_Name 9).
-			Assert.Equal(GameText.getInstance().Enemy_Name[9], labels.TextItems[1].GetComponent<Text>().text);
+			// Mission 21 is in region 4, whose boss is character 10 (Enemy_Name 9): its name in EnemyDatabase.
+			Assert.Equal(EnemyDatabase.getInstance().getEnemyMap()[10].getCharacterDisplayName(), labels.TextItems[1].GetComponent<Text>().text);
 			Assert.Equal("4", labels.TextItems[2].GetComponent<Text>().text);
 
 			BigUIScript.GetInstance().UiCenter("None");

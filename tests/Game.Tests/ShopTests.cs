@@ -376,12 +376,14 @@ namespace Game.Tests
 		public void J32_Theater_FinishedAdGivesCoinsOrDiamondsAndCountsTheDay()
 		{
 			Start(30, 0);
+			// The button waits hidden for its countdown, which the start's focus begins (180 s on a new day).
+			Assert.False(BigUIScript.GetInstance().movieClipButton.activeSelf);
+			Deliver("wait 180");
+			Assert.True(BigUIScript.GetInstance().movieClipButton.activeSelf);
 			PlayerPrefs.SetString("MOVIE_CLIP_TIME", Today);
 			PlayerPrefs.SetInt("NO_OF_MOVIE_TODAY", 3);
 			double coins = Profile().getUserCoins();
 			double reward = 20 * FormulaUtils.GetCoinsValueForAdsBonusBox(Profile().getUserCurrentMissionId());
-			// The button waits hidden for its countdown.
-			Assert.False(BigUIScript.GetInstance().movieClipButton.activeSelf);
 
 			WatchAd();
 			TheaterScript theater = UnityEngine.Object.FindObjectOfType<TheaterScript>();

@@ -234,6 +234,24 @@ namespace Game.Tests
 			Assert.Equal(100 + coins, (double)saved.getUserCoins(), 3);
 		}
 
+		// The app quits while the offline bag is up: the game is saved, the old exit time kept.
+		[Fact]
+		public void J37_QuitWithTheBagUncollected_SavesTheGameButNotTheExitTime()
+		{
+			double exit = DateTime.Now.AddHours(-2).ToOADate();
+			Start(50, more: p => {
+				p.getUserHeroMap()[1].setLevel(20d);
+				p.setUserLastExitTime(exit);
+			});
+			Assert.True(OfflineRewardScript.GetInstance().IsShowingCoin());
+			Profile().setUserCoins(12345d);
+			File.Delete(SaveFile());
+			Engine.SendToAll("OnApplicationQuit");
+			GameProfile saved = Saved();
+			Assert.Equal(12345d, (double)saved.getUserCoins());
+			Assert.Equal(exit, (double)saved.getUserLastExitTime(), 6);
+		}
+
 		[Fact]
 		public void J38_ABossBeatenForTheFirstTime_PaysTheCoinsAndTheCurrenciesShown()
 		{
