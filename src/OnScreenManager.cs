@@ -29,9 +29,9 @@ public class OnScreenManager {
 	}
 
 	/// <summary>
-	/// Fires tool itemId at pos: the bomb (700) and the gun (702) come onto the screen to be held
-	/// and released; the others act at once: 701 speeds the helpers up, 703 throws coins, 704 taps
-	/// by itself for its time and 705 shields the helpers.
+	/// Fires tool itemId at pos: the bomb (700) and the gun (701) come onto the screen to be held
+	/// and released; the others act at once: 702 throws coins, 703 shields the helpers, 704 taps
+	/// by itself for its time and 705 strikes with its power.
 	/// </summary>
 	public void OnCountDownFinish(int itemId, Vector3 pos) {
 		int toolId = TOOL_IDS [itemId];
@@ -44,20 +44,20 @@ public class OnScreenManager {
 		case 700:
 			battleManager.onScreenBomb.Launch (toolId, power, time, pos);
 			return;
-		case 702:
+		case 701:
 			battleManager.onScreenGun.Launch (toolId, power, time, pos);
 			return;
-		case 701:
-			HeroHelperManager.GetInstance ().SpeedUpAllHero (time, power);
+		case 702:
+			battleManager.TriggerCoinsEmit (power);
 			break;
 		case 703:
-			battleManager.TriggerCoinsEmit (power);
+			battleManager.TriggerUndeadShield ();
 			break;
 		case 704:
 			battleManager.TriggerAutoTap (time / 60);
 			break;
 		case 705:
-			battleManager.TriggerUndeadShield ();
+			battleManager.TriggerBombAttack (power, itemId);
 			break;
 		}
 		SetAvailable (true);

@@ -416,6 +416,8 @@ public class StaticDataManager {
 		}
 		setUserSettingMapValue(GameKey.UserSettingMapItem.GameAchiOrStatis_MaxMissionReach, 1);
 		setUserSettingMapValue(GameKey.UserSettingMapItem.CurrentHasMovieClip, -1);
+		FormulaUtils.RefreshMainHero(profile);
+		FormulaUtils.RefreshAllHeroCost(profile);
 		getInstance().TakeGameProfile(profile);
 		getInstance().RefreshAllMissionValue();
 	}

@@ -384,7 +384,7 @@ namespace AssemblyCSharp
 				// Damage that came in from the network is not sent back out again, which stops two
 				// players from echoing the same hit between them.
 				if (BigUIScript.GetInstance ().GetMultiPlayerManager () != null && !isPassedFromNetwork) {
-					BigUIScript.GetInstance ().GetMultiPlayerManager ().MultiPlayer_PassAttackWithWord (GameText.getInstance().Common_Network_HeroAttack, enemyHpLeft);
+					BigUIScript.GetInstance ().GetMultiPlayerManager ().MultiPlayer_PassAttackWithWord (GameText.getInstance().Common_Network_HeroAttack, attackDamageValue);
 				}
 				// This sets off the model's hit reaction with zero damage; the hp itself was
 				// already cut through enemyHpBar.

@@ -83,8 +83,11 @@ namespace AssemblyCSharp {
 			return Shorten(value, 2);
 		}
 
+		/// <summary>
+		/// A co-op hit's damage in full, as the other player's double.TryParse reads it back.
+		/// </summary>
 		public static string FormatDMG(double value) {
-			return Shorten(value, 2);
+			return value.ToString();
 		}
 
 		public static string FormatHP(double value) {
@@ -100,23 +103,24 @@ namespace AssemblyCSharp {
 		}
 
 		/// <summary>
-		/// A whole number with thousands separators: 1234.7 gives "1,234".
+		/// A whole number with thousands separators: 1234.7 gives "1,234"; a value from floats keeps
+		/// its own figure (150 × 1.8f, 269.99999, gives "270").
 		/// </summary>
 		public static string FormatNoDecimal(double value) {
 			if (Math.Abs(value) >= 1e15) {
 				return Shorten(value, 2);
 			}
-			return Math.Floor(value).ToString("#,0", culture);
+			return Math.Floor(value + Math.Abs(value) * 1e-7).ToString("#,0", culture);
 		}
 
 		/// <summary>
-		/// Up to one decimal: 1.25 gives "1.2", 120 gives "120".
+		/// Up to one decimal: 1.25 gives "1.2", 120 gives "120", and a float's 1.8 (1.79999995) "1.8".
 		/// </summary>
 		public static string FormatOneDecimal(double value) {
 			if (Math.Abs(value) >= 1e15) {
 				return Shorten(value, 2);
 			}
-			return (Math.Floor(value * 10) / 10).ToString("#,0.#", culture);
+			return (Math.Floor((value + Math.Abs(value) * 1e-7) * 10) / 10).ToString("#,0.#", culture);
 		}
 
 		/// <summary>

@@ -233,5 +233,34 @@ namespace Game.Tests
 			Assert.Equal(FormatUtils.FormatDPS(coins), GameObject.Find("BigUI/BigUI_Canvas/Coins/CoinLabel").GetComponent<TextMeshProUGUI>().text);
 			NoErrors();
 		}
+
+		// Keeps the last co-op hit this game sent: an RPC to all reaches the sender's page too.
+		class SentHits : MonoBehaviour
+		{
+			public string last;
+			[RPC] void MultiPlayer_Attack(string hit) { last = hit; }
+		}
+
+		[Fact]
+		public void J44_CoopHit_GoesOutAsItsDamage_WhichTheOtherGameReadsBack()
+		{
+			Start(6);
+			// The co-op page open, the network up (on a port the system picks).
+			Deliver("BigUI UiCenter FriendMenu");
+			MultiPlayer_OpenOrJoinRoom_Manager room = BigUIScript.GetInstance().GetMultiPlayerManager();
+			SentHits sent = room.gameObject.AddComponent<SentHits>();
+			Network.InitializeServer(4, 0, false);
+			// A bomb's or gun's hit of 1,234.5 goes to the team as its damage, in full.
+			BattleManager.GetInstance().ApplyDamageWithWord(1234.5, true, false);
+			Engine.Step(2f);
+			string[] hit = sent.last.Split('=');
+			Assert.Equal(1234.5, double.Parse(hit[3]));
+			// The other game (code bob1) reads it back: its enemy falls to it.
+			double kills = Kills();
+			room.MultiPlayer_Attack("bob1=Bob=" + hit[2] + "=" + hit[3]);
+			Engine.Step(1f);
+			Assert.True(Kills() > kills);
+			NoErrors();
+		}
 	}
 }

@@ -93,6 +93,8 @@ namespace Game.Tests
 
 			NoErrors();
 			Assert.Contains(Engine.Log, l => l.Contains("Mission 119 = MainLv:"));
+			// The new profile's main hero hits and its heroes cost from the first mission on.
+			Assert.Contains(Engine.Log, l => l.Contains("Mission 1 = MainLv:") && !l.Contains("NaN") && !l.Contains("Infinity"));
 			Assert.True(Profile().getMainHeroMap()[1].getLevel() > 1);
 			// The profile is saved at the reference mission.
 			Assert.Equal(120d, (double)Saved().getUserCurrentMissionId());

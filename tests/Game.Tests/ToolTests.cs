@@ -131,34 +131,36 @@ namespace Game.Tests
 			Assert.True(Hp() < hp || Kills() > 0);
 			Assert.True(OnScreenManager.GetInstance().IsAvailableNow());
 
-			// The gun fires while it is held, for its time (5 s at level 1).
+			// The gun fires while it is held, for its time (8 s at level 1).
 			double kills = Kills();
 			double taps = Setting(109);
 			hp = Hp();
-			Deliver(ToolsBar + "3 OnClickTools");
-			Assert.Equal(2d, Setting(752));
+			Deliver(ToolsBar + "1 OnClickTools");
+			Assert.Equal(2d, Setting(751));
 			Assert.True(gun.gameObject.activeSelf);
 			Deliver("OnScreenGun OnLongPress");
 			Assert.True(Setting(109) > taps);
 			Assert.True(Hp() < hp || Kills() > kills);
-			Deliver("wait 5");
+			Deliver("wait 8");
 			Assert.False(gun.gameObject.activeSelf);
 
 			// The money bag throws coins into the profile and the HUD.
 			double coins = Profile().getUserCoins();
-			Deliver(ToolsBar + "4 OnClickTools");
+			Deliver(ToolsBar + "3 OnClickTools");
 			Deliver("wait 1");
 			Assert.True(Profile().getUserCoins() > coins);
 			Assert.Equal(FormatUtils.FormatDPS(Profile().getUserCoins()), CoinLabel());
 
-			// The drink shields the helpers, the food taps by itself, the energy ball speeds the
-			// helpers up: each shows its timer in the effects bar.
+			// The energy ball strikes at once; the drink shields the helpers and the food taps by
+			// itself, each with its timer in the effects bar.
+			kills = Kills();
+			hp = Hp();
 			Deliver(ToolsBar + "2 OnClickTools");
+			Assert.True(Hp() < hp || Kills() > kills);
+			Deliver(ToolsBar + "4 OnClickTools");
 			Assert.True(Effect(10));
 			Deliver(ToolsBar + "5 OnClickTools");
 			Assert.True(Effect(9));
-			Deliver(ToolsBar + "1 OnClickTools");
-			Assert.True(Effect(11));
 			for (int slot = 0; slot < 6; slot++) Assert.Equal("x2", Tool(slot).amount.text);
 			Assert.Equal(new[] { 2d, 2d, 2d, 2d, 2d, 2d }, Enumerable.Range(750, 6).Select(k => Setting(k)));
 			Assert.Equal(6d, Setting(118));

@@ -146,9 +146,13 @@ namespace Game.Tests
 			double reward = RebornReward();
 			Assert.True(reward > 0);
 			Deliver("BigUI ActivateTimeTravel");
-			// The box shows the reward and the diamond cost (300 below mission 200).
-			TextInputter labels = GameObject.Find("RebornBox(Clone)").GetComponent<ReBornScript>().TI;
-			Assert.Equal(FormatUtils.FormatNoDecimal(reward), labels.TextItems[12].GetComponent<Text>().text);
+			// The box shows the tiers with their multipliers (floats: 1.8 is 1.79999995), the reward
+			// 150 × 1.8 and the diamond cost (300 below mission 200).
+			ReBornScript box = GameObject.Find("RebornBox(Clone)").GetComponent<ReBornScript>();
+			TextInputter labels = box.TI;
+			Assert.Equal("140(x1.8)", box.TI2.TextItems[1].GetComponent<Text>().text);
+			Assert.Equal("160(x2.3)", box.TI2.TextItems[3].GetComponent<Text>().text);
+			Assert.Equal("270", labels.TextItems[12].GetComponent<Text>().text);
 			Assert.Equal("300", labels.TextItems[21].GetComponent<Text>().text);
 			Deliver("RebornBox(Clone) DecideToGo");
 			NoErrors();
