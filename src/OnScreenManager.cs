@@ -30,8 +30,8 @@ public class OnScreenManager {
 
 	/// <summary>
 	/// Fires tool itemId at pos: the bomb (700) and the gun (701) come onto the screen to be held
-	/// and released; the others act at once: 702 throws coins, 703 shields the helpers, 704 taps
-	/// by itself for its time and 705 strikes with its power.
+	/// and released; the others act at once: 702 throws coins, 703 shields the helpers, 704 speeds
+	/// the helpers up for its time by its power and 705 strikes with its power.
 	/// </summary>
 	public void OnCountDownFinish(int itemId, Vector3 pos) {
 		int toolId = TOOL_IDS [itemId];
@@ -54,7 +54,7 @@ public class OnScreenManager {
 			battleManager.TriggerUndeadShield ();
 			break;
 		case 704:
-			battleManager.TriggerAutoTap (time / 60);
+			HeroHelperManager.GetInstance ().SpeedUpAllHero (time, power);
 			break;
 		case 705:
 			battleManager.TriggerBombAttack (power, itemId);

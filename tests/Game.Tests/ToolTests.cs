@@ -151,8 +151,8 @@ namespace Game.Tests
 			Assert.True(Profile().getUserCoins() > coins);
 			Assert.Equal(FormatUtils.FormatDPS(Profile().getUserCoins()), CoinLabel());
 
-			// The energy ball strikes at once; the drink shields the helpers and the food taps by
-			// itself, each with its timer in the effects bar.
+			// The energy ball strikes at once; the drink shields the helpers and the food speeds
+			// them up, each with its timer in the effects bar.
 			kills = Kills();
 			hp = Hp();
 			Deliver(ToolsBar + "2 OnClickTools");
@@ -160,7 +160,7 @@ namespace Game.Tests
 			Deliver(ToolsBar + "4 OnClickTools");
 			Assert.True(Effect(10));
 			Deliver(ToolsBar + "5 OnClickTools");
-			Assert.True(Effect(9));
+			Assert.True(Effect(11));
 			for (int slot = 0; slot < 6; slot++) Assert.Equal("x2", Tool(slot).amount.text);
 			Assert.Equal(new[] { 2d, 2d, 2d, 2d, 2d, 2d }, Enumerable.Range(750, 6).Select(k => Setting(k)));
 			Assert.Equal(6d, Setting(118));
