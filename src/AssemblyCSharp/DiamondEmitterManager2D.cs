@@ -49,11 +49,16 @@ namespace AssemblyCSharp
 				diamondMainLabel.AssignValue (val);
 			}
 			ObscuredDouble currentVal = StaticDataManager.getInstance ().GetGameProfile ().getUserDiamond ();
-			diamondMainLabel.AssignValue (currentVal);
+			if (diamondMainLabel != null) {
+				diamondMainLabel.AssignValue (currentVal);
+			}
 			// The pop, sound and particles only fire when the stored total exceeds what the label
 			// shows, so a drop or an equal value just reassigns the label.
 			StaticDataManager.getInstance ().SubscribeUpdateDiamond (delegate {
 				ObscuredDouble tmpVal = StaticDataManager.getInstance ().GetGameProfile ().getUserDiamond ();
+				if (diamondMainLabel == null) {
+					return;
+				}
 				if (diamondMainLabel.GetCurrentTotal() < tmpVal) {
 					SoundFXManager.GetInstance().PlayCollectDiamond();
 					// Skipping while a tween runs keeps repeated updates from stacking punch
