@@ -112,7 +112,7 @@ namespace AssemblyCSharp
 						}
 					}
 				}
-				GameEnemy boss = bossEnemy[UnityEngine.Random.Range(0, bossEnemy.Count - 1)];
+				GameEnemy boss = bossEnemy[UnityEngine.Random.Range(0, bossEnemy.Count)];
 				return boss;
 			}
 			GameEnemy enemyOnNormalMode = normalEnemy[(int)wave % normalEnemy.Count];
