@@ -174,11 +174,13 @@ namespace AssemblyCSharp
 
             crushObject = 0;
             if (gameMode == (int) GAME_MODE.GAME_NORMAL ||
+                gameMode == (int) GAME_MODE.GAME_BOSS_TIMING ||
                 gameMode == (int) GAME_MODE.GAME_INFINITE)
             {
                 // The reward is split across coins. Smaller sizes emit fewer coins, each worth
                 // less: for size 1 with a value of 13, that is 4 coins of 13 / 1.3 = 10.
                 coinsGainPerCoin = _Value;
+                coinsGainNumber = 8;
                 if (enemyData.getSize() == 1)
                 {
                     coinsGainNumber = 4;

@@ -231,6 +231,13 @@ namespace Game.Tests
 			double coins = Profile().getUserCoins();
 			Assert.True(coins > 0);
 			Assert.Equal(FormatUtils.FormatDPS(coins), GameObject.Find("BigUI/BigUI_Canvas/Coins/CoinLabel").GetComponent<TextMeshProUGUI>().text);
+
+			// Mission 55 is against the clock; its kill pays at least the enemy's coin value too.
+			folder = TempFolder("battle-tests-");
+			Start(55);
+			BattleManager.GetInstance().KillCurrentEnemyNow();
+			Deliver("wait 5");
+			Assert.True(Profile().getUserCoins() >= FormulaUtils.GetCoinsValueForEnemy(55));
 			NoErrors();
 		}
 
