@@ -64,10 +64,14 @@ namespace AssemblyCSharp
 				}
 			}
 
-			// One queued value is shown per frame while countDownToGo is set; the first frame with
-			// an empty queue clears the flag.
+			// One queued value is shown each time the countdown ends; any remaining value waits
+			// until the current label has finished.
 			if (countDownToGo && queuedValue.Count > 0) {
 				double transformValue = queuedValue.Dequeue ();
+				countDownToGo = false;
+				if (queuedValue.Count > 0) {
+					countDown = colorDelayTime + colorFadeTime;
+				}
 				if (isAddCoins) {
 					// Ceiling rounds fractions up, so a value like 0.0001 still shows as 1.
 					textLabel.text = "+ " + FormatUtils.FormatCoins(Math.Ceiling(transformValue));
