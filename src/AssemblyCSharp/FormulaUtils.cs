@@ -303,16 +303,16 @@ namespace AssemblyCSharp
 		}
 		public static CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble GetCoinPerSecondGenerate ()
 		{
-			CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble heroEffect = FormulaUtils.GetHeroSpecificAbilityEffect (30);
+			CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble heroEffect = FormulaUtils.GetHeroSpecificAbilityEffect (30) - 1;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble result = 0;
 			CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble buildingEffect = 0;
 
-			// GetHeroSpecificAbilityEffect returns 1 + sum/100, so this stays above 0 unless the
-			// effect-30 sum is −100 or lower. The generator then adds effect × the Wizard's
-			// attack.
+			// GetHeroSpecificAbilityEffect returns 1 + sum/100, so the neutral 1 is taken off and
+			// this is above 0 only when an effect-30 ability adds a bonus. The generator then adds
+			// effect × the Wizard's attack.
 			if (heroEffect > 0) {
-				// Reads the hero under the Wizard id from the user hero map. That key must exist
-				// when this branch runs.
+				// Reads the hero under the Wizard id from the user hero map. That key exists when
+				// this branch runs, as only the Wizard's ability has effect 30.
 				DataObject.GameCharacter sateHero = StaticDataManager.getInstance ().GetGameProfile ().getUserHeroMap () [FormulaUtils.HeroId_Wizard];
 				result += heroEffect * sateHero.getFinalAttackValue ();
 			}
@@ -1689,9 +1689,9 @@ namespace AssemblyCSharp
 		public static void ReCalculateHeroAbilityMap ()
 		{
 			DataObject.GameProfile userData = StaticDataManager.getInstance ().GetGameProfile ();
-			// Only types 1..35 are written. Any other combo type is never stored, so
+			// Only types 1..37 are written. Any other combo type is never stored, so
 			// GetHeroSpecificAbilityEffect always returns 1 for it.
-			for (int i = 1; i <= 35; i++) {
+			for (int i = 1; i <= 37; i++) {
 				CodeStage.AntiCheat.ObscuredTypes.ObscuredDouble sum = 0;
 				// The main hero's combo 100 is added to type 1 whatever its combo type. Other
 				// heroes count only toward the type their combo carries.

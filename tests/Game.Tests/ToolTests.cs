@@ -242,7 +242,9 @@ namespace Game.Tests
 				.First(r => r.GetHeroData().getCharacterId() == FormulaUtils.HeroId_Wizard).upLevel(1);
 			Deliver("BigUI UiCenter None");
 			double rate = FormulaUtils.GetCoinPerSecondGenerate();
-			Assert.True(rate > 0);
+			// Each second brings his ability's percent of his attack.
+			GameCharacter wizard = Profile().getUserHeroMap()[FormulaUtils.HeroId_Wizard];
+			Assert.Equal(wizard.getFinalAttackValue() * wizard.getSkillMap()[100].getGameComboEffect() / 100, rate, 6);
 			coins = Profile().getUserCoins();
 			Deliver("wait 3");
 			double earned = (double)Profile().getUserCoins() - coins;
