@@ -401,10 +401,11 @@ namespace AssemblyCSharp
 		}
 
 		void Update(){
-			// A new touch stops the inertia and clears the vertical lock and the speed.
+			// A new touch stops the inertia and clears the drag flag, the vertical lock and the speed.
 			if(Input.GetMouseButtonDown(0)){
 				lastPos = Input.mousePosition;
 				CancelInvoke("interia");
+				isOpened = false;
 				IsLocked = false;
 				speed = 0;
 			}
