@@ -205,7 +205,7 @@ namespace AssemblyCSharp
 
 			// HP stops at 0. Outside time attack a kill also ends the countdown. Time attack keeps
 			// counting across enemies.
-			if (currentValue <0 ) {
+			if (currentValue <= 0 ) {
 				currentValue = 0;
 				if (gameMode != 6)
 				{
