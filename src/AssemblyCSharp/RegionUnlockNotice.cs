@@ -118,7 +118,7 @@ namespace AssemblyCSharp
 					num = 128f;
 					this.changeColor = false;
 				}
-				this.backgroundBar.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, num));
+				this.backgroundBar.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(0.5f, 0.5f, 0.5f, num / 255f));
 			}
 		}
 	}
