@@ -247,7 +247,7 @@ namespace AssemblyCSharp
 				{
 					delta = 1.65f;
 				}
-				Vector3 target = new Vector3(transform.position.x, transform.position.y+delta, transform.position.z);
+				Vector3 target = new Vector3(transform.localPosition.x, transform.localPosition.y+delta, transform.localPosition.z);
 
 
 				LeanTween.moveLocal(gameObject, target, flyTime + 0.3f).setOnComplete(() =>
