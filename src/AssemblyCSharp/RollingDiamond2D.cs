@@ -48,6 +48,7 @@ namespace AssemblyCSharp{
 			}
 			diamondsValue = val;
 			diamondIcon = _diamondIcon;
+			picked = false;
 			grounded = false;
 			
 			GetComponent<RectTransform> ().anchoredPosition = emitPointRL.anchoredPosition;
