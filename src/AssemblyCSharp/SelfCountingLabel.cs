@@ -51,6 +51,10 @@ namespace AssemblyCSharp
         public void AssignValueFromZero(ObscuredDouble value)
         {
             currentCoinDisplay = 0;
+            if (coinNumber == null)
+            {
+                coinNumber = GetComponent<TextMeshProUGUI>();
+            }
             coinNumber.text = string.Empty;
             AssignValue(value);
         }
