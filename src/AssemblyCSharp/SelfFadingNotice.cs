@@ -65,7 +65,7 @@ namespace AssemblyCSharp
 			} else {
 				
 				label2.text = "" + _f;
-				startFade = false;
+				startFade = FromValue == CountValue;
 			}
 			
 			label1.color = new Color (1, 1, 1, 1);
@@ -91,9 +91,11 @@ namespace AssemblyCSharp
 			
 			label1.transform.position = new Vector3 (_defaultX, startY + labelYDistance, 0);
 			label2.transform.position = new Vector3 (_defaultX, startY, 0);
-			// Stores the anchored x that matches the world position, because Update moves the
+			// Stores the anchored x and y that match the world position, because Update moves the
 			// labels in anchored space.
 			defaultX = label1.GetComponent<RectTransform> ().anchoredPosition.x;
+			currentY = label2.GetComponent<RectTransform> ().anchoredPosition.y;
+			targetY = currentY + 90;
 			
 			label1.GetComponent<RectTransform> ().localScale = new Vector3 (currentScale, currentScale, currentScale);
 			label2.GetComponent<RectTransform> ().localScale = new Vector3 (currentScale, currentScale * 0.85f, currentScale);
@@ -111,7 +113,7 @@ namespace AssemblyCSharp
 			} else {
 				
 				label2.text = "" + _f;
-				startFade = false;
+				startFade = FromValue == CountValue;
 			}
 			
 			label1.color = new Color (1, 1, 1, 1);
