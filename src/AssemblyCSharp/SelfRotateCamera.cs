@@ -18,9 +18,8 @@ namespace AssemblyCSharp
 				return;
 			}
 			this.localY += this.speed;
-			// Quaternion x and z components are passed as Euler angles here, not the object's
-			// actual Euler x and z.
-			base.gameObject.transform.localRotation = Quaternion.Euler(base.gameObject.transform.localRotation.x, this.localY, base.gameObject.transform.localRotation.z);
+			// The object's actual Euler x and z are kept; only the Y angle is driven here.
+			base.gameObject.transform.localRotation = Quaternion.Euler(base.gameObject.transform.localEulerAngles.x, this.localY, base.gameObject.transform.localEulerAngles.z);
 		}
 
 		public void StartRotate()
@@ -43,7 +42,7 @@ namespace AssemblyCSharp
 		{
 			// Gives a rotation built from the current spin angle, for example to start another
 			// object at the same heading.
-			return Quaternion.Euler(reference.transform.localRotation.x, this.localY, reference.transform.localRotation.z);
+			return Quaternion.Euler(reference.transform.localEulerAngles.x, this.localY, reference.transform.localEulerAngles.z);
 		}
 	}
 }
