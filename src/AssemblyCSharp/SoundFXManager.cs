@@ -667,9 +667,11 @@ namespace AssemblyCSharp
 					superboss_src.Play();
 				}
 			} else {
-				// Turning music off stops only the boss and battle tracks; lounge and time-travel
-				// tracks keep playing.
+				// Turning music off stops the boss, lounge and time-travel tracks and pauses the
+				// battle track.
 				superboss_src.Stop();
+				lounge_src.Stop();
+				timeTravel_src.Stop();
 				bgm_src.Pause();
 			}
 		}
