@@ -82,8 +82,8 @@ namespace AssemblyCSharp{
 				// Each star starts 0.1 s after the one before, so a burst streams out as a line.
 				LeanTween.alpha(diamond.GetComponent<RectTransform>(), 1f, 0.2f ).setDelay(0.1f * i).setFrom(0);
 				LeanTween.move( diamond.gameObject, path, 1.2f ).setDelay(0.1f * i).setEase(LeanTweenType.easeInOutQuad).setOnComplete(delegate() {
-					TreasureRoomScript.GetInstance().AddStarExp(diamond.diamondvalue);
-					// The value is zeroed after crediting, so a reused star does not credit twice.
+					TreasureRoomScript.GetInstance().AddStarExp(val);
+					// Each tween credits the value it was emitted with; the star's value is then zeroed.
 					diamond.diamondvalue = 0;
 					diamond.gameObject.SetActive(false);
 					// The effect with the same index is used only while it exists; stars past
