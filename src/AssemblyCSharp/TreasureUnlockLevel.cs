@@ -190,8 +190,8 @@ namespace AssemblyCSharp
 
 		public void LevelUp (int partId)
 		{
-			// partId is 1-based, so with 3 parts only ids 1 and 2 pass this check and animate.
-			if (treasureParts.Length > partId) {
+			// partId is 1-based, so with 3 parts ids 1 to 3 pass this check and animate.
+			if (treasureParts.Length >= partId) {
 				Image target = treasureParts [partId - 1];
 				target.gameObject.SetActive (true);
 				target.color = Color.white;
