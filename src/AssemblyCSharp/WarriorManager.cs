@@ -579,7 +579,7 @@ namespace AssemblyCSharp
 			}
 
 			if(inMission){
-				gameObject.transform.localRotation =new Quaternion (0f, 0f, 0f,0f);
+				gameObject.transform.localRotation =new Quaternion (0f, 0f, 0f,1f);
 			}
 
 		}
