@@ -64,6 +64,8 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     private bool isTouranmentActivated;
 
+    private bool isTournamentReadyActivated;
+
     private bool isWelcomePackActivated;
 
     private bool isMovieClipActivated;
@@ -445,8 +447,12 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
             if(isTouranmentActivated)
             {
-                tournamentReadyIcon.SetActive(true);
                 tournamentButton.SetActive(true);
+            }
+
+            if(isTournamentReadyActivated)
+            {
+                tournamentReadyIcon.SetActive(true);
             }
 
             // The extra try around WelcomePack swallows any failure, so the rest of the restore
@@ -886,9 +892,6 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
         if (FriendMenu != null)
         {
             FriendMenu.GetComponent<MultiPlayer_OpenOrJoinRoom_Manager>().exitPage();
-        }else
-        {
-            BuildFriendMenu();
         }
     }
 
@@ -1170,7 +1173,7 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     public void ShowTournamentReady()
     {
-        isTouranmentActivated = true;
+        isTournamentReadyActivated = true;
 
         // All pages are closed so the ready icon appears on the battle view.
         GetInstance().UiCenter("None", false);
@@ -1179,7 +1182,7 @@ public class BigUIScript : MonoBehaviour ,IReadyListener{
 
     public void HideTournamentReady()
     {
-        isTouranmentActivated = false;
+        isTournamentReadyActivated = false;
 
         tournamentReadyIcon.SetActive(false);
     }

@@ -214,6 +214,11 @@ namespace Game.Tests
 				Assert.Equal(0d, Setting(GameKey.UserSettingMapItem.Tournament_Score));
 				Assert.False(bigUI.tournamentReadyIcon.activeSelf);
 				Assert.True(bigUI.tournamentReadyPE.isPlaying);
+				// The button stays after a page opens and closes; the ready icon stays hidden.
+				Deliver("BigUI UiCenter Hero");
+				Deliver("BigUI UiCenter None");
+				Assert.True(bigUI.tournamentButton.activeSelf);
+				Assert.False(bigUI.tournamentReadyIcon.activeSelf);
 
 				// Out of the tournament, a kill no longer counts.
 				BattleManager.GetInstance().KillCurrentEnemyNow();
