@@ -118,11 +118,11 @@ public class CloudSaveManager : MonoBehaviour {
 
 
 	/// <summary>
-	/// Copies the sprite's region into a new texture when it does not fill the texture's width;
+	/// Copies the sprite's region into a new texture when it does not fill the whole texture;
 	/// otherwise the texture itself is returned.
 	/// </summary>
 	public static Texture2D textureFromSprite(Sprite sprite) {
-		if(sprite.rect.width != sprite.texture.width){
+		if(sprite.rect.width != sprite.texture.width || sprite.rect.height != sprite.texture.height){
 			Texture2D newText = new Texture2D((int)sprite.rect.width,(int)sprite.rect.height);
 			Color[] newColors = sprite.texture.GetPixels((int)sprite.textureRect.x, 
 				(int)sprite.textureRect.y, 
