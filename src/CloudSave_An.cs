@@ -88,6 +88,7 @@ public class CloudSave_An : MonoBehaviour
             if (ifCheckLoadTimeout)
             {
                 ifCheckLoadTimeout = false;
+                CloudSaveManager.GetInstance().loadingText.gameObject.SetActive(false);
                 AndroidMessage.Create("Fail", "Available Game Saves Load failed");
             }
         }, 8);
