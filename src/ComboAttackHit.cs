@@ -64,8 +64,8 @@ public class ComboAttackHit : MonoBehaviour {
 		// Resets the 2.5 s idle timer, so each hit keeps the combo alive.
 		counter ++;
 		leavingCounter = 0f;
-		// The label is set up only once. After that the counter goes up, but its text is only set
-		// here, at creation.
+		// The label is set up only once. After that the counter goes up, and its text and colour
+		// are refreshed on every hit.
 		if (counterLabelClone == null) {
 			counterLabelClone = GameObject.Instantiate (counterLabel) as GameObject;
 			originalPosition = counterLabelClone.transform.position;
@@ -83,6 +83,10 @@ public class ComboAttackHit : MonoBehaviour {
 			iTween.ScaleTo (counterLabelClone, iTween.Hash ("x", 0.8f, "y", 0.8f, "time", 0.4f));
 			iTween.MoveTo (counterLabelClone, iTween.Hash ("x", -1.6f, "time", 0.4f));
 		}
+		counterLabelFRTMP.StopFlash ();
+		counterLabelTMP.text =  ""  + counter;
+		counterLabelTMP.faceColor = new Color32 (255, 255, 255, 255);
+		counterLabelTMP.outlineColor = new Color32 (0, 0, 0, 255);
 	}
 
 	public int getMaxCounter () {
