@@ -65,9 +65,9 @@ public class CommunityManager : MonoBehaviour
                 using (var reader = new StreamReader(stream))
                 {
                     string result = reader.ReadToEnd();
-                    // If the pattern does not match, the value becomes an empty string instead of
-                    // staying as the GUID.
-                    returnValue = Regex.Match(result, "\"id\": ?\"(?<id>.+)\"").Groups["id"].Value;
+                    // If the pattern does not match, the value stays as the GUID.
+                    var match = Regex.Match(result, "\"id\": ?\"(?<id>.+)\"");
+                    if (match.Success) returnValue = match.Groups["id"].Value;
                 }
         }
         catch (Exception ex)
@@ -102,7 +102,8 @@ public class CommunityManager : MonoBehaviour
                 using (var reader = new StreamReader(stream))
                 {
                     string result = reader.ReadToEnd();
-                    returnValue = Regex.Match(result, "\"longUrl\": ?\"(?<longUrl>.+)\"").Groups["longUrl"].Value;
+                    var match = Regex.Match(result, "\"longUrl\": ?\"(?<longUrl>.+)\"");
+                    if (match.Success) returnValue = match.Groups["longUrl"].Value;
                 }
         }
         catch (Exception)
