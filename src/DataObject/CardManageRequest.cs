@@ -192,9 +192,8 @@ namespace DataObject
         }
 
         /// <summary>
-        /// Only acts on a CardManageRequest. Teams are copied into new PlayerTeam objects and added
-        /// to the existing map without clearing it, so a key that is already present throws
-        /// ArgumentException.
+        /// Only acts on a CardManageRequest. The existing map is cleared, then teams are copied into
+        /// new PlayerTeam objects and added to it.
         /// </summary>
         public override void copyFrom(IContent copyTarget)
         {
@@ -202,6 +201,7 @@ namespace DataObject
             {
                 CardManageRequest cmr = (CardManageRequest)copyTarget;
                 userGameId = cmr.getUserGameId();
+                this.playerTeams.Clear();
                 foreach (KeyValuePair<int, PlayerTeam> item in cmr.getPlayerTeams())
                 {
                     PlayerTeam i = new PlayerTeam();
