@@ -490,6 +490,7 @@ namespace DataObject
 		        this.isInsideTeam = target.getIsInsideTeam();
 		        {
 		        	ComboProfile comboProfile;
+		        	this.leaderSkillAndCombo.Clear();
 		            foreach (ComboProfile value in target.getLeaderSkillAndCombo())
 		            {
 		            	comboProfile = new ComboProfile();
