@@ -804,9 +804,17 @@ namespace DataObject
                 this.clanMemberMaxNumber = target.getClanMemberMaxNumber();
                 this.clanPower = target.getClanPower();
 	
-                // Entries are added to the existing maps without clearing them first. On a fresh
-                // profile the maps start empty. If this profile already holds a key that the
-                // source also holds, Add throws ArgumentException and the copy stops partway.
+                // Every map is cleared before entries are added, so copying into a reused profile
+                // replaces its contents rather than merging. On a fresh profile the maps start empty.
+                this.clanMemberMap.Clear();
+                this.clanRequestJoinMap.Clear();
+                this.clanPvpReport.Clear();
+                this.clanChatMessage.Clear();
+                this.clanRequestHelp.Clear();
+                this.clanSkill.Clear();
+                this.clanBossTeamMap.Clear();
+                this.clanWarTeamMap.Clear();
+                this.clanWarMap.Clear();
                 foreach(KeyValuePair<long,CharacterLite> entry in target.getClanMemberMap()) {
 		            CharacterLite clone = new CharacterLite();
 		            clone.copyFrom(entry.Value);
