@@ -198,7 +198,9 @@ namespace DataObject
 			this.communityTrophy = ins.getCommunityTrophy();
 			this.numberOfMember = ins.getNumberOfMember();
 			this.maxMemberCap = ins.getMaxMemberCap();
-		foreach(KeyValuePair<int, UserProfile> entry in ins.getMember())
+		Dictionary<int, UserProfile> source = ins.getMember();
+		this.member = new Dictionary<int, UserProfile>();
+		foreach(KeyValuePair<int, UserProfile> entry in source)
         {
 			UserProfile tempInstance = new UserProfile();
 			// The key is kept and the value is a separate instance.
