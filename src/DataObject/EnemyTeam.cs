@@ -181,7 +181,7 @@ namespace DataObject
 
 		/// <summary>
 		/// Copies the fields and gives each enemy a new EnemyObject under the same key. The map is
-		/// not cleared first, so a key already present in this team makes Add throw.
+		/// cleared first, so the copied enemies replace any already held by this team.
 		/// </summary>
 		public override void copyFrom(IContent copyTarget)
         {
@@ -193,6 +193,7 @@ namespace DataObject
 				this.userOverallLevel = copyObject.getUserOverallLevel();
 				this.userOverallHitPoints = copyObject.getUserOverallHitPoints();
 				this.userCommand = copyObject.getUserCommand();
+				this.enemyMap.Clear();
 				foreach(KeyValuePair<int, EnemyObject> kvp in copyObject.getEnemyMap())
 				{
 					EnemyObject newEnemy = new EnemyObject();
