@@ -225,8 +225,8 @@ namespace DataObject
 		}   
 		public override void copyFrom(IContent copyTarget)
 		{                                                             
-			// Entries are added to the current maps without clearing them, so the maps must hold
-			// none of the source's keys or Add throws. Each entry gets a new EnemyObject, so the
+			// The current maps are cleared first, so they hold only the source's entries afterwards.
+			// Each entry gets a new EnemyObject, so the
 			// two sessions do not share enemy objects.
 			if((copyTarget is MissionSession))
 			{
@@ -234,6 +234,7 @@ namespace DataObject
 				
 					sessionNumber = missionSession.getSessionNumber();                                                   
                      //--for Enemy       
+                     enemyMap.Clear();
                    	 foreach ( KeyValuePair<int , EnemyObject> obj in missionSession.getEnemyMap()) 
 					{                    
 						var chainContent = new EnemyObject();
@@ -241,6 +242,7 @@ namespace DataObject
 						enemyMap.Add(obj.Key , chainContent);
 					}
                      //--for Enemy       
+                     boss.Clear();
                    	 foreach ( KeyValuePair<int , EnemyObject> obj in missionSession.getBoss()) 
 					{                    
 						var chainContent = new EnemyObject();
