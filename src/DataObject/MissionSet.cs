@@ -490,7 +490,9 @@ namespace DataObject
 					sessionTitle = missionSet.getSessionTitle();  					
 					subBattle = missionSet.getSubBattle(); 
                      //--for MissionSession       
-                   	 foreach ( KeyValuePair<int , MissionSession> obj in missionSet.getMissionMap()) 
+                   	 var sourceMap = new List<KeyValuePair<int , MissionSession>>(missionSet.getMissionMap());
+                   	 missionMap.Clear();
+                   	 foreach ( KeyValuePair<int , MissionSession> obj in sourceMap) 
 					{                    
 						var chainContent = new MissionSession();
 		              		chainContent.copyFrom(obj.Value);
