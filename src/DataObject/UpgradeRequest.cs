@@ -405,7 +405,9 @@ namespace DataObject{
 				this.newExp = source.getNewExp() ;
 				this.upgradeType = source.getUpgradeType() ;
 				// Each list item is copied into a new object so later edits to the source do not
-				// show up here. Items are appended to whatever this instance already holds.
+				// show up here. Items this instance already holds are replaced.
+				this.resourceList.Clear ();
+				this.userProfile.Clear ();
 				foreach(CharacterLite character in source.getResourceList()){
 					CharacterLite characterCopy = new CharacterLite();
 					characterCopy.copyFrom (character);
