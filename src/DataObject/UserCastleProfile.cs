@@ -309,8 +309,8 @@ namespace DataObject{
 		}
 
 		/// <summary>
-		/// Unlike deserialize, the maps are not cleared first, so copying into an instance that
-		/// already shares a key with the source throws ArgumentException from Add.
+		/// Like deserialize, each map is cleared before it is filled, so it ends up holding only
+		/// the source's entries.
 		/// </summary>
 		public override void copyFrom(IContent copyTarget) {
 			if (copyTarget is UserCastleProfile) {
@@ -328,16 +328,19 @@ namespace DataObject{
 				this.UserCastleRunesStoneLargeCurrentInventroy = source.getUserCastleRunesStoneLargeCurrentInventroy() ;
 				// Each value is copied into a new object so the two profiles do not share map
 				// entries.
+				this.UserCastleSettingMap.Clear ();
 				foreach(KeyValuePair<int, UserCastleSetting> settingEntry in source.getUserCastleSettingMap()){
 					UserCastleSetting settingCopy = new UserCastleSetting();
 					settingCopy.copyFrom(settingEntry.Value);
 					this.UserCastleSettingMap.Add(settingEntry.Key ,settingCopy);
 				}
+				this.UserCharacterWeaponMap.Clear ();
 				foreach(KeyValuePair<long, UserCharacterWeapon> weaponEntry in source.getUserCharacterWeaponMap()){
 					UserCharacterWeapon weaponCopy = new UserCharacterWeapon();
 					weaponCopy.copyFrom(weaponEntry.Value);
 					this.UserCharacterWeaponMap.Add(weaponEntry.Key,weaponCopy);
 				}
+				this.UserCastleTechMap.Clear ();
 				foreach(KeyValuePair<int, UserCastleTech> techEntry in source.getUserCastleTechMap()){
 					UserCastleTech techCopy = new UserCastleTech();
 					techCopy.copyFrom(techEntry.Value);
