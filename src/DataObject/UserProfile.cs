@@ -1539,15 +1539,15 @@ namespace DataObject
                 //userBomb
                 userBomb = formatCopyTarget.getUserBomb();
                 //userDrawCardRequest
+                userDrawCardRequest.Clear();
                 foreach (DrawCardRequest loop in formatCopyTarget.getUserDrawCardRequest())
                 {
                     // Each entry is copied into a new object, so later changes to the source
                     // entries do not reach this profile.
                     DrawCardRequest inner = new DrawCardRequest();
                     inner.copyFrom(loop);
-                    // The copies are appended to whatever this list already holds, which is not
-                    // cleared first. Copying into a profile that already has entries keeps both
-                    // sets.
+                    // The list was cleared above, so it ends up holding only the source's
+                    // entries.
                     userDrawCardRequest.Add(inner);
                 }
                 //userPurchasedCrystal
@@ -1561,6 +1561,7 @@ namespace DataObject
                 //userExtraCardCost
                 userExtraCardCost = formatCopyTarget.getUserExtraCardCost();
                 //userAllCardList
+                userAllCardList.Clear();
                 foreach (CharacterObject loop in formatCopyTarget.getUserAllCardList())
                 {
                     CharacterObject inner = new CharacterObject();
@@ -1568,13 +1569,12 @@ namespace DataObject
                     userAllCardList.Add(inner);
                 }
                 //userPlayerTeams
+                userPlayerTeams.Clear();
                 foreach (KeyValuePair<int, PlayerTeam> loop in formatCopyTarget.getUserPlayerTeams())
                 {
                     PlayerTeam inner = new PlayerTeam();
                     inner.copyFrom(loop.Value);
-                    // The map is not cleared first. A key that this profile already holds makes
-                    // Add throw, and the copy then stops partway through, with the fields before
-                    // this point already overwritten.
+                    // The map was cleared above, so only the source's keys are added.
                     userPlayerTeams.Add(loop.Key, inner);
                 }
                 //userMaxTeamAvailable
@@ -1588,6 +1588,7 @@ namespace DataObject
                 //userCommunityGrade
                 userCommunityGrade = formatCopyTarget.getUserCommunityGrade();
                 //userFriendList
+                userFriendList.Clear();
                 foreach (MiniUserProfile loop in formatCopyTarget.getUserFriendList())
                 {
                     MiniUserProfile inner = new MiniUserProfile();
@@ -1601,6 +1602,7 @@ namespace DataObject
                 //userMaxFriendAmount
                 userMaxFriendAmount = formatCopyTarget.getUserMaxFriendAmount();
                 //userMailReceived
+                userMailReceived.Clear();
                 foreach (MailReceived loop in formatCopyTarget.getUserMailReceived())
                 {
                     MailReceived inner = new MailReceived();
@@ -1622,6 +1624,7 @@ namespace DataObject
                 //userContinuousOnlineDay
                 userContinuousOnlineDay = formatCopyTarget.getUserContinuousOnlineDay();
                 //userEventMissionList
+                userEventMissionList.Clear();
                 foreach (EventMissionList loop in formatCopyTarget.getUserEventMissionList())
                 {
                     EventMissionList inner = new EventMissionList();
@@ -1629,6 +1632,7 @@ namespace DataObject
                     userEventMissionList.Add(inner);
                 }
                 //userPowerAbilityList
+                userPowerAbilityList.Clear();
                 foreach (PowerAbility loop in formatCopyTarget.getUserPowerAbilityList())
                 {
                     PowerAbility inner = new PowerAbility();
@@ -1636,19 +1640,19 @@ namespace DataObject
                     userPowerAbilityList.Add(inner);
                 }
                 //userRankerDetailMap
+                userRankerDetailMap.Clear();
                 foreach (KeyValuePair<int, RankerDetail> loop in formatCopyTarget.getUserRankerDetailMap())
                 {
                     RankerDetail inner = new RankerDetail();
                     inner.copyFrom(loop.Value);
-                    // Dictionary.Add throws here if this profile already holds the key.
                     userRankerDetailMap.Add(loop.Key, inner);
                 }
                 //userSettingMap
+                userSettingMap.Clear();
                 foreach (KeyValuePair<int, UserSetting> loop in formatCopyTarget.getUserSettingMap())
                 {
                     UserSetting inner = new UserSetting();
                     inner.copyFrom(loop.Value);
-                    // Dictionary.Add throws here if this profile already holds the key.
                     userSettingMap.Add(loop.Key, inner);
                 }
                 //userSpecial
@@ -1674,6 +1678,7 @@ namespace DataObject
                 //userMainCharAdditionalHp
                 userMainCharAdditionalHp = formatCopyTarget.getUserMainCharAdditionalHp();
                 //userMainCharWeaponList
+                userMainCharWeaponList.Clear();
                 foreach (MainCharWeapon loop in formatCopyTarget.getUserMainCharWeaponList())
                 {
                     MainCharWeapon inner = new MainCharWeapon();
@@ -1683,6 +1688,7 @@ namespace DataObject
                 //userMainCharCurrentWeapon
                 userMainCharCurrentWeapon = formatCopyTarget.getUserMainCharCurrentWeapon();
                 //userMainCharUsingRunesList
+                userMainCharUsingRunesList.Clear();
                 foreach (Runes loop in formatCopyTarget.getUserMainCharUsingRunesList())
                 {
                     Runes inner = new Runes();
@@ -1690,6 +1696,7 @@ namespace DataObject
                     userMainCharUsingRunesList.Add(inner);
                 }
                 //userMainCharAllRunesList
+                userMainCharAllRunesList.Clear();
                 foreach (Runes loop in formatCopyTarget.getUserMainCharAllRunesList())
                 {
                     Runes inner = new Runes();
