@@ -152,6 +152,7 @@ public class DropOffInfo : MonoBehaviour {
 		isCoin = true;
 
 		if (!isfullLevel) {
+			info_DR.GetObject(3).SetActive(true);
 			info_TI.PutText(5,""+ FormatUtils.FormatCostNoSign(cost) );
 			// Button Text
 			if( curEquipLv > 0 ) {

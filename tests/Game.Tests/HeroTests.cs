@@ -447,11 +447,16 @@ namespace Game.Tests
 		public void J26_UpgradeASuperTool_TakesCoinsAndDiamonds()
 		{
 			NewGame(1e9, 1000);
+			// The bomb (700) at its top level, 51.
+			StaticDataManager.setUserSettingMapValue(700, 51);
 			Deliver("BigUI UiCenter Ooparts");
 			var info = UnityEngine.Object.FindObjectOfType<DropOffInfo>();
-			// Row 0 (the bomb, 700) is pressed when the list opens; pick the gun (701).
+			// Row 0 (the bomb) is pressed when the list opens, with no coin price; pick the gun
+			// (701), whose coin price shows.
+			Assert.False(info.info_DR.GetObject(3).activeSelf);
 			var gunRow = (DropOffObjectScript)DropOffController.GetInstance().myScroller.GetActiveCellView()[1];
 			gunRow.PressDown();
+			Assert.True(info.info_DR.GetObject(3).activeSelf);
 			double level = Setting(701), coins = (double)Profile().getUserCoins(), diamonds = (double)Profile().getUserDiamond();
 			int cost = (int)FormulaUtils.Tool_GetUpgradeCost(701, (int)level);
 			int diamondCost = (int)FormulaUtils.Tool_GetUpgradeDiamond(701, (int)level);
