@@ -120,7 +120,10 @@ public class EnemyBossAppearEffect : MonoBehaviour {
 			// two curves, and A's 12 make three.
 			LeanTween.move(Camera.main.gameObject, CameraPath_D, 0.8f).setOrientToPath(false).setOnComplete(() => {
 				appearAndAnimation();
-				enemyModel.gameObject.SetActive(true);
+				if (enemyModel != null)
+				{
+					enemyModel.gameObject.SetActive(true);
+				}
 				MoveCameraAround();
 			});
 
