@@ -163,7 +163,8 @@ public class EquipControllerScript : MonoBehaviour, IEnhancedScrollerDelegate,IR
 		// currentID must be 1 to 5; an unknown page gives 0 and index -1 throws.
 		this.buttons [currentID - 1].SetActive (true);
 
-		int _currentEquipID = (int)_gp.getMainHeroMap()[1].getWeaponMap()[currentID].getGameWeaponId();
+		bool _hasEquip = _gp.getMainHeroMap()[1].getWeaponMap().ContainsKey(currentID);
+		int _currentEquipID = _hasEquip ? (int)_gp.getMainHeroMap()[1].getWeaponMap()[currentID].getGameWeaponId() : 0;
 
 		foreach(KeyValuePair<int,DataObject.GameWeapon> child in startMap)
 		{
