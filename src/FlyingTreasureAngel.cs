@@ -284,7 +284,7 @@ public class FlyingTreasureAngel : MonoBehaviour
                         {
 														MissionBoard.GetInstance().OnTapAngelScreen();
 														IsFlyingOnScreen = false;
-                            battleManager.OnFinishCollectBox(prizeId, false, true);
+                            battleManager.OnFinishCollectBox(adsOk ? prizeId : -1, false, true);
                             gameObject.SetActive(false);
                         });
                     },
