@@ -104,11 +104,15 @@ namespace HelperMethods
 		//--------------------------------------------------------------
 		public AudioClip fileUtils_ReadMusicFile(string musicFilePath)
 		{
-			// The request is made for an empty URL, so musicFilePath has no effect on what is
-			// returned.
-			WWW www = new WWW (string.Empty);
+			// The request waits here until the file at musicFilePath has been read.
+			WWW www = new WWW (musicFilePath);
+			while (!www.isDone)
+			{
+			}
 			
-			return www.audioClip;
+			AudioClip clip = www.audioClip;
+			www.Dispose ();
+			return clip;
 		}
 	}
 }
