@@ -292,8 +292,8 @@ public class HttpSocketHelper
         bytes[3] = old[0];
         bytes[4] = old[5];
         bytes[5] = old[4];
-        bytes[6] = old[6];
-        bytes[7] = old[7];
+        bytes[6] = old[7];
+        bytes[7] = old[6];
 
         Guid toRet = new Guid(bytes);
         return toRet;
