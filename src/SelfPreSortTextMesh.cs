@@ -6,7 +6,7 @@ public class SelfPreSortTextMesh : MonoBehaviour {
 	public int sortingOrder = 20;
 
 	// Use this for initialization
-	void OnStart () {
+	void Start () {
 		// The sorting order is applied 0.2 s after start and again on every inspector change.
 		StaticHelper.DispatchAfter (this, delegate {
 			gameObject.GetComponent<Renderer>().sortingOrder = sortingOrder;
