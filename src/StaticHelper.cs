@@ -636,11 +636,12 @@ public class StaticHelper : MonoBehaviour
 			}
 			AudioClip myAudioClip = www.audioClip;
 
-			// Adds a new AudioSource on every call, so repeated voices stack sources on
-			// audioPlayer.
+			// Adds a new AudioSource on every call and removes it once the clip has finished
+			// playing.
 			AudioSource audioSource = audioPlayer.AddComponent<AudioSource>();
 			audioSource.clip = myAudioClip;
 			audioSource.Play();
+			Destroy(audioSource, myAudioClip != null ? myAudioClip.length : 0f);
 		}catch(UnityException){
 
 		}catch(Exception){
