@@ -132,8 +132,8 @@ public class ToolsUserScript : MonoBehaviour {
         child.GetObject(1).GetComponent<SpriteChooser>().ChangeSprite(spriteKey);
         amount.text = "x" + FormatUtils.FormatNoDecimal(casheSetting_Usage.getItemValue());
 
-        // Cap is keyed by ItemID + 700, the 70x family used above.
-        maxCapacity = FormulaUtils.Tool_GetMaxCapacity((ItemID + 700), casheSetting.getItemValue());
+        // Cap is keyed by the item's level setting key, the 70x family used above.
+        maxCapacity = FormulaUtils.Tool_GetMaxCapacity(casheSetting.getItemId(), casheSetting.getItemValue());
 
         if(casheSetting_Usage.getItemValue() <= 0) {
             Close();
@@ -188,7 +188,7 @@ public class ToolsUserScript : MonoBehaviour {
     /// Call after the level changes, since the cap depends on it.
     /// </summary>
     public void ReCalculateMaxCapacity () {
-        maxCapacity = FormulaUtils.Tool_GetMaxCapacity((ItemID + 700), casheSetting.getItemValue());
+        maxCapacity = FormulaUtils.Tool_GetMaxCapacity(casheSetting.getItemId(), casheSetting.getItemValue());
         RefreshColor();
     }
 

@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void J10_Rules_TheCoinBoxPaysItsAmount_AFullStackTakesNoMore()
 		{
-			Start(6, (750, 5));
+			Start(6, (750, 5), (702, 1), (752, 4));
 			// The coin box pays what it was set up with (in 12 parts) into the coins and the HUD.
 			PopUpBoardScript.CallToolsDrop(-1);
 			Drop().Setup(-1, 1200);
@@ -101,6 +101,10 @@ namespace Game.Tests
 			Assert.Equal(5d, Setting(750));
 			Assert.Equal(0d, Setting(751));
 			Assert.Equal(Color.cyan, Tool(0).amount.color);
+			// The money bag's stack at level 1 holds its own 10 charges.
+			Deliver(ToolsBar + "3 GetNew 1");
+			Assert.Equal(5d, Setting(752));
+			Assert.Equal(Color.white, Tool(3).amount.color);
 			NoErrors();
 		}
 
