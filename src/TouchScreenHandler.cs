@@ -69,7 +69,8 @@ public class TouchScreenHandler : MonoBehaviour
 					{
                         // A higher sortingOrder goes first; if none is lower it is appended at the
                         // end.
-                        if (_h.transform.GetComponent<Renderer>().sortingOrder > _ordered[i].GetComponent<Renderer>().sortingOrder)
+                        if (_ordered[i].GetComponent<Renderer>() != null &&
+                            _h.transform.GetComponent<Renderer>().sortingOrder > _ordered[i].GetComponent<Renderer>().sortingOrder)
                         {
                             orderedHitObjects.Insert(i, _h.transform);
                             break;
