@@ -82,7 +82,7 @@ namespace Game.Tests
 		[Fact]
 		public void J10_Rules_TheCoinBoxPaysItsAmount_AFullStackTakesNoMore()
 		{
-			Start(6, (750, 5));
+			Start(6, (750, 5), (702, 1), (752, 4));
 			// The coin box pays what it was set up with (in 12 parts) into the coins and the HUD.
 			PopUpBoardScript.CallToolsDrop(-1);
 			Drop().Setup(-1, 1200);
@@ -101,6 +101,10 @@ namespace Game.Tests
 			Assert.Equal(5d, Setting(750));
 			Assert.Equal(0d, Setting(751));
 			Assert.Equal(Color.cyan, Tool(0).amount.color);
+			// The money bag's stack at level 1 holds its own 10 charges.
+			Deliver(ToolsBar + "3 GetNew 1");
+			Assert.Equal(5d, Setting(752));
+			Assert.Equal(Color.white, Tool(3).amount.color);
 			NoErrors();
 		}
 
@@ -242,7 +246,9 @@ namespace Game.Tests
 				.First(r => r.GetHeroData().getCharacterId() == FormulaUtils.HeroId_Wizard).upLevel(1);
 			Deliver("BigUI UiCenter None");
 			double rate = FormulaUtils.GetCoinPerSecondGenerate();
-			Assert.True(rate > 0);
+			// Each second brings his ability's percent of his attack.
+			GameCharacter wizard = Profile().getUserHeroMap()[FormulaUtils.HeroId_Wizard];
+			Assert.Equal(wizard.getFinalAttackValue() * wizard.getSkillMap()[100].getGameComboEffect() / 100, rate, 6);
 			coins = Profile().getUserCoins();
 			Deliver("wait 3");
 			double earned = (double)Profile().getUserCoins() - coins;
