@@ -267,7 +267,7 @@ namespace AssemblyCSharp
             {
                 // The ability effect is a multiplier, so 1 means no bonus and 1.25 means a 25%
                 // chance.
-                ObscuredDouble cubeCheckChance = (ObscuredDouble) (FormulaUtils.GetHeroSpecificAbilityEffect((int) HERO_ABILITY_36_48_38_12.CUBE_CHANCE) - 1);
+                ObscuredDouble cubeCheckChance = (ObscuredDouble) (FormulaUtils.GetHeroSpecificAbilityEffect((int) HERO_ABILITY.CUBE_CHANCE) - 1);
 
                 if (cubeCheckChance > 0)
                 {
