@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The battle's special parts (jobs.md J12-J18): the flying angel chest, reviving helpers, the
+	/// The battle's special parts: the flying angel chest, reviving helpers, the
 	/// devil challenge, the super-boss and star panels, element and daily missions. A saved game is
 	/// resumed by the scene set up as example/ does, the taps are delivered as input lines or the
 	/// handler a click calls, the engine is stepped, and the profile, the views and labels are read.
@@ -30,7 +30,7 @@ namespace Game.Tests
 		static FlyingTreasureAngel Angel() => FlyingAngelCarrier.GetInstance().angel;
 
 		[Fact]
-		public void J12_AngelChest_FliesInAndATapBurstsCoins()
+		public void AngelChest_FliesInAndATapBurstsCoins()
 		{
 			Start(6);
 			var battle = BattleManager.GetInstance();
@@ -51,7 +51,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J12_LevelTwoChest_AsksForAnAdAndGivesItsPrize()
+		public void LevelTwoChest_AsksForAnAdAndGivesItsPrize()
 		{
 			// Mission 21 (past the shop tab): a level 2 chest offers coins or diamonds for an ad.
 			Start(21);
@@ -94,7 +94,7 @@ namespace Game.Tests
 		static HeroHelper Helper1() => HeroHelperManager.GetInstance().helperModels[0];
 
 		[Fact]
-		public void J13_ReviveDeadHelper_WithDiamonds()
+		public void ReviveDeadHelper_WithDiamonds()
 		{
 			Start(6, FallenHelper(600, 100));
 			Assert.True(Helper1().CheckIfDead());
@@ -117,7 +117,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_NotEnoughDiamonds_OpensTheDiamondBoxAndKeepsTheHeroDown()
+		public void NotEnoughDiamonds_OpensTheDiamondBoxAndKeepsTheHeroDown()
 		{
 			Start(6, FallenHelper(600, 3));
 			Deliver("CharacterHelpers CallKillBox");
@@ -129,7 +129,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J13_AdRevivesOneHelper_AndTheTimerRevivesByItself()
+		public void AdRevivesOneHelper_AndTheTimerRevivesByItself()
 		{
 			Start(6, FallenHelper(600, 0));
 			Deliver("CharacterHelpers CallKillBox");
@@ -156,7 +156,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J14_Devil_CountdownFightAndReschedule()
+		public void Devil_CountdownFightAndReschedule()
 		{
 			Start(21);
 			DevilReady devil = DevilReady.GetInstance();
@@ -207,7 +207,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J15_SuperBossInfo_OpensWithTheMissionsBossAndCloses()
+		public void SuperBossInfo_OpensWithTheMissionsBossAndCloses()
 		{
 			Start(21);
 			BigUIScript.GetInstance().UiCenter("SuperBossInfo");
@@ -227,7 +227,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J16_ElementMission_ChosenFromTheListFoughtAndItsProgressShown()
+		public void ElementMission_ChosenFromTheListFoughtAndItsProgressShown()
 		{
 			Start(6, p => p.setUserCurrentMissionWave(4));
 			// At mission 6 only the first event is open: its row, no progress yet.
@@ -256,7 +256,7 @@ namespace Game.Tests
 				.ElementAt(row - 1).TI.TextItems[1].GetComponent<Text>().text;
 
 		[Fact]
-		public void J17_QuestDone_GivesItsStarsInTheBoxAndThePanelKeepsThem()
+		public void QuestDone_GivesItsStarsInTheBoxAndThePanelKeepsThem()
 		{
 			// Mission 10's boss ends the quest of missions 1-10.
 			Start(10, p => p.setUserCurrentMissionWave(0d));
@@ -279,7 +279,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J18_DailyCounters_KillsAndAds()
+		public void DailyCounters_KillsAndAds()
 		{
 			Start(6);
 			BattleManager.GetInstance().ApplyDamageWithWord(1e300, false, false);

@@ -11,7 +11,7 @@ using Xunit.Abstractions;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The battle (jobs.md J5-J11): a saved game resumed by the scene set up as example/ does, the
+	/// The battle: a saved game resumed by the scene set up as example/ does, the
 	/// battle's taps delivered as input lines or the handler a click calls, the engine stepped, and
 	/// the profile, the enemy's bar and the HUD read.
 	/// </summary>
@@ -38,7 +38,7 @@ namespace Game.Tests
 			.Select(w => w.GetComponent<TextMeshPro>().text).ToArray();
 
 		[Fact]
-		public void J5_TapAttack_DamagesKillsAndBringsTheNextEnemy()
+		public void TapAttack_DamagesKillsAndBringsTheNextEnemy()
 		{
 			// Mission 6: defeat 10 enemies.
 			Start(6);
@@ -66,7 +66,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J6_LongPress_ChargesAndReleasesTheChargeAttack()
+		public void LongPress_ChargesAndReleasesTheChargeAttack()
 		{
 			Start(6);
 			double hp = Hp();
@@ -82,7 +82,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_ActiveSkill_StrikesCountsAndCoolsDown()
+		public void ActiveSkill_StrikesCountsAndCoolsDown()
 		{
 			// Mission 6, the first skill learnt (its button shows).
 			ResumeSaved(p => {
@@ -115,7 +115,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J7_HelperSkill_HitsWithItsEffect_WhichAnUpgradeRaises()
+		public void HelperSkill_HitsWithItsEffect_WhichAnUpgradeRaises()
 		{
 			// Mission 60, whose enemy outlasts the strikes; the Archer hired, his strike (skill 3,
 			// "Deals 100x damage" at level 1) learnt on the skill page.
@@ -156,7 +156,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_KillsAdvanceTheMission_TheBossTimerFailsTheChallenge()
+		public void KillsAdvanceTheMission_TheBossTimerFailsTheChallenge()
 		{
 			// Mission 9 (defeat 10 enemies) with 9 done: one more kill reaches it.
 			Start(9, 9);
@@ -193,7 +193,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J8_CrushAndBonusGlassMissions_StartWithTheirItem_TapsBreakItAndMoveOn()
+		public void CrushAndBonusGlassMissions_StartWithTheirItem_TapsBreakItAndMoveOn()
 		{
 			// Mission 25 crushes the titanium boxes (enemy 54), 35 the mithril ones (55), 45 breaks a
 			// bonus glass box (56): each resumed game starts with its item, whose parts the taps break.
@@ -222,7 +222,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_KillDropsCoinsThatReachTheProfileAndTheHud()
+		public void KillDropsCoinsThatReachTheProfileAndTheHud()
 		{
 			Start(6);
 			Assert.Equal(0d, (double)Profile().getUserCoins());
@@ -249,7 +249,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J44_CoopHit_GoesOutAsItsDamage_WhichTheOtherGameReadsBack()
+		public void CoopHit_GoesOutAsItsDamage_WhichTheOtherGameReadsBack()
 		{
 			Start(6);
 			// The co-op page open, the network up (on a port the system picks).

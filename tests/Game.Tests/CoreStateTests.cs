@@ -9,7 +9,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// StaticDataManager's rules: the local save (J51), the listeners, the user-setting map and the
+	/// StaticDataManager's rules: the local save, the listeners, the user-setting map and the
 	/// time-travel reset.
 	/// </summary>
 	[Collection("Engine")]

@@ -114,7 +114,7 @@ namespace Game.Tests
 			Engine.Step(wait);
 		}
 
-		// J2's input lines (example/new-game.txt): the start, pick the girl, keep the default name.
+		// The new game's input lines (example/new-game.txt): the start, pick the girl, keep the default name.
 		protected void DeliverNewGame()
 		{
 			Scene.SetUp(folder);

@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// Heroes, skills, customisation and super tools (jobs.md J19-J26): a new game started as
+	/// Heroes, skills, customisation and super tools: a new game started as
 	/// example/ does, the HUD's pages opened by input lines, and the rows the pages build through
 	/// the scroller tapped by the handlers their buttons call.
 	/// </summary>
@@ -21,7 +21,7 @@ namespace Game.Tests
 	{
 		public HeroTests() : base("hero-tests-") { }
 
-		// J2's input lines, then the given coins and diamonds.
+		// The new game's input lines, then the given coins and diamonds.
 		void NewGame(double coins, double diamonds = 0)
 		{
 			base.NewGame();
@@ -42,7 +42,7 @@ namespace Game.Tests
 			(HeroListObjectScript)HeroListControllerScript.GetInstance().myScroller.GetActiveCellView()[row];
 
 		[Fact]
-		public void J19_UiCenter_OpensAndClosesEachPage()
+		public void UiCenter_OpensAndClosesEachPage()
 		{
 			NewGame(0);
 			Resume(60);
@@ -72,7 +72,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J19_ChangeMenu1_SwitchesTheSideListsFromMission34()
+		public void ChangeMenu1_SwitchesTheSideListsFromMission34()
 		{
 			NewGame(0);
 			// Before mission 34 a notice says when the lists open, and they stay.
@@ -87,7 +87,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J19_NoticeBox_ConfirmRunsTheActionAndCancelDoesNot()
+		public void NoticeBox_ConfirmRunsTheActionAndCancelDoesNot()
 		{
 			NewGame(0);
 			int confirmed = 0;
@@ -109,7 +109,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_LevelUpTheMainHero_ByOneTenFiftyAndMax()
+		public void LevelUpTheMainHero_ByOneTenFiftyAndMax()
 		{
 			NewGame(1e7);
 			Deliver("BigUI UiCenter Hero");
@@ -154,7 +154,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J20_NotEnoughCoins_ChangesNothing()
+		public void NotEnoughCoins_ChangesNothing()
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter Hero");
@@ -176,7 +176,7 @@ namespace Game.Tests
 		// Each level of a batch out of reach, and of max, is bought at its own price: the main hero's
 		// row (×10, ×50) and a helper's (max).
 		[Fact]
-		public void J20_BatchOutOfReachAndMax_BuyEachLevelAtItsOwnPrice()
+		public void BatchOutOfReachAndMax_BuyEachLevelAtItsOwnPrice()
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter Hero");
@@ -207,7 +207,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J21_HeroStatus_GearAndSkillUpgradesTakeTheCoins()
+		public void HeroStatus_GearAndSkillUpgradesTakeTheCoins()
 		{
 			NewGame(1e12);
 			Deliver("BigUI UiCenter Hero");
@@ -249,7 +249,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J22_LearnASkill_CountsShowsItsButtonAndItsEffectGrows()
+		public void LearnASkill_CountsShowsItsButtonAndItsEffectGrows()
 		{
 			NewGame(1e9);
 			Profile().getUserHeroMap()[1].setLevel(1);   // the Archer hired
@@ -299,7 +299,7 @@ namespace Game.Tests
 		// A later helper's passive (the Ghost's) has a base and a step, and raises the helper's own
 		// damage for its effect time once each cool-down.
 		[Fact]
-		public void J22_HelperPassive_RaisesItsDamageForItsEffectTime()
+		public void HelperPassive_RaisesItsDamageForItsEffectTime()
 		{
 			ResumeSaved(p => {
 				p.setUserLastExitTime(DateTime.Now.ToOADate());
@@ -323,7 +323,7 @@ namespace Game.Tests
 		// Every helper hired: the active list ends at the skill of the last skill button (8), which
 		// is learnt like the first.
 		[Fact]
-		public void J22_EveryHelperHired_TheActiveListEndsAtTheLastButton()
+		public void EveryHelperHired_TheActiveListEndsAtTheLastButton()
 		{
 			NewGame(1e9);
 			foreach (GameCharacter hero in Profile().getUserHeroMap().Values) hero.setLevel(1);
@@ -339,7 +339,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J23_EquipAnOwnedItem_SavesItsId()
+		public void EquipAnOwnedItem_SavesItsId()
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter WeaponBoard");
@@ -369,7 +369,7 @@ namespace Game.Tests
 			HeroCharacterDatabase.getInstatnce().GetMainWeapon().Where(p => which(p.Value)).Select(p => ((long)p.Key, p.Value)).First();
 
 		[Fact]
-		public void J24_UnlockWithDiamonds_TakesThemAndCountsTheSlot()
+		public void UnlockWithDiamonds_TakesThemAndCountsTheSlot()
 		{
 			NewGame(0, 5000);
 			Deliver("BigUI UiCenter WeaponBoard");
@@ -391,7 +391,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J24_LockedByLevelOrStage_GivesTheNotice()
+		public void LockedByLevelOrStage_GivesTheNotice()
 		{
 			NewGame(0, 0);
 			Deliver("BigUI UiCenter WeaponBoard");
@@ -420,7 +420,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J25_ChangeTheDisplayName_IsSaved()
+		public void ChangeTheDisplayName_IsSaved()
 		{
 			NewGame(0);
 			Deliver("BigUI UiCenter WeaponBoard");
@@ -444,7 +444,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J26_UpgradeASuperTool_TakesCoinsAndDiamonds()
+		public void UpgradeASuperTool_TakesCoinsAndDiamonds()
 		{
 			NewGame(1e9, 1000);
 			// The bomb (700) at its top level, 51.

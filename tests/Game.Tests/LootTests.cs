@@ -11,7 +11,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The older loot room (jobs.md J35) from the start's scene: the view Scene/LootRoom under BigUI,
+	/// The older loot room from the start's scene: the view Scene/LootRoom under BigUI,
 	/// a saved profile resumed, the taps delivered as input lines, the profile, the save file and
 	/// the labels read.
 	/// </summary>
@@ -33,7 +33,7 @@ namespace Game.Tests
 		}, 2f);
 
 		[Fact]
-		public void J35_LootRoomList_UnlocksAndUpgradesWithCubes()
+		public void LootRoomList_UnlocksAndUpgradesWithCubes()
 		{
 			Start(10);
 			// The list: the owned treasures and six locked ones; the first is shown in the panel.
@@ -86,7 +86,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J35_CameraStepsThroughTheItemsAndTheCashView()
+		public void CameraStepsThroughTheItemsAndTheCashView()
 		{
 			Start(0, p => StaticDataManager.setUserSettingMapValue(122, 3));
 			Text name = GameObject.Find("LootRoom/LootNameLabel").GetComponent<Text>();

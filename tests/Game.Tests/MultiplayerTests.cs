@@ -13,7 +13,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The multiplayer jobs (J44 co-op room, J45 chat, J46 add a friend by code) between two games on
+	/// The multiplayer jobs (the co-op room, its chat, adding a friend by code) between two games on
 	/// this machine: this test's game (Ann) and the start, example/, in a process of its own (Bob, code
 	/// bob1) reading its input lines; both on a master-server folder and ports of the test's own.
 	/// </summary>
@@ -99,7 +99,7 @@ namespace Game.Tests
 		static double HP() => double.Parse(PlayerHpBar.GetInstance().hpValueLabel.text.Replace(" HP", string.Empty), System.Globalization.CultureInfo.InvariantCulture);
 
 		[Fact]
-		public void J44_J45_RoomFoundJoinedAndStartedSharesDamageAndChatBothWays()
+		public void RoomFoundJoinedAndStartedSharesDamageAndChatBothWays()
 		{
 			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter FriendMenu", "MissionRow(Clone) selectMission",
 				"MultiPlayerRoom_Canvas(Clone) openRoom") + "\n" + string.Concat(Enumerable.Repeat(
@@ -142,7 +142,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J46_FriendAddedByCodeGivesDiamonds_UnknownCodeFails()
+		public void FriendAddedByCodeGivesDiamonds_UnknownCodeFails()
 		{
 			Process bob = StartBobThenAnn(string.Join("\n", "wait 3", "BigUI UiCenter HiFriend", "wait 6"));
 			Deliver("BigUI UiCenter HiFriend");

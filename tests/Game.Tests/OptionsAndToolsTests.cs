@@ -6,7 +6,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The quit window (J3), the options (J50), the balance simulator (J52) and the debug overlays (J53).
+	/// The quit window, the options, the balance simulator and the debug overlays.
 	/// </summary>
 	[Collection("Engine")]
 	public class OptionsAndToolsTests : GameTestBase
@@ -26,7 +26,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J3_BackKeyOpensTheQuitWindowCancelClosesItConfirmQuits()
+		public void BackKeyOpensTheQuitWindowCancelClosesItConfirmQuits()
 		{
 			Scene.SetUp(folder);
 
@@ -48,7 +48,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J50_OptionSwitchesAreKeptInPlayerPrefsAndReadBackOnTheNextStart()
+		public void OptionSwitchesAreKeptInPlayerPrefsAndReadBackOnTheNextStart()
 		{
 			DeliverNewGame();
 			Assert.Equal(5, QualitySettings.GetQualityLevel());
@@ -84,7 +84,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J52_SimulatorPlaysTheMissionsOnANewProfileAndSavesItAtTheReferenceMission()
+		public void SimulatorPlaysTheMissionsOnANewProfileAndSavesItAtTheReferenceMission()
 		{
 			// The start's developer screens on a saved game: the simulator starts when the game's screen wakes.
 			ResumeSaved(null, 0);
@@ -101,7 +101,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J52_DiffMeterRowCallsItsActions()
+		public void DiffMeterRowCallsItsActions()
 		{
 			var manager = new GameObject("DifficultyManager").AddComponent<DifficultyManager>();
 			int plus = 0, neg = 0;
@@ -115,7 +115,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J53_SpecialEffectTestStartsABoostEveryTenSeconds()
+		public void SpecialEffectTestStartsABoostEveryTenSeconds()
 		{
 			// The effect bar as the battle HUD has it: a TabBG holder and the box template.
 			var bar = new GameObject("SpecialEffectTag");
@@ -139,7 +139,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J53_DevilTestBattleUnlocksTheDevilInASecond()
+		public void DevilTestBattleUnlocksTheDevilInASecond()
 		{
 			StaticDataManager.BuildNewProfile("Ann", 1);
 			var devil = new GameObject("DevilReady").AddComponent<DevilReady>();
@@ -156,7 +156,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J53_TestModeCutsBossCoinsFromMission55()
+		public void TestModeCutsBossCoinsFromMission55()
 		{
 			StaticDataManager.BuildNewProfile("Ann", 1);
 			double normal = FormulaUtils.GetCoinsValueForBoss(55);

@@ -15,8 +15,8 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The platform services from the start's input lines: J42 leaderboards, J43 cloud save, J47
-	/// tournament, each on a saved game the start resumes, and J48's first request from a new game;
+	/// The platform services from the start's input lines: leaderboards, cloud save,
+	/// the tournament, each on a saved game the start resumes, and the first request from a new game;
 	/// the clicks go through Scene.Deliver.
 	/// </summary>
 	[Collection("Engine")]
@@ -46,7 +46,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J42_Android_SubmitsTheThreeSettingsAndShowsTheBoards()
+		public void Android_SubmitsTheThreeSettingsAndShowsTheBoards()
 		{
 			ResumeSaved(p => {
 				StaticDataManager.getUserSettingMapItem(145).setItemValue(1234.9);
@@ -74,7 +74,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J42_iPhone_ShowsGameCenterWithoutSubmitting()
+		public void iPhone_ShowsGameCenterWithoutSubmitting()
 		{
 			ResumeSavedOnIPhone(p => StaticDataManager.getUserSettingMapItem(114).setItemValue(37));
 			Deliver("LeaderBoardManager showLeaderBoard");
@@ -94,7 +94,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J43_Android_UploadedSnapshotLoadsBackAndTheGameQuits()
+		public void Android_UploadedSnapshotLoadsBackAndTheGameQuits()
 		{
 			ResumeSaved(null, 3f);
 			CloudSaveManager board = CloudSaveManager.GetInstance();
@@ -127,7 +127,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J43_iPhone_iCloudKeyLoadsBackAndTheGameQuits()
+		public void iPhone_iCloudKeyLoadsBackAndTheGameQuits()
 		{
 			ResumeSavedOnIPhone(null);
 			StaticDataManager.getInstance().GetGameProfile().setUserCoins(777);
@@ -164,7 +164,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J47_TournamentJoin_KillsRaiseTheScore_TheSubmitEndsItAndPaysTheRanksGift()
+		public void TournamentJoin_KillsRaiseTheScore_TheSubmitEndsItAndPaysTheRanksGift()
 		{
 			// Mission 9 (defeat 10 enemies) with 9 done: one more kill, then mission 10's boss.
 			ResumeSaved(p => {
@@ -229,7 +229,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J48_TheFirstStartsRequestCarriesThePlayersId()
+		public void TheFirstStartsRequestCarriesThePlayersId()
 		{
 			WithServer(server => {
 				DeliverNewGame();

@@ -12,9 +12,9 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The game server jobs through HttpSocketHelper: J49 (an error report, topic 3333) and J48 (the
-	/// version check with the usage statistics, topic 1011), each against the server stand-in started
-	/// in process; GAME_SERVER_HOST and GAME_SERVER_PORT point the helper at it.
+	/// The game server jobs through HttpSocketHelper: an error report (topic 3333) and the first
+	/// request (the version check with the usage statistics, topic 1011), each against the server
+	/// stand-in started in process; GAME_SERVER_HOST and GAME_SERVER_PORT point the helper at it.
 	/// </summary>
 	[Collection("Engine")]
 	public class ServerTests

@@ -15,7 +15,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The shop and what is paid for (jobs.md J27 to J32), from the start as example/ sets it up:
+	/// The shop and what is paid for, from the start as example/ sets it up:
 	/// the shop page's rows and the pop-up shops bought from with diamonds, the gender switch, the
 	/// diamond packs, restore and the welcome pack through InAppPurchaseManager (the store
 	/// stand-ins answer unpaid; only a test's own call switches one to paid, and back), and the
@@ -37,7 +37,7 @@ namespace Game.Tests
 
 		static double Diamonds => Profile().getUserDiamond();
 
-		// A started game (J2's lines) moved to the mission with the diamonds, saved, and started
+		// A started game (the new game's lines) moved to the mission with the diamonds, saved, and started
 		// again from the save.
 		void Start(double mission, double diamonds)
 		{
@@ -67,7 +67,7 @@ namespace Game.Tests
 		// The shop page's rows (ShopObjectScript#1 is the row template): tools 1 to 13 are #2 to
 		// #14, the packs 80 to 18000 diamonds #15 to #21, and the restore row #22.
 		[Fact]
-		public void J27_ShopRows_BuyBoostsAndToolChargesWithDiamonds()
+		public void ShopRows_BuyBoostsAndToolChargesWithDiamonds()
 		{
 			Start(30, 500);
 			Deliver("BigUI UiCenter Shop");
@@ -118,7 +118,7 @@ namespace Game.Tests
 
 		// The pop-up shop's item page (BigUI's coin button): rows of three buttons.
 		[Fact]
-		public void J27_PopShop_BuysItemsAndSwitchesPages()
+		public void PopShop_BuysItemsAndSwitchesPages()
 		{
 			Start(30, 200);
 			Deliver("BigUI OnClickPlusCoin");
@@ -158,7 +158,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J28_GenderSwitch_TakesDiamondsAndChangesTheModelAfterARestart()
+		public void GenderSwitch_TakesDiamondsAndChangesTheModelAfterARestart()
 		{
 			Start(30, 200);
 			Assert.Equal(1, Profile().getMainHeroMap()[1].getElementType());
@@ -184,7 +184,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J29_DiamondPack_FromTheStartIsUnpaid()
+		public void DiamondPack_FromTheStartIsUnpaid()
 		{
 			Start(30, 10);
 			Deliver("BigUI UiCenter Shop");
@@ -196,7 +196,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J29_DiamondPack_PaidInATest_CreditsThePackAndSetting137()
+		public void DiamondPack_PaidInATest_CreditsThePackAndSetting137()
 		{
 			Start(30, 10);
 			Deliver("BigUI UiCenter Shop");
@@ -230,7 +230,7 @@ namespace Game.Tests
 		// On an iPhone the shop buys through InAppPurchase_IOS (StoreKit), verifies the receipt
 		// and lets the diamonds fly to the HUD.
 		[Fact]
-		public void J29_DiamondPack_OnIPhone_UnpaidThenPaidInATest()
+		public void DiamondPack_OnIPhone_UnpaidThenPaidInATest()
 		{
 			Start(30, 10);
 			Application.platform = RuntimePlatform.IPhonePlayer;
@@ -264,7 +264,7 @@ namespace Game.Tests
 		// Restore (the shop's last row): on a new install the store gives the welcome pack bought
 		// on the same account again.
 		[Fact]
-		public void J30_Restore_DeliversTheOwnedWelcomePackAgain()
+		public void Restore_DeliversTheOwnedWelcomePackAgain()
 		{
 			Start(30, 0);
 			UnityPurchasing.AnswerPaid = true;
@@ -288,7 +288,7 @@ namespace Game.Tests
 
 		// On an iPhone a restore with nothing bought gives nothing.
 		[Fact]
-		public void J30_Restore_OnIPhoneWithNothingBought_GivesNothing()
+		public void Restore_OnIPhoneWithNothingBought_GivesNothing()
 		{
 			Start(30, 20);
 			Application.platform = RuntimePlatform.IPhonePlayer;
@@ -312,7 +312,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J31_WelcomePack_SevenDayOffer_UnpaidFromTheStart_PaidInATest()
+		public void WelcomePack_SevenDayOffer_UnpaidFromTheStart_PaidInATest()
 		{
 			StartAfterTimeTravel(20);
 			Assert.NotNull(WelcomePack.GetInstance());
@@ -347,7 +347,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J31_WelcomePack_EndsWhenItsSevenDaysArePast()
+		public void WelcomePack_EndsWhenItsSevenDaysArePast()
 		{
 			StartAfterTimeTravel(0);
 			Assert.NotNull(WelcomePack.GetInstance());
@@ -373,7 +373,7 @@ namespace Game.Tests
 		static string Today => DateTime.Now.ToString("yyyyMMdd");
 
 		[Fact]
-		public void J32_Theater_FinishedAdGivesCoinsOrDiamondsAndCountsTheDay()
+		public void Theater_FinishedAdGivesCoinsOrDiamondsAndCountsTheDay()
 		{
 			Start(30, 0);
 			// The button waits hidden for its countdown, which the start's focus begins (180 s on a new day).
@@ -401,7 +401,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J32_Theater_SkippedOrFailedAdGivesNothing()
+		public void Theater_SkippedOrFailedAdGivesNothing()
 		{
 			Start(30, 0);
 			foreach (ShowResult result in new[] { ShowResult.Skipped, ShowResult.Failed }) {
@@ -422,7 +422,7 @@ namespace Game.Tests
 
 		// The day's limit: after 15 ads the count stays.
 		[Fact]
-		public void J32_Theater_DayLimitOf15()
+		public void Theater_DayLimitOf15()
 		{
 			Start(30, 0);
 			PlayerPrefs.SetString("MOVIE_CLIP_TIME", Today);

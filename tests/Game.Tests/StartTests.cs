@@ -10,7 +10,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The start (jobs.md J1, J2, J4, J51): the scene set up as example/ does, the welcome page's
+	/// The start: the scene set up as example/ does, the welcome page's
 	/// taps delivered as input lines, the engine stepped, and the save, the profile and the HUD read.
 	/// </summary>
 	[Collection("Engine")]
@@ -31,7 +31,7 @@ namespace Game.Tests
 		static string LabelText(string path) => GameObject.Find(path).GetComponent<TextMeshProUGUI>().text;
 
 		[Fact]
-		public void J2_NewProfile_BuildsSavesAndStartsTheBattle()
+		public void NewProfile_BuildsSavesAndStartsTheBattle()
 		{
 			Scene.SetUp(folder);
 			Deliver("wait 2");
@@ -55,7 +55,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J1_SavedGame_ResumesIntoTheBattleWithTheSavedValues()
+		public void SavedGame_ResumesIntoTheBattleWithTheSavedValues()
 		{
 			NewGame();
 			Save(23, 1234, 56);
@@ -76,7 +76,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J4_ButtonsFollowTheMission()
+		public void ButtonsFollowTheMission()
 		{
 			NewGame();
 			var intro = IntroManager.GetInstance();
@@ -108,7 +108,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J51_BackupSave_LoadsBackOnTheNextRun()
+		public void BackupSave_LoadsBackOnTheNextRun()
 		{
 			NewGame();
 			GameProfile profile = StaticDataManager.getInstance().GetGameProfile();

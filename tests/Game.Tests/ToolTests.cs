@@ -12,8 +12,8 @@ using Xunit.Abstractions;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The tool-drop box (J10), the tools bar's on-screen tools (J11) and the drops besides the kill
-	/// coins (J9: cubes, diamonds, idle coins): a saved game resumed by the scene set up as example/
+	/// The tool-drop box, the tools bar's on-screen tools and the drops besides the kill
+	/// coins (cubes, diamonds, idle coins): a saved game resumed by the scene set up as example/
 	/// does, the taps delivered as input lines or the handler a click calls, the engine stepped, and
 	/// the profile, the tool labels and the HUD read.
 	/// </summary>
@@ -40,7 +40,7 @@ namespace Game.Tests
 		static string CoinLabel() => GameObject.Find("BigUI/BigUI_Canvas/Coins/CoinLabel").GetComponent<TextMeshProUGUI>().text;
 
 		[Fact]
-		public void J10_ToolDropBox_GivesAToolChargeAutoTapOrTheTheater()
+		public void ToolDropBox_GivesAToolChargeAutoTapOrTheTheater()
 		{
 			Start(6);
 			Assert.Equal("x0", Tool(0).amount.text);
@@ -80,7 +80,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_Rules_TheCoinBoxPaysItsAmount_AFullStackTakesNoMore()
+		public void Rules_TheCoinBoxPaysItsAmount_AFullStackTakesNoMore()
 		{
 			Start(6, (750, 5), (702, 1), (752, 4));
 			// The coin box pays what it was set up with (in 12 parts) into the coins and the HUD.
@@ -109,7 +109,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_OnScreenTools_UseAChargeAndStrikeThrowCoinsOrShield()
+		public void OnScreenTools_UseAChargeAndStrikeThrowCoinsOrShield()
 		{
 			// Every tool at level 1 with three charges.
 			Start(6, (703, 1), (704, 1), (705, 1), (750, 3), (751, 3), (752, 3), (753, 3), (754, 3), (755, 3));
@@ -178,7 +178,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_Rules_NoChargeNoUse_TheBombGoesOffByItself()
+		public void Rules_NoChargeNoUse_TheBombGoesOffByItself()
 		{
 			Start(6, (750, 1));
 			// Tools not bought (level 0) stay off the bar.
@@ -201,7 +201,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_CubesAndDiamonds_ReachTheProfileAndTheHud()
+		public void CubesAndDiamonds_ReachTheProfileAndTheHud()
 		{
 			Start(6);
 			// An enemy's cubes (EnemyModel.RunKO): the cube lands, flies to the cube icon, pops
@@ -224,7 +224,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J9_IdleCoins_RunWhileTheWizardsAbilityIsOn_AlsoAfterARestart()
+		public void IdleCoins_RunWhileTheWizardsAbilityIsOn_AlsoAfterARestart()
 		{
 			// Mission 60 (no kill in these seconds), the Wizard at level 9, coins to raise him; just
 			// left (no offline reward box, which pauses the battle).

@@ -12,7 +12,7 @@ using Xunit;
 namespace Game.Tests
 {
 	/// <summary>
-	/// The treasure room, the resets and rewards and the achievements (jobs.md J33-J40), from the
+	/// The treasure room, the resets and rewards and the achievements, from the
 	/// start's scene: a saved profile resumed, the taps delivered as input lines, the engine stepped,
 	/// and the profile, the saved file and the labels read.
 	/// </summary>
@@ -35,7 +35,7 @@ namespace Game.Tests
 		}, 2f);
 
 		[Fact]
-		public void J33_EnterSwitchAndLeaveTheTreasureRoom()
+		public void EnterSwitchAndLeaveTheTreasureRoom()
 		{
 			Start(650);
 			var bigUI = BigUIScript.GetInstance();
@@ -75,7 +75,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J33_FirstEntryAtMission41_ShowsTheRoomsIntro()
+		public void FirstEntryAtMission41_ShowsTheRoomsIntro()
 		{
 			Start(41);
 			var bigUI = BigUIScript.GetInstance();
@@ -89,7 +89,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J34_UnlockAndUpgradeATreasureWithCubes()
+		public void UnlockAndUpgradeATreasureWithCubes()
 		{
 			Start(650, cubes: 100);
 			Deliver("BigUI OnClickBase");
@@ -138,7 +138,7 @@ namespace Game.Tests
 			+ (double)FormulaUtils.GetRebornCube() * (1 + Setting(149) * 5 / 100);
 
 		[Fact]
-		public void J36_TimeTravel_ResetsTheMissionAndAddsTheCubes()
+		public void TimeTravel_ResetsTheMissionAndAddsTheCubes()
 		{
 			// Mission 150 is a boss fight, which the start brings on with no next enemy queued.
 			Start(150, cubes: 3, more: p => p.setUserCoins(5000d));
@@ -181,7 +181,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J36_J37_TheStartsQuit_KeepsTheTimeTravelAndTheExitTime()
+		public void TheStartsQuit_KeepsTheTimeTravelAndTheExitTime()
 		{
 			// The start as its own process: a time travel at mission 150, the hero page left open,
 			// then the end of input, the quit, and the end of the process.
@@ -227,7 +227,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J37_OfflineReward_PaysTheTimeAwayAndStoresTheExitTime()
+		public void OfflineReward_PaysTheTimeAwayAndStoresTheExitTime()
 		{
 			double coins = OfflineCoins(TimeSpan.FromHours(2));
 			Assert.True(coins > 2.04);
@@ -240,7 +240,7 @@ namespace Game.Tests
 
 		// The app quits while the offline bag is up: the game is saved, the old exit time kept.
 		[Fact]
-		public void J37_QuitWithTheBagUncollected_SavesTheGameButNotTheExitTime()
+		public void QuitWithTheBagUncollected_SavesTheGameButNotTheExitTime()
 		{
 			double exit = DateTime.Now.AddHours(-2).ToOADate();
 			Start(50, more: p => {
@@ -257,7 +257,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J38_ABossBeatenForTheFirstTime_PaysTheCoinsAndTheCurrenciesShown()
+		public void ABossBeatenForTheFirstTime_PaysTheCoinsAndTheCurrenciesShown()
 		{
 			// Mission 200 is a boss, not yet beaten; the highest mission reached (setting 114) is 200.
 			Start(200, cubes: 10, diamonds: 20, more: p => p.setUserCurrentMissionWave(0d));
@@ -306,7 +306,7 @@ namespace Game.Tests
 			.First(c => c.gameObject.activeInHierarchy && c.casheGA != null && c.casheGA.getGameAchievementType() == type);
 
 		[Fact]
-		public void J39_Achievement_PaysTheDiamondsAndMovesToTheNextTier()
+		public void Achievement_PaysTheDiamondsAndMovesToTheNextTier()
 		{
 			// Taps (setting 109): 600 of the first tier's 500; boss kills (111): none of 10.
 			Start(100, more: p => StaticDataManager.setUserSettingMapValue(109, 600));
@@ -330,7 +330,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J40_MonsterCollection_ShowsTheCountAndPaysTheGoal()
+		public void MonsterCollection_ShowsTheCountAndPaysTheGoal()
 		{
 			// Ten kinds killed: the first goal of achievement 120.
 			Start(100, more: p => {
