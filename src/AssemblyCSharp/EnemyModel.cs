@@ -441,17 +441,16 @@ namespace AssemblyCSharp
         }
 
         /// <summary>
-        /// Fades out and disables without any of RunKO's statistics, drops or coins. anim is used
-        /// before its null check, so this needs an Animator.
+        /// Fades out and disables without any of RunKO's statistics, drops or coins.
         /// </summary>
         public void SwitchGameMode()
         {
-            anim.speed = 1.3f;
             meshObject.GetComponent<Renderer>().material.shader = trans_Shader;
             meshObject.GetComponent<Renderer>().material.color = Color.white;
             LeanTween.color(meshObject, Color.clear, 0.5f);
             if (anim != null)
             {
+                anim.speed = 1.3f;
                 anim.Play("Die", 0);
             }
 

@@ -249,6 +249,16 @@ namespace Game.Tests
 			Deliver("BigUI UiCenter ElementStage");
 			Assert.Equal("10", ElementRowLabel(1));
 			NoErrors();
+
+			// Chosen while a crush mission's box (no animator) is up, the box fades and the event starts.
+			folder = TempFolder("battle-special-tests-");
+			Start(25);
+			Assert.True(BattleManager.GetInstance().GetMainBoss().CheckIfCrushObject());
+			Deliver("BigUI UiCenter ElementStage");
+			Deliver("ElementStageRow#1 OnTap");
+			Assert.Equal((int)MissionBoard.ConditionType.ElementMission, MissionBoard.GetInstance().GetCurrentMissionType());
+			Assert.False(BattleManager.GetInstance().GetMainBoss().CheckIfCrushObject());
+			NoErrors();
 		}
 
 		static string ElementRowLabel(int row) =>
