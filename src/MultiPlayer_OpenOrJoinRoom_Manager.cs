@@ -131,6 +131,7 @@ public class MultiPlayer_OpenOrJoinRoom_Manager : MonoBehaviour
 	public void refreshPage ()
 	{
 		if (inRoomList && !inTeam) {
+			searchingRoom = false;
 			RefreshHostList ();
 		}
 	}
@@ -421,6 +422,8 @@ public class MultiPlayer_OpenOrJoinRoom_Manager : MonoBehaviour
 			string teamInfo = MultiPlayer_TeamManager.getAllTeamMemberString ();
 			GetComponent<NetworkView> ().RPC ("MultiPlayer_JoinRoom_Reply", RPCMode.All, CommunityManager.getCommunityCode () + "=" + teamInfo);
 			mrm.setUpList (MultiPlayer_TeamManager.getTeamList ());
+			TeamButton_Ready.image.sprite = StartButton_Ready;
+			TeamButton_Ready.enabled = true;
 
 			Debug.Log ("MultiPlayer_JoinRoom");
 		}

@@ -115,6 +115,12 @@ namespace Game.Tests
 				return GameObject.Find("PlayerRow(Clone)") != null;
 			}, "Bob's room was not listed");
 			Assert.Equal("Bob", GameObject.Find("PlayerRow(Clone)").transform.Find("PlayerName").GetComponent<Text>().text);
+			// A search for an unknown code lists nothing; a refresh then lists every room again.
+			Deliver("SearchInput set_text nobody");
+			Deliver("MultiPlayerRoom_Canvas(Clone) searchRoomByID");
+			Assert.Null(GameObject.Find("PlayerRow(Clone)"));
+			Deliver("MultiPlayerRoom_Canvas(Clone) refreshPage");
+			Assert.Equal("Bob", GameObject.Find("PlayerRow(Clone)").transform.Find("PlayerName").GetComponent<Text>().text);
 			Deliver("PlayerRow(Clone) buttonReact");
 			Until(() => MultiPlayer_TeamManager.getTeamList().Count == 2, "the team did not form");
 			Assert.Equal(NetworkPeerType.Client, Network.peerType);
@@ -138,6 +144,22 @@ namespace Game.Tests
 			Assert.Contains("Log: Network: RPC MultiPlayer_Start() from player 1", output);
 			Assert.Matches("Log: Network: RPC MultiPlayer_Attack\\(\\w+=Ann=", output);
 			Assert.Contains("Log: Network: RPC MultiPlayer_Chat(Ann=hello Bob) from player 1", output);
+			NoErrors();
+		}
+
+		[Fact]
+		public void RoomHost_ReadyButtonTurnsOnWhenAMemberJoins()
+		{
+			ResumeSaved(p => p.setUserCurrentMissionId(Mission), 1);
+			Deliver("BigUI UiCenter FriendMenu");
+			MultiPlayer_OpenOrJoinRoom_Manager room = BigUIScript.GetInstance().GetMultiPlayerManager();
+			Deliver("MissionRow(Clone) selectMission");
+			Deliver("MultiPlayerRoom_Canvas(Clone) openRoom");
+			Assert.False(room.TeamButton_Ready.enabled);
+			// The join RPC that a connected player sends to this host.
+			room.MultiPlayer_JoinRoom(CommunityManager.getCommunityCode() + "=bob1:Bob:Lv.1:0");
+			Assert.Equal(2, MultiPlayer_TeamManager.getTeamList().Count);
+			Assert.True(room.TeamButton_Ready.enabled);
 			NoErrors();
 		}
 
