@@ -190,8 +190,8 @@ namespace DataObject
 
 
 		/// <summary>
-		/// Does nothing unless the source is an OpponentRequest. Teams are deep-copied into the
-		/// existing map without clearing it, so a key already present makes Add throw.
+		/// Does nothing unless the source is an OpponentRequest. The existing map is cleared, then
+		/// teams are deep-copied into it.
 		/// </summary>
 		public override void copyFrom (IContent copyTarget)
 		{
@@ -203,6 +203,7 @@ namespace DataObject
 				this.lossTrophy = newCopyTarget.getLossTrophy();
 				this.opponentCommunityId = newCopyTarget.getOpponentCommunityId();
 				Dictionary<int, OpponentTeam> newOpponentMap = newCopyTarget.getOpponentMap ();
+				this.opponentMap.Clear();
 				foreach (KeyValuePair<int, OpponentTeam> pair in newOpponentMap) {
 					OpponentTeam validPair = new OpponentTeam();
 					validPair.copyFrom(pair.Value);
