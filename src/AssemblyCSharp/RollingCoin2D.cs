@@ -200,8 +200,8 @@ namespace AssemblyCSharp
 
 			if (PickCoin_PE == null) {
 				PickCoin_PE = Instantiate(PickCoin_PE_pf);
-				PickCoin_PE.transform.position = this.transform.position;
 			}
+			PickCoin_PE.transform.position = this.transform.position;
 
 			PickCoin_PE.SetActive (true);
 			damageWord_normal_clone.GetComponent<ReuseDamageWord>().x_pos_Adjust_due_to_cam = -0.2f;
