@@ -852,7 +852,7 @@ namespace AssemblyCSharp
 
 
 				///////////////////////////////
-				if(zoomBlurForSkill){
+				if(zoomBlurForSkill && RadialBlur_ForSkill != null){
 					// The radial blur darkness rises by 8 each frame until it reaches 85. It then
 					// stays there for the hold time and fades at the given speed per frame, not
 					// per second.
